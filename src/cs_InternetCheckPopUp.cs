@@ -1,0 +1,58 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class cs_InternetCheckPopUp : UIBaseProperty
+{
+    public override void Show()
+    {
+        base.Show();
+        UIPopups.root.backPanel.SetActive(true);
+
+        //Show animations
+        root.GetComponent<Animator>().SetTrigger("In");
+    }
+
+    public override void Hide()
+    {
+        //Hide animations
+        root.GetComponent<Animator>().SetTrigger("Out");
+
+        Invoke("hideMenu", 0.5f);
+    }
+
+    void hideMenu()
+    {
+        base.Hide();
+    }
+
+    public override void HideRoot()
+    {
+        StartCoroutine("hideRootPanel");
+    }
+
+    IEnumerator hideRootPanel()
+    {
+        UIRoot.root.backGround.enabled = false;
+        UIRoot.root.backGround.sprite = UIRoot.root.mainMenuImg;
+        UIRoot.root.bgBlur.enabled = false;
+
+        //Hide animations
+        root.GetComponent<Animator>().SetTrigger("Out");
+
+        yield return new WaitForSeconds(0.4f);
+        base.Hide();
+    }
+
+    public void cancelButtonClick()
+    {
+        Invoke("onCancelPanel", 0.1f);
+    }
+
+    void onCancelPanel()
+    {
+        UIPopups.root.backPanel.SetActive(false);
+        Hide();
+    }
+}

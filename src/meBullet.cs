@@ -1,0 +1,56 @@
+using UnityEngine;
+
+/// <summary>
+/// The bullet returns itself to its static enemy's list on disable, so it must sit under a
+/// meEnemy_Static parent.
+/// </summary>
+public class meBullet : MonoBehaviour
+{
+    private meEnemy_Static staticEnemy;
+
+    public bool moveToRight;
+
+    [SerializeField]
+    private float bulletMoveSpeed = 1f;
+
+    private void Awake()
+    {
+        staticEnemy = GetComponentInParent<meEnemy_Static>();
+    }
+
+    private void OnDisable()
+    {
+        staticEnemy.AddBulletToList(this);
+    }
+
+    private void Update()
+    {
+        if (moveToRight)
+        {
+            // Translate uses local space and the rotation is set after it, so the facing rotation
+            // changes the world direction of the next frame's move.
+            transform.Translate(Vector2.right * Time.deltaTime * bulletMoveSpeed);
+            transform.rotation = Quaternion.Euler(0f, 0f, -90f);
+        }
+        else
+        {
+            transform.Translate(-Vector2.right * Time.deltaTime * bulletMoveSpeed);
+            transform.rotation = Quaternion.Euler(0f, 0f, 90f);
+        }
+    }
+
+    private void OnTriggerEnter2D(Collider2D other)
+    {
+        if (other != null)
+        {
+            Transform otherTransform = other.gameObject.GetComponent<Transform>();
+
+            // Only side walls and laser fences stop the bullet; anything else it passes through
+            // here.
+            if (otherTransform.GetComponent<meFloorSideWall>() || otherTransform.GetComponent<meWallLaserFence>())
+            {
+                gameObject.SetActive(false);
+            }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class meExtraLifePack : MonoBehaviour
+{
+    public int noOfExtraLife =3;
+
+    private void OnEnable()
+    {
+        // Reads power-up slot 1 at the 1-based upgrade level; the entry must parse as an int.
+        noOfExtraLife =  int.Parse(meGameManager.instance.powerUpController.powerUp[1].upgradeValue[meGameManager.instance.powerUpController.powerUp[1].levelOfUpgrade - 1]);
+    }
+}

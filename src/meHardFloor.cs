@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Uses meFloor's behaviour unchanged; only its type differs.
+/// </summary>
+public class meHardFloor : meFloor {
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class meJetPack : MonoBehaviour
+{
+    public int noOfFloorToTravel  = 7;
+
+    private void OnEnable()
+    {
+        // Reads power-up slot 3 at the 1-based upgrade level; the entry must parse as an int.
+        noOfFloorToTravel = int.Parse( meGameManager.instance.powerUpController.powerUp[3].upgradeValue[meGameManager.instance.powerUpController.powerUp[3].levelOfUpgrade - 1]);
+    }
+}

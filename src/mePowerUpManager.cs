@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Only holds a static instance slot. Nothing shown here assigns it.
+/// </summary>
+public class mePowerUpManager : MonoBehaviour
+{
+    public static mePowerUpManager _instance = null;
+
+    public static mePowerUpManager Instance
+    {
+        get
+        {
+            return _instance;
+        }
+        set
+        {
+            _instance = value;
+        }
+    }
+}

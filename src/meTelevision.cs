@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class meTelevision : meProps
+{
+    private void OnCollisionEnter2D(Collision2D other)
+    {
+        DisplayVelocity("Television", other);
+
+        // Squared speed above 30, which is a speed of about 5.48.
+        if (GetComponent<Rigidbody2D>().velocity.sqrMagnitude > 30)
+        {
+            gameObject.SetActive(false);
+        }
+    }
+}
