@@ -7,7 +7,7 @@ using UnityEngine;
 public class Floor {
 
 	public string name;
-	public FloorWallType floorWallType;
+	public meFloor.FloorWallType floorWallType;
 	public int floorBaseBreakablesComboNum;
 	public FloorInteractables floorInteractables;
 

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using System.Collections;
 using System.Collections.Generic;
-using Facebook.Unity;
 using Firebase.Analytics;
 
 /// <summary>

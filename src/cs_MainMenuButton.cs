@@ -4,6 +4,9 @@ public enum RewardType {
     ChangeCharacter,
     NotEnoughCoin,
     ContinueRun,
+    Reward2XPoint,
+    ExtraCoins,
+    Revive,
 }
 
 public class cs_watchAdRequest : MonoBehaviour {

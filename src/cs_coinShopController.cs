@@ -1,8 +1,4 @@
-using CodeStage.AntiCheat.ObscuredTypes;
-using Facebook.Unity;
 using Firebase.Analytics;
-using I2.Loc;
-using Malee;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -195,7 +195,7 @@ public class meAudioController : MonoBehaviour {
 	/// Same as PlayMusicAudio but gated on soundEnable, so sound effects and music can be muted
 	/// separately.
 	/// </summary>
-	public void PlaySFXAudio(AudioSource _audioSource, AudioClip _audioClip, bool _loop, float _volume)
+	public void PlaySFXAudio(AudioSource _audioSource, AudioClip _audioClip, bool _loop, float _volume = 1f)
 	{
 		if(meGameManager.instance.soundEnable)
 		{

@@ -1,9 +1,7 @@
 using UnityEngine;
-using UnityEngine.CrossPlatformInput;
 using UnityEngine.UI;
 using Spine.Unity;
 using Spine;
-using DG.Tweening;
 
 /// <summary>
 /// Has no behaviour; Start is empty.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using DarkTonic.MasterAudio;
 
 /// <summary>
 /// One floor of the tower. It picks its side walls and laser fences from floorWallType and the

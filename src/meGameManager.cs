@@ -21,7 +21,8 @@ public class meGameManager : MonoBehaviour
         HUD,
         End,
         AdState,
-        inHandTut
+        inHandTut,
+        Dead
     }
 
     public enum CoinCollectState

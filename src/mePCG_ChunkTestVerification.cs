@@ -212,16 +212,6 @@ public class ChunkContentsLocalYposition
 }
 
 [System.Serializable]
-public class CoinPatternTrack
-{
-    /// <summary>
-    /// Fixed at sixteen slots by default; the Inspector can resize it, so code indexing it must not
-    /// assume sixteen.
-    /// </summary>
-    public int[] coinPatternTrackInt = new int[ 16 ]; 
-}
-
-[System.Serializable]
 public class CoinsGroup
 {
 

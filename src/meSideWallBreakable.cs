@@ -1,5 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
 
 /// <summary>
 /// Declares no fields or methods, so attaching it adds no behaviour.

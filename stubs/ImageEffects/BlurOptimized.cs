@@ -1,0 +1,9 @@
+// Stand-in for Unity Standard Assets' BlurOptimized image effect (not available here): a component that is only switched on and off.
+using UnityEngine;
+
+namespace UnityStandardAssets.ImageEffects
+{
+    public class BlurOptimized : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for UnityEngine.Keyframe (Unity is not available here): one point (time, value) of an AnimationCurve.
+namespace UnityEngine
+{
+    public struct Keyframe
+    {
+        public Keyframe(float time, float value)
+        {
+            this.time = time;
+            this.value = value;
+        }
+
+        public float time { get; set; }
+
+        public float value { get; set; }
+    }
+}
