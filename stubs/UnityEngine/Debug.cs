@@ -26,7 +26,8 @@ namespace UnityEngine
         internal static void LogException(Exception e, Object context)
         {
             string where = ReferenceEquals(context, null) ? "" : " (in " + context.GetType().Name + ")";
-            Write("Exception: " + e.GetType().Name + ": " + e.Message + where + Environment.NewLine + e.StackTrace);
+            string[] frames = (e.StackTrace ?? "").Split('\n');
+            Write("Exception: " + e.GetType().Name + ": " + e.Message + where + Environment.NewLine + frames[0].TrimEnd());
         }
 
         private static void Write(string line)

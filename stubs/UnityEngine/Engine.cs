@@ -124,6 +124,12 @@ namespace UnityEngine
             return rt;
         }
 
+        /// <summary>The components on an object, its transform first.</summary>
+        public static List<Component> Components(GameObject go)
+        {
+            return new List<Component>(go.components);
+        }
+
         public static IEnumerable<GameObject> SceneObjects()
         {
             foreach (GameObject go in objects.ToArray())

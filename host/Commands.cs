@@ -1,0 +1,144 @@
+using System;
+using System.Collections;
+using System.Globalization;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+
+namespace Host
+{
+    /// <summary>
+    /// The host's commands, one a line: wait SECONDS, key NAME, click Type.Method [ARG], touch Type Other,
+    /// gui LABEL, print Type.field[.field…], quit.
+    /// </summary>
+    public static class Commands
+    {
+        public static string Execute(string line)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#"))
+                return null;
+            string[] words = line.Split(' ', 2);
+            string rest = words.Length > 1 ? words[1].Trim() : "";
+            try
+            {
+                switch (words[0])
+                {
+                    case "wait":
+                        Engine.Run(float.Parse(rest, CultureInfo.InvariantCulture));
+                        return null;
+                    case "key":
+                        Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest));
+                        Engine.Step();
+                        return null;
+                    case "click":
+                        Click(rest);
+                        return null;
+                    case "touch":
+                        string[] pair = rest.Split(' ');
+                        Touch(FindType(pair[0]), FindType(pair[1]));
+                        return null;
+                    case "gui":
+                        GUI.Click(rest);
+                        Engine.Step();
+                        return null;
+                    case "print":
+                        return rest + " = " + Format(Resolve(rest));
+                    case "quit":
+                        return null;
+                }
+                return "unknown command: " + words[0];
+            }
+            catch (Exception e)
+            {
+                return "error: " + (e is TargetInvocationException && e.InnerException != null ? e.InnerException.Message : e.Message);
+            }
+        }
+
+        /// <summary>What a UI button wired to that public method does.</summary>
+        public static void Click(string call)
+        {
+            string[] words = call.Split(' ', 2);
+            int dot = words[0].LastIndexOf('.');
+            Component target = Scene.FindComponent(FindType(words[0].Substring(0, dot)));
+            MethodInfo m = Array.Find(target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public),
+                x => x.Name == words[0].Substring(dot + 1) && x.GetParameters().Length == (words.Length > 1 ? 1 : 0));
+            if (m == null)
+                throw new MissingMethodException(call);
+            object[] args = null;
+            if (words.Length > 1)
+            {
+                Type pt = m.GetParameters()[0].ParameterType;
+                args = new object[] { pt.IsEnum ? Enum.Parse(pt, words[1]) : Convert.ChangeType(words[1], pt, CultureInfo.InvariantCulture) };
+            }
+            m.Invoke(target, args);
+        }
+
+        /// <summary>Sends Type.OnTriggerEnter2D with the collider of the Other object, as the physics would.</summary>
+        public static void Touch(Type type, Type other)
+        {
+            Component target = Scene.FindComponent(type);
+            Collider2D collider = Scene.FindComponent(other).GetComponent<Collider2D>();
+            Engine.SendMessage(target.gameObject, "OnTriggerEnter2D", collider);
+        }
+
+        public static Type FindType(string name)
+        {
+            Type t = typeof(meGameManager).Assembly.GetType(name) ?? typeof(UnityEngine.Object).Assembly.GetType("UnityEngine." + name);
+            if (t == null)
+                throw new ArgumentException("no type " + name);
+            return t;
+        }
+
+        /// <summary>Type.field.field…: the scene's component of that type, then fields or properties at any access.</summary>
+        public static object Resolve(string path)
+        {
+            string[] parts = path.Split('.');
+            object value = Scene.FindComponent(FindType(parts[0]));
+            for (int i = 1; i < parts.Length; i++)
+            {
+                if (value == null)
+                    throw new NullReferenceException(string.Join(".", parts, 0, i) + " is null");
+                value = Member(value, parts[i]);
+            }
+            return value;
+        }
+
+        private static object Member(object value, string name)
+        {
+            if (int.TryParse(name, out int index) && value is IList list)
+                return list[index];
+            for (Type t = value.GetType(); t != null; t = t.BaseType)
+            {
+                const BindingFlags all = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+                FieldInfo f = t.GetField(name, all);
+                if (f != null)
+                    return f.GetValue(value);
+                PropertyInfo p = t.GetProperty(name, all);
+                if (p != null && p.GetIndexParameters().Length == 0)
+                    return p.GetValue(value);
+            }
+            throw new MissingMemberException(value.GetType().Name, name);
+        }
+
+        public static string Format(object value)
+        {
+            if (value is UnityEngine.Object o && o == null)
+                return "null";
+            if (value == null)
+                return "null";
+            if (value is string s)
+                return s;
+            if (value is IEnumerable items && !(value is UnityEngine.Object))
+            {
+                StringBuilder sb = new StringBuilder("[");
+                foreach (object item in items)
+                    sb.Append(sb.Length > 1 ? ", " : "").Append(Format(item));
+                return sb.Append(']').ToString();
+            }
+            if (value is float f)
+                return f.ToString(CultureInfo.InvariantCulture);
+            return value.ToString();
+        }
+    }
+}

@@ -1,0 +1,149 @@
+using System;
+using System.Collections.Generic;
+using Spine.Unity;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Host
+{
+    /// <summary>
+    /// The scene: one object for each of its root components (with the engine components the same object carries,
+    /// its parent, whether it starts active), and what the editor wired that the general rule in Scene would not.
+    /// </summary>
+    public static class SceneList
+    {
+        public sealed class Item
+        {
+            public Type Main;
+            public Type[] Extra = new Type[0];
+            public Type Parent;
+            public bool Active = true;
+            public string Tag;
+            public Vector3 Position;
+        }
+
+        private static Item Obj(Type main, params Type[] extra)
+        {
+            return new Item { Main = main, Extra = extra };
+        }
+
+        /// <summary>In order of waking: the managers, the UI root, its screens and popups, the player and its
+        /// triggers, the camera, the generators, pools and controllers.</summary>
+        public static readonly List<Item> Objects = new List<Item>
+        {
+            Obj(typeof(meGameManager)),
+            Obj(typeof(UIRoot), typeof(AudioSource)),
+            Obj(typeof(UIPopups)),
+            Obj(typeof(meSaveData)),
+            Obj(typeof(InitGame)),
+            Obj(typeof(meAnalyticsManager)),
+            Obj(typeof(meAudioController)),
+            Obj(typeof(meVoiceOverAudioController), typeof(AudioSource)),
+            Obj(typeof(mePowerUpsAudioController), typeof(AudioSource)),
+            Obj(typeof(meGamePlayFeedbacksAudioController), typeof(AudioSource)),
+            Obj(typeof(UI_AudioController), typeof(AudioSource)),
+            Obj(typeof(meIAPController)),
+            Obj(typeof(RewardedVideo)),
+            Obj(typeof(DeviceChange)),
+            Obj(typeof(pushNotificationController)),
+            Obj(typeof(meGameDataManager)),
+            Obj(typeof(mePowerUpManager)),
+            Obj(typeof(meVFX_Controller)),
+            Obj(typeof(cs_StoreHelmetController)),
+            Obj(typeof(cs_StorePowerUpController)),
+            Obj(typeof(cs_MissionController)),
+            Obj(typeof(cs_MissionEventHandler)),
+            Obj(typeof(cs_coinShopController)),
+            Obj(typeof(meWeekendCompetition)),
+            // UI screens
+            Obj(typeof(UISplash)),
+            Obj(typeof(UIMenu)),
+            Obj(typeof(UIHUD)),
+            Obj(typeof(UIPause)),
+            Obj(typeof(UISettings)),
+            Obj(typeof(UIStore)),
+            Obj(typeof(UIHelmets)),
+            Obj(typeof(UIHelmetInfo)),
+            Obj(typeof(UIPowerUp)),
+            Obj(typeof(meRevivePlayer)),
+            Obj(typeof(UIResultScreen)),
+            Obj(typeof(UIAdsManager)),
+            Obj(typeof(UILives)),
+            Obj(typeof(cs_MissionUIController)),
+            Obj(typeof(cs_playerStat)),
+            Obj(typeof(cs_tutorial)),
+            Obj(typeof(UI_PlayerTapJumpControl)),
+            // popups
+            Obj(typeof(UIRateUs)),
+            Obj(typeof(UIGameQuit)),
+            Obj(typeof(UIPausePopUp)),
+            Obj(typeof(UIFbManager)),
+            Obj(typeof(cs_LogOut)),
+            Obj(typeof(cs_NotEnoughCoin)),
+            Obj(typeof(cs_InLevelShop)),
+            Obj(typeof(UIMissionCompletePopUp)),
+            Obj(typeof(UIMissionReportPopUp)),
+            Obj(typeof(cs_purchaseSucess)),
+            Obj(typeof(UIPopInfo)),
+            // the camera
+            new Item { Main = typeof(meCameraController), Extra = new[] { typeof(Camera) }, Tag = "MainCamera" },
+            // the player and its triggers
+            new Item { Main = typeof(mePlayer), Extra = new[] { typeof(mePlayerAnimationController), typeof(mePlayerAudioController), typeof(meParachuteControls), typeof(Rigidbody2D), typeof(CapsuleCollider2D), typeof(AudioSource) } },
+            new Item { Main = typeof(mePlHeadHitTrigger), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
+            new Item { Main = typeof(meHeadHitTriggerOnlyForBreakables), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
+            new Item { Main = typeof(mePlLandedTrigger), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
+            new Item { Main = typeof(mePlayerBulletProofProtectArea), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
+            new Item { Main = typeof(mePlayerMagnetArea), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
+            new Item { Main = typeof(mePlayerFloorClear), Parent = typeof(mePlayer) },
+            new Item { Main = typeof(meTextFeedback), Parent = typeof(mePlayer) },
+            new Item { Main = typeof(UITechnoHelmetProgressBar), Parent = typeof(mePlayer) },
+            // the generators, pools and controllers
+            Obj(typeof(meObjectsPoolingManager)),
+            Obj(typeof(mePCG_ChunkController)),
+            Obj(typeof(mePCG_ChunkData)),
+            Obj(typeof(meChunkContentPool)),
+            Obj(typeof(mePropsHitCoinRewardManager)),
+            Obj(typeof(meGroundFloor)),
+            Obj(typeof(meBackground)),
+            Obj(typeof(meParachuteAreaController)),
+            Obj(typeof(meParachuteOpenTrigger), typeof(BoxCollider2D)),
+            Obj(typeof(cs_ParachuteCoinManager)),
+            Obj(typeof(meMissileController)),
+            Obj(typeof(meMovingExtraLife)),
+            Obj(typeof(meFlashEffect), typeof(Image)),
+        };
+
+        /// <summary>Owner.field → the listed object (its GameObject, transform or component) the editor put there.</summary>
+        public static readonly Dictionary<string, Type> Links = new Dictionary<string, Type>
+        {
+            { "meGameManager.player", typeof(mePlayer) },
+            { "UIRoot.mainCamera", typeof(meCameraController) },
+        };
+
+        /// <summary>GameObject fields that hold a prefab (outside the scene) rather than a child.</summary>
+        public static readonly HashSet<string> Prefabs = new HashSet<string>
+        {
+        };
+
+        /// <summary>Fields of a game component type that hold a child in the scene rather than a prefab.</summary>
+        public static readonly HashSet<string> Children = new HashSet<string>
+        {
+        };
+
+        /// <summary>The components an object made for an engine type, or for Owner.field, carries besides it.</summary>
+        private static readonly Dictionary<string, Type[]> companions = new Dictionary<string, Type[]>
+        {
+            { "Button", new[] { typeof(Image) } },
+        };
+
+        public static IEnumerable<Type> CompanionsOf(Type type, string key)
+        {
+            if (companions.TryGetValue(type.Name, out Type[] byType))
+                foreach (Type t in byType)
+                    yield return t;
+            if (companions.TryGetValue(key, out Type[] byField))
+                foreach (Type t in byField)
+                    yield return t;
+        }
+    }
+}

@@ -1,0 +1,61 @@
+using System;
+using System.IO;
+using Host;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Each test gets its own data folder (GAME_DATA_PATH) and launches the scene through the host's builder, as the
+    /// program does; Launch again is the next start of the game with the same folder.
+    /// </summary>
+    public abstract class GameTest : IDisposable
+    {
+        protected readonly string DataPath;
+
+        protected GameTest()
+        {
+            DataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(DataPath);
+            Environment.SetEnvironmentVariable("GAME_DATA_PATH", DataPath);
+        }
+
+        /// <summary>Starts the game and runs its first frame.</summary>
+        protected static void Launch()
+        {
+            Scene.Launch();
+            Engine.Step();
+        }
+
+        protected static T Get<T>() where T : Component
+        {
+            return Scene.Find<T>();
+        }
+
+        protected static void Wait(float seconds)
+        {
+            Engine.Run(seconds);
+        }
+
+        protected static void Click(string call)
+        {
+            Commands.Click(call);
+        }
+
+        public void Dispose()
+        {
+            Engine.Quit();
+            Environment.SetEnvironmentVariable("GAME_DATA_PATH", null);
+            try
+            {
+                Directory.Delete(DataPath, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+    }
+}
