@@ -31,5 +31,6 @@ public class UICoins : MonoBehaviour
 
     private void CoinsUpdated()
     {
+        _coinsText.text = gameDataManager.Coins.ToString();
     }
 }
