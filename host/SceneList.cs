@@ -37,7 +37,7 @@ namespace Host
             Obj(typeof(meSaveData)),
             Obj(typeof(InitGame)),
             Obj(typeof(meAnalyticsManager)),
-            Obj(typeof(meAudioController)),
+            Obj(typeof(meAudioController), typeof(AudioSource), typeof(AudioFadeOutFadeIn)),
             Obj(typeof(meVoiceOverAudioController), typeof(AudioSource)),
             Obj(typeof(mePowerUpsAudioController), typeof(AudioSource)),
             Obj(typeof(meGamePlayFeedbacksAudioController), typeof(AudioSource)),
@@ -118,6 +118,8 @@ namespace Host
         {
             { "meGameManager.player", typeof(mePlayer) },
             { "UIRoot.mainCamera", typeof(meCameraController) },
+            { "meCameraController.mainCamera", typeof(meCameraController) },
+            { "meCameraController.playerObject", typeof(mePlayer) },
         };
 
         /// <summary>GameObject fields that hold a prefab (outside the scene) rather than a child.</summary>
