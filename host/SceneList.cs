@@ -85,6 +85,10 @@ namespace Host
             Obj(typeof(UIMissionReportPopUp)),
             Obj(typeof(cs_purchaseSucess)),
             Obj(typeof(UIPopInfo)),
+            // debug aids: the cheat panel, the build label, the FPS display
+            Obj(typeof(meDebugAndCheat)),
+            Obj(typeof(setDateandBuildNum)),
+            Obj(typeof(FPSDisplayScript)),
             // the camera
             new Item { Main = typeof(meCameraController), Extra = new[] { typeof(Camera) }, Tag = "MainCamera" },
             // the player and its triggers
@@ -101,6 +105,7 @@ namespace Host
             Obj(typeof(meObjectsPoolingManager)),
             Obj(typeof(mePCG_ChunkController)),
             Obj(typeof(mePCG_ChunkData)),
+            Obj(typeof(mePCG_ChunkTestVerification)), // builds a chunk by hand (debug)
             Obj(typeof(meChunkContentPool)),
             Obj(typeof(mePropsHitCoinRewardManager)),
             Obj(typeof(meGroundFloor)),
