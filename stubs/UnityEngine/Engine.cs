@@ -277,14 +277,20 @@ namespace UnityEngine
                 Step(realStep);
         }
 
+        // Scripts made during a Start (an Instantiate in Start) start in the same pass, before the frame's Update.
         private static void RunStarts()
         {
-            foreach (MonoBehaviour mb in behaviours.ToArray())
+            for (bool ran = true; ran;)
             {
-                if (!mb.started && mb.awoken && !mb.destroyed && mb.isActiveAndEnabled)
+                ran = false;
+                foreach (MonoBehaviour mb in behaviours.ToArray())
                 {
-                    mb.started = true;
-                    Messages.Call(mb, "Start");
+                    if (!mb.started && mb.awoken && !mb.destroyed && mb.isActiveAndEnabled)
+                    {
+                        mb.started = true;
+                        ran = true;
+                        Messages.Call(mb, "Start");
+                    }
                 }
             }
         }
