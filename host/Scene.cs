@@ -11,7 +11,8 @@ namespace Host
     /// <summary>
     /// Builds the game's one scene as the editor made it: the scene's objects (SceneList), wired as the editor would,
     /// then the inspector values of data/&lt;Type&gt;.json written over each component.
-    /// Wiring: every serialized reference field still empty gets the object SceneList links it to, else the scene's
+    /// Wiring: every serialized reference field still empty (but one hidden from the inspector, which the editor can't
+    /// fill) gets the object SceneList links it to, else the scene's
     /// one component of that type; else, for an engine type, a new child object holding it (a GameObject field's child
     /// starts inactive, with an Animator, as the game's panels have), for an asset a blank one, and for one of the
     /// game's components that the scene doesn't hold a prefab outside the scene, wired the same way. Empty lists and
@@ -113,7 +114,7 @@ namespace Host
                     string key = (ownerName ?? t.Name) + "." + f.Name;
                     if (typeof(Object).IsAssignableFrom(ft))
                     {
-                        if ((Object)value == null)
+                        if ((Object)value == null && !f.IsDefined(typeof(HideInInspector)))
                             f.SetValue(target, Resolve(ft, f.Name, key, owner));
                     }
                     else if (ft == typeof(string))
