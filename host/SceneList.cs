@@ -97,19 +97,14 @@ namespace Host
             new Item { Main = typeof(mePlayerFloorClear), Parent = typeof(mePlayer) },
             new Item { Main = typeof(meTextFeedback), Parent = typeof(mePlayer) },
             new Item { Main = typeof(UITechnoHelmetProgressBar), Parent = typeof(mePlayer) },
-            // the generators, pools and controllers
+            // the generators, pools and controllers (the ground with its background, the roof, the parachute areas, the
+            // missile and the moving extra life are prefabs that the generator and the pool copy in)
             Obj(typeof(meObjectsPoolingManager)),
             Obj(typeof(mePCG_ChunkController)),
             Obj(typeof(mePCG_ChunkData)),
             Obj(typeof(meChunkContentPool)),
             Obj(typeof(mePropsHitCoinRewardManager)),
-            Obj(typeof(meGroundFloor)),
-            Obj(typeof(meBackground)),
-            Obj(typeof(meParachuteAreaController)),
             Obj(typeof(meParachuteOpenTrigger), typeof(BoxCollider2D)),
-            Obj(typeof(cs_ParachuteCoinManager)),
-            Obj(typeof(meMissileController)),
-            Obj(typeof(meMovingExtraLife)),
             Obj(typeof(meFlashEffect), typeof(Image)),
         };
 
@@ -123,6 +118,10 @@ namespace Host
         /// <summary>GameObject fields that hold a prefab (outside the scene) rather than a child.</summary>
         public static readonly HashSet<string> Prefabs = new HashSet<string>
         {
+            "PrefabsToPool.missileController",
+            "PrefabsToPool.movingExtraLife",
+            "meChunkContentPool.items.gameobject",
+            "mePCG_ChunkData.coinPatternPrefabs",
         };
 
         /// <summary>Fields of a game component type that hold a child in the scene rather than a prefab.</summary>
@@ -134,6 +133,11 @@ namespace Host
         private static readonly Dictionary<string, Type[]> companions = new Dictionary<string, Type[]>
         {
             { "Button", new[] { typeof(Image) } },
+            { "PrefabsToPool.missileController", new[] { typeof(meMissileController) } },
+            { "PrefabsToPool.movingExtraLife", new[] { typeof(meMovingExtraLife) } },
+            { "mePCG_ChunkData.chunkPrefab", new[] { typeof(BoxCollider2D) } },
+            { "mePCG_ChunkData.fourChunksParent", new[] { typeof(meFourChunksParent) } },
+            { "mePCG_ChunkData.coinPatternPrefabs", new[] { typeof(meCoinsPattern) } },
         };
 
         public static IEnumerable<Type> CompanionsOf(Type type, string key)
