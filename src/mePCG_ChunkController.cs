@@ -178,7 +178,7 @@ public class mePCG_ChunkController : MonoBehaviour
     {
         // Stores the previous shuffle index as the value to avoid in
         // ChooseRandomSaturatedBuilding.
-        unwantedBuildingCountTrackAfterSaturation = currentBuildingChunkSuffleTrack;
+        unwantedBuildingCountTrackAfterSaturation = currentBuildingChunkShuffleTrack;
 
         groundFloor.gameObject.SetActive(false);
         roofFloor.transform.position = new Vector2(-1000, roofFloor.transform.position.y);
@@ -287,13 +287,12 @@ public class mePCG_ChunkController : MonoBehaviour
 
             fourChunks.Add(chunkToSet);
 
-            // When the current difficulty's quota runs out, moves to the next entry in the mix;
-            // the count is read before baseIndex is advanced, so it takes the quota of the entry
-            // just finished.
-            if (currentChunkNumFromChunksArray == 0 && chunkNumTrack < buildings[_buildingNo].noOfChunks)
+            // When the current difficulty's quota runs out, moves to the next entry in the mix and
+            // takes its quota; the last entry keeps any chunks its quotas left over.
+            if (currentChunkNumFromChunksArray == 0 && chunkNumTrack < buildings[_buildingNo].noOfChunks && baseIndex < currentShufflePercentagesNoOfChunks.Length - 1)
             {
-                currentChunkNumFromChunksArray = currentShufflePercentagesNoOfChunks[baseIndex];
                 baseIndex++;
+                currentChunkNumFromChunksArray = currentShufflePercentagesNoOfChunks[baseIndex];
             }
         }
         else if (meGameManager.instance.floorCount == counterForRoofFloor + 1)
@@ -334,6 +333,7 @@ public class mePCG_ChunkController : MonoBehaviour
     private void SetIndexes()
     {
         baseIndex = 0;
+        chunkNumTrack = 0;
         // A zero percentage here gives a quota of 0, which GenerateNextChunk only moves past after
         // going below zero, so that difficulty is never left.
         currentChunkNumFromChunksArray = currentShufflePercentagesNoOfChunks[baseIndex];
