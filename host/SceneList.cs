@@ -62,7 +62,7 @@ namespace Host
             Obj(typeof(UIPause)),
             Obj(typeof(UISettings)),
             Obj(typeof(UIStore)),
-            Obj(typeof(UIHelmets)),
+            Obj(typeof(UIHelmets), typeof(Animator)),
             Obj(typeof(UIHelmetInfo)),
             Obj(typeof(UIPowerUp)),
             Obj(typeof(meRevivePlayer)),
@@ -136,6 +136,9 @@ namespace Host
         private static readonly Dictionary<string, Type[]> companions = new Dictionary<string, Type[]>
         {
             { "Button", new[] { typeof(Image) } },
+            { "UIStore.helmetTap", new[] { typeof(RectTransform), typeof(Image) } },    // the store's tab buttons
+            { "UIStore.powerUpTap", new[] { typeof(RectTransform), typeof(Image) } },
+            { "UIStore.coinShopTap", new[] { typeof(RectTransform), typeof(Image) } },
         };
 
         public static IEnumerable<Type> CompanionsOf(Type type, string key)
