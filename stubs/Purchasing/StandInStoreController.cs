@@ -1,4 +1,6 @@
 // Stand-in for Unity IAP's store controller (the billing SDK is not available here): answers every purchase unpaid unless a test has asked for paid answers.
+using System.Collections;
+
 namespace UnityEngine.Purchasing
 {
     internal class StandInStoreController : IStoreController
@@ -17,8 +19,15 @@ namespace UnityEngine.Purchasing
             get { return productCollection; }
         }
 
+        // The answer comes on a later frame, after the store's purchase dialog, as the billing SDK's does.
         public void InitiatePurchase(Product product)
         {
+            ((MonoBehaviour)listener).StartCoroutine(Answer(product));
+        }
+
+        private IEnumerator Answer(Product product)
+        {
+            yield return null;
             string id = product.definition.id;
             if (StandInBilling.answersPaid)
             {
