@@ -181,7 +181,7 @@ public class UIHelmets : MonoBehaviour
     else
     {
       lockedInfo.text = "LOCKED";
-      lockInfoDescription.text = meGameManager.instance.helmetController._helmets[index].lockedInfo;
+      lockInfoDescription.text = meGameManager.instance.helmetController._helmets[playerIndex].lockedInfo;
       unlockPanel.SetActive(false);
       meGameManager.instance.helmetController._helmets[playerIndex].state = cs_StoreHelmetController.Helmet.State.Locked;
       player.AnimationState.SetAnimation(0, meGameManager.instance.helmetController._helmets[playerIndex].playerAnimationStateName, true);

@@ -58,9 +58,7 @@ public class UIPowerUp : MonoBehaviour
         //level of powerup
         meGameManager.instance.powerUpController.powerUp[powerUpIndex].loadingBar[meGameManager.instance.powerUpController.powerUp[powerUpIndex].levelOfUpgrade - 1].SetActive(true);
         meGameManager.instance.updateHUDCoin();
-        // The mission is given the price at the new level, read after the increment, not the
-        // amount that was just charged.
-        meGameManager.instance.checkSpendCoinMission(int.Parse(meGameManager.instance.powerUpController.powerUp[powerUpIndex].coinValue[meGameManager.instance.powerUpController.powerUp[powerUpIndex].levelOfUpgrade - 1]));
+        meGameManager.instance.checkSpendCoinMission(coinValue);
       }
       meAnalyticsManager.instance.SetPowerup_UpgradeEvent(meGameManager.instance.powerUpController.powerUp[powerUpIndex].levelOfUpgrade + " " + meGameManager.instance.powerUpController.powerUp[powerUpIndex].powerUpName, meGameManager.instance.powerUpController.powerUp[powerUpIndex].coinValue[meGameManager.instance.powerUpController.powerUp[powerUpIndex].levelOfUpgrade - 1].ToString());
     }

@@ -170,7 +170,7 @@ public class UIShop : MonoBehaviour
 
     private void checkFirstPurchase(products productID)
     {
-        if (!meGameManager.instance.firstPurchaseMade)
+        if (meGameManager.instance.firstPurchaseMade)
             return;
         meAnalyticsManager.instance.SetFirst_Purchase_MadeEvent(productID.ToString());
     }
