@@ -1,0 +1,202 @@
+using Firebase.Analytics;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class StoreTests : GameTest
+    {
+        // A later launch (the story seen) with the menu up and these coins.
+        private static meGameManager AtMenu(int coins)
+        {
+            Launch();
+            PlayerPrefs.SetInt("storyPlay", 1);
+            Launch();
+            Wait(8);
+            meGameManager.instance._totalCoins = coins;
+            return meGameManager.instance;
+        }
+
+        private static void Press(string call)
+        {
+            Click(call);
+            Wait(1);
+        }
+
+        private static string LastTrigger(GameObject go)
+        {
+            var triggers = go.GetComponent<Animator>().Triggers;
+            return triggers.Count == 0 ? null : triggers[triggers.Count - 1];
+        }
+
+        [Fact]
+        public void StoreTabsSwitchWindowsAndBackReturnsToTheMenuOrTheResultScreen()
+        {
+            AtMenu(0);
+            UIStore store = Get<UIStore>();
+            Press("UIMenu.OnStoreButtonClicked");
+            Assert.True(store.root.activeSelf);
+            Assert.False(UIRoot.root.menu.root.activeSelf);
+
+            Press("UIStore.OnPowerUpsTabClicked");
+            Assert.Equal("Out", LastTrigger(store.helmetWindow));
+            Assert.Equal("In", LastTrigger(store.powerUpWindow));
+            Press("UIStore.OnShopTabClicked");
+            Assert.Equal("Out", LastTrigger(store.powerUpWindow));
+            Assert.Equal("In", LastTrigger(store.coinShopWindow));
+            Press("UIStore.OnHelmetsTabClicked");
+            Assert.Equal("Out", LastTrigger(store.coinShopWindow));
+            Assert.Equal("In", LastTrigger(store.helmetWindow));
+
+            Press("UIStore.OnBackButtonClicked");
+            Assert.False(store.root.activeSelf);
+            Assert.True(UIRoot.root.menu.root.activeSelf);
+
+            UIRoot.root.result.Show();
+            Wait(1);
+            Press("UIResultScreen.OnStoreButtonClicked");
+            Assert.True(store.root.activeSelf);
+            Assert.False(UIRoot.root.result.root.activeSelf);
+            Press("UIStore.OnBackButtonClicked");
+            Assert.False(store.root.activeSelf);
+            Assert.True(UIRoot.root.result.root.activeSelf);
+        }
+
+        [Fact]
+        public void HelmetIsBoughtWithCoinsThenSelectedAndWornInTheNextRun()
+        {
+            meGameManager game = AtMenu(1500);
+            var helmets = game.helmetController._helmets;
+            UIHelmets ui = Get<UIHelmets>();
+            Press("UIMenu.OnStoreButtonClicked");
+            Assert.Equal("STANDARD", ui.playerTitle.text);
+            Assert.Equal(cs_StoreHelmetController.Helmet.State.Equipped, helmets[0].state);
+
+            Click("UIHelmets.OnRightButtonClicked");
+            Assert.Equal("MELON", ui.playerTitle.text);
+            Assert.Equal(cs_StoreHelmetController.Helmet.State.Buy, helmets[1].state);
+            Press("UIHelmets.OnBuyButtonClick");
+            Assert.Equal(500, game._totalCoins);
+            Assert.Equal(1000, game.totalCoinSpend);
+            Assert.Equal(cs_StoreHelmetController.Helmet.State.Purchased, helmets[1].state);
+            Assert.True(ui.selectButton.activeSelf);
+
+            Press("UIHelmets.OnSelectButtonCLick");
+            Assert.Equal(cs_StoreHelmetController.Helmet.State.Equipped, helmets[1].state);
+            Assert.Equal(cs_StoreHelmetController.Helmet.State.Purchased, helmets[0].state);
+
+            Click("UIHelmets.OnRightButtonClicked");
+            Assert.Equal("LOCKED", ui.lockedInfo.text);
+            Assert.Equal(helmets[2].lockedInfo, ui.lockInfoDescription.text);
+            game.missionController.lastRankIndex = 1;
+            Get<UIHelmets>().checkPlayerUnlock(2);
+            Press("UIHelmets.OnBuyButtonClick");
+            Assert.Equal(500, game._totalCoins);
+            Assert.Equal(cs_StoreHelmetController.Helmet.State.Buy, helmets[2].state);
+            Assert.True(UIPopups.root.notEnoughCoinManager.root.activeSelf);
+
+            Press("cs_NotEnoughCoin.cancelButtonClick");
+            Press("UIStore.OnBackButtonClicked");
+            Press("UIMenu.OnPlayButtonClicked");
+            Assert.Equal(cs_StoreHelmetController.Helmets.Melon, Get<mePlayer>().playerCurrentHelmet);
+        }
+
+        [Fact]
+        public void LockedHelmetShowsItsOwnLockText()
+        {
+            AtMenu(0);
+            Press("UIMenu.OnStoreButtonClicked");
+            UIHelmets ui = Get<UIHelmets>();
+            ui.checkPlayerUnlock(5);
+            Assert.Equal("LOCKED", ui.lockedInfo.text);
+            Assert.Equal(meGameManager.instance.helmetController._helmets[5].lockedInfo, ui.lockInfoDescription.text);
+        }
+
+        [Fact]
+        public void PowerUpUpgradeRaisesTheLevelForItsPriceUpToTheFullPanel()
+        {
+            meGameManager game = AtMenu(20000);
+            var magnet = game.powerUpController.powerUp[(int)UIPowerUp.PowerUpType.COINMAGNET];
+            UIPowerUp ui = Get<UIPowerUp>();
+            Press("UIMenu.OnStoreButtonClicked");
+            Press("UIStore.OnPowerUpsTabClicked");
+            Assert.Equal(magnet.coinValue[0], ui.coinText[2].text);
+
+            Press("UIPowerUp.UpdatePowerUp 2");
+            Assert.Equal(2, magnet.levelOfUpgrade);
+            Assert.Equal(19500, game._totalCoins);
+            Assert.Equal(500, game.totalCoinSpend);
+            Assert.True(magnet.loadingBar[1].activeSelf);
+            Assert.False(magnet.loadingBar[2].activeSelf);
+            Assert.Equal(magnet.upgradeDescription[1], ui.powerUpDescription[2].text);
+            Assert.Equal(magnet.coinValue[1], ui.coinText[2].text);
+
+            for (int i = 0; i < 3; i++)
+                Press("UIPowerUp.UpdatePowerUp 2");
+            Assert.Equal(5, magnet.levelOfUpgrade);
+            Assert.Equal(20000 - 500 - 1000 - 2000 - 4000, game._totalCoins);
+            Assert.True(magnet.fullUpgradePanel.activeSelf);
+            Assert.False(magnet.notUpgradePanel.activeSelf);
+            Press("UIPowerUp.UpdatePowerUp 2");
+            Assert.Equal(5, magnet.levelOfUpgrade);
+            Assert.Equal(12500, game._totalCoins);
+
+            Press("UIPowerUp.UpdatePowerUp 4");
+            Assert.Equal(2, game.powerUpController.powerUp[4].levelOfUpgrade);
+            Press("UIPowerUp.UpdatePowerUp 4");
+            Assert.Equal(11000, game._totalCoins);
+            game._totalCoins = 100;
+            Press("UIPowerUp.UpdatePowerUp 4");
+            Assert.Equal(3, game.powerUpController.powerUp[4].levelOfUpgrade);
+            Assert.Equal(100, game._totalCoins);
+            Assert.True(UIPopups.root.notEnoughCoinManager.root.activeSelf);
+        }
+
+        [Fact]
+        public void CoinPackIsCreditedOnlyWhenBillingAnswersPaid()
+        {
+            meGameManager game = AtMenu(0);
+            var packs = game.coinShop.uiShopCard;
+            Press("UIMenu.OnStoreButtonClicked");
+            Press("UIStore.OnShopTabClicked");
+
+            packs[2].OnPuchaseClick();
+            Assert.True(UIRoot.root.bgPurchasePop.activeSelf);
+            Wait(1);
+            Assert.False(UIRoot.root.bgPurchasePop.activeSelf);
+            Assert.Equal(0, game._totalCoins);
+            Assert.False(UIPopups.root.uiPurchaseSucessfull.root.activeSelf);
+
+            StandInBilling.AnswerPaidForTest(true);
+            try
+            {
+                packs[2].OnPuchaseClick();
+                Wait(1);
+                Assert.Equal(35000, game._totalCoins);
+                Assert.True(UIPopups.root.uiPurchaseSucessfull.root.activeSelf);
+                Press("cs_purchaseSucess.cancelButtonClick");
+                Assert.False(UIPopups.root.uiPurchaseSucessfull.root.activeSelf);
+                Assert.False(UIRoot.root.bgPurchasePop.activeSelf);
+
+                packs[0].OnPuchaseClick();
+                Wait(1);
+                Assert.Equal(40000, game._totalCoins);
+            }
+            finally
+            {
+                StandInBilling.AnswerPaidForTest(false);
+            }
+            meAnalyticsManager.instance.FireEventAndClearList();
+            Assert.Contains("First_Purchase_Made(IAP_ID=coinpack_3)", FirebaseAnalytics.Logged);
+            Assert.DoesNotContain("First_Purchase_Made(IAP_ID=coinpack_1)", FirebaseAnalytics.Logged);
+
+            Application.internetReachability = NetworkReachability.NotReachable;
+            packs[1].OnPuchaseClick();
+            Wait(1);
+            Assert.True(UIPopups.root.infoPop.root.activeSelf);
+            Assert.Equal("INTERNET NOT AVAILABLE", UIPopups.root.infoPop.prompt.headerText.text);
+            Assert.Equal(40000, game._totalCoins);
+        }
+    }
+}
