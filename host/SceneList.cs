@@ -62,7 +62,7 @@ namespace Host
             Obj(typeof(UIPause)),
             Obj(typeof(UISettings)),
             Obj(typeof(UIStore)),
-            Obj(typeof(UIHelmets)),
+            Obj(typeof(UIHelmets), typeof(Animator)),
             Obj(typeof(UIHelmetInfo)),
             Obj(typeof(UIPowerUp)),
             Obj(typeof(meRevivePlayer)),
@@ -140,6 +140,9 @@ namespace Host
             { "mePCG_ChunkData.chunkPrefab", new[] { typeof(BoxCollider2D) } },
             { "mePCG_ChunkData.fourChunksParent", new[] { typeof(meFourChunksParent) } },
             { "mePCG_ChunkData.coinPatternPrefabs", new[] { typeof(meCoinsPattern) } },
+            { "UIStore.helmetTap", new[] { typeof(RectTransform), typeof(Image) } },    // the store's tab buttons
+            { "UIStore.powerUpTap", new[] { typeof(RectTransform), typeof(Image) } },
+            { "UIStore.coinShopTap", new[] { typeof(RectTransform), typeof(Image) } },
         };
 
         public static IEnumerable<Type> CompanionsOf(Type type, string key)
