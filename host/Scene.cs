@@ -12,8 +12,8 @@ namespace Host
     /// Builds the game's one scene as the editor made it: the scene's objects (SceneList), wired as the editor would,
     /// then the inspector values of data/&lt;Type&gt;.json written over each component.
     /// Wiring: every serialized reference field still empty (but one hidden from the inspector, which the editor can't
-    /// fill) gets the object SceneList links it to, else the scene's
-    /// one component of that type; else, for an engine type, a new child object holding it (a GameObject field's child
+    /// fill) gets the object SceneList links it to, else the scene's one component of that type (inside a prefab, else
+    /// the prefab's one); else, for an engine type, a new child object holding it (a GameObject field's child
     /// starts inactive, with an Animator, as the game's panels have), for an asset a blank one, and for one of the
     /// game's components that the scene doesn't hold a prefab outside the scene, wired the same way. Empty lists and
     /// arrays become empty, serializable classes are made, strings become "".
@@ -175,8 +175,26 @@ namespace Host
                 }
                 if (count == 1)
                     return only;
+                // Inside a prefab, the editor wires the prefab's own one component of that type.
+                if (type.Assembly != engineAssembly && Engine.IsPrefab(owner))
+                {
+                    Transform root = owner.transform;
+                    while (root.parent != null)
+                        root = root.parent;
+                    List<Component> inPrefab = new List<Component>();
+                    CollectIn(root, type, inPrefab);
+                    if (inPrefab.Count == 1)
+                        return inPrefab[0];
+                }
             }
             return Make(type, name, key, owner, false);
+        }
+
+        private static void CollectIn(Transform t, Type type, List<Component> found)
+        {
+            found.AddRange(Engine.Components(t.gameObject).FindAll(type.IsInstanceOfType));
+            for (int i = 0; i < t.childCount; i++)
+                CollectIn(t.GetChild(i), type, found);
         }
 
         /// <summary>The GameObject, the transform or the component of that type on a scene object.</summary>
