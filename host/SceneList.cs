@@ -88,7 +88,7 @@ namespace Host
             // the camera
             new Item { Main = typeof(meCameraController), Extra = new[] { typeof(Camera) }, Tag = "MainCamera" },
             // the player and its triggers
-            new Item { Main = typeof(mePlayer), Extra = new[] { typeof(mePlayerAnimationController), typeof(mePlayerAudioController), typeof(meParachuteControls), typeof(Rigidbody2D), typeof(CapsuleCollider2D), typeof(AudioSource) } },
+            new Item { Main = typeof(mePlayer), Extra = new[] { typeof(mePlayerAnimationController), typeof(mePlayerAudioController), typeof(meParachuteControls), typeof(meGyroControl), typeof(Rigidbody2D), typeof(CapsuleCollider2D), typeof(AudioSource) } },
             new Item { Main = typeof(mePlHeadHitTrigger), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
             new Item { Main = typeof(meHeadHitTriggerOnlyForBreakables), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
             new Item { Main = typeof(mePlLandedTrigger), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
@@ -133,7 +133,7 @@ namespace Host
         private static readonly Dictionary<string, Type[]> companions = new Dictionary<string, Type[]>
         {
             { "Button", new[] { typeof(Image) } },
-            { "PrefabsToPool.missileController", new[] { typeof(meMissileController) } },
+            { "PrefabsToPool.missileController", new[] { typeof(meMissileController), typeof(meMissileAudioController), typeof(AudioSource) } },
             { "PrefabsToPool.movingExtraLife", new[] { typeof(meMovingExtraLife) } },
             { "mePCG_ChunkData.chunkPrefab", new[] { typeof(BoxCollider2D) } },
             { "mePCG_ChunkData.fourChunksParent", new[] { typeof(meFourChunksParent) } },
