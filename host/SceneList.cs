@@ -37,7 +37,7 @@ namespace Host
             Obj(typeof(meSaveData)),
             Obj(typeof(InitGame)),
             Obj(typeof(meAnalyticsManager)),
-            Obj(typeof(meAudioController)),
+            Obj(typeof(meAudioController), typeof(AudioSource), typeof(AudioFadeOutFadeIn)),
             Obj(typeof(meVoiceOverAudioController), typeof(AudioSource)),
             Obj(typeof(mePowerUpsAudioController), typeof(AudioSource)),
             Obj(typeof(meGamePlayFeedbacksAudioController), typeof(AudioSource)),
@@ -62,7 +62,7 @@ namespace Host
             Obj(typeof(UIPause)),
             Obj(typeof(UISettings)),
             Obj(typeof(UIStore)),
-            Obj(typeof(UIHelmets)),
+            Obj(typeof(UIHelmets), typeof(Animator)),
             Obj(typeof(UIHelmetInfo)),
             Obj(typeof(UIPowerUp)),
             Obj(typeof(meRevivePlayer)),
@@ -113,6 +113,8 @@ namespace Host
         {
             { "meGameManager.player", typeof(mePlayer) },
             { "UIRoot.mainCamera", typeof(meCameraController) },
+            { "meCameraController.mainCamera", typeof(meCameraController) },
+            { "meCameraController.playerObject", typeof(mePlayer) },
         };
 
         /// <summary>GameObject fields that hold a prefab (outside the scene) rather than a child.</summary>
@@ -138,6 +140,9 @@ namespace Host
             { "mePCG_ChunkData.chunkPrefab", new[] { typeof(BoxCollider2D) } },
             { "mePCG_ChunkData.fourChunksParent", new[] { typeof(meFourChunksParent) } },
             { "mePCG_ChunkData.coinPatternPrefabs", new[] { typeof(meCoinsPattern) } },
+            { "UIStore.helmetTap", new[] { typeof(RectTransform), typeof(Image) } },    // the store's tab buttons
+            { "UIStore.powerUpTap", new[] { typeof(RectTransform), typeof(Image) } },
+            { "UIStore.coinShopTap", new[] { typeof(RectTransform), typeof(Image) } },
         };
 
         public static IEnumerable<Type> CompanionsOf(Type type, string key)
