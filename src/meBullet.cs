@@ -27,14 +27,13 @@ public class meBullet : MonoBehaviour
     {
         if (moveToRight)
         {
-            // Translate uses local space and the rotation is set after it, so the facing rotation
-            // changes the world direction of the next frame's move.
-            transform.Translate(Vector2.right * Time.deltaTime * bulletMoveSpeed);
+            // In world space, so the facing rotation set after it doesn't turn the path.
+            transform.Translate(Vector2.right * Time.deltaTime * bulletMoveSpeed, Space.World);
             transform.rotation = Quaternion.Euler(0f, 0f, -90f);
         }
         else
         {
-            transform.Translate(-Vector2.right * Time.deltaTime * bulletMoveSpeed);
+            transform.Translate(-Vector2.right * Time.deltaTime * bulletMoveSpeed, Space.World);
             transform.rotation = Quaternion.Euler(0f, 0f, 90f);
         }
     }
