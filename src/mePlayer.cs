@@ -888,9 +888,11 @@ public class mePlayer : meHumanoid
             if (otherTr.GetComponent<meEnemy_Static>() != null)
             {
                 otherTr.GetComponent<meEnemy_Static>().DieEnemy();
+                CheckForDestroy10EnemiesInOneSession();
             }
-            CheckForDestroy10EnemiesInOneSession();
-            meGameManager.instance.TotalEnemyKilled++;
+            // The dynamic enemy counts its session kill itself, on the same contact.
+            if (otherTr.GetComponent<meEnemy_Static>() != null || otherTr.GetComponent<meEnemy_Dynamic>() != null)
+                meGameManager.instance.TotalEnemyKilled++;
 
         }
     }
