@@ -59,7 +59,6 @@ public class UIFbManager : meUI.UIMonoProperty
 
     public void RetryButtonClick()
     {
-        // Invoke needs a method, but onCancelPanel is a coroutine.
-        Invoke("onCancelPanel", 0);
+        StartCoroutine("onCancelPanel");
     }
 }
