@@ -54,7 +54,7 @@ public class UIAdsManager : UIBaseProperty
     public void cancelButtonClick()
     {
         root.GetComponent<Animator>().SetTrigger("Cancel");
-        Invoke("onCanclePanel", 0.2f);
+        Invoke("okButtonClick", 0.2f);
     }
 
     public void okButtonClick()
