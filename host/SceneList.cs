@@ -37,7 +37,7 @@ namespace Host
             Obj(typeof(meSaveData)),
             Obj(typeof(InitGame)),
             Obj(typeof(meAnalyticsManager)),
-            Obj(typeof(meAudioController)),
+            Obj(typeof(meAudioController), typeof(AudioSource), typeof(AudioFadeOutFadeIn)), // the music source and its fader (Start fetches both)
             Obj(typeof(meVoiceOverAudioController), typeof(AudioSource)),
             Obj(typeof(mePowerUpsAudioController), typeof(AudioSource)),
             Obj(typeof(meGamePlayFeedbacksAudioController), typeof(AudioSource)),
@@ -85,6 +85,7 @@ namespace Host
             Obj(typeof(UIMissionReportPopUp)),
             Obj(typeof(cs_purchaseSucess)),
             Obj(typeof(UIPopInfo)),
+            Obj(typeof(cs_InternetCheckPopUp)),
             // the camera
             new Item { Main = typeof(meCameraController), Extra = new[] { typeof(Camera) }, Tag = "MainCamera" },
             // the player and its triggers
@@ -118,6 +119,7 @@ namespace Host
         {
             { "meGameManager.player", typeof(mePlayer) },
             { "UIRoot.mainCamera", typeof(meCameraController) },
+            { "meCameraController.mainCamera", typeof(meCameraController) }, // the camera object itself (handleCameraZoom reads its Camera)
         };
 
         /// <summary>GameObject fields that hold a prefab (outside the scene) rather than a child.</summary>
