@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -64,9 +65,11 @@ namespace Game.Tests
 
             ClickAndWait("UIMenu.storeButtonClick");
             Assert.True(UIPopups.root.inLevelShopManager.root.activeSelf);
+            meGameManager.instance.missionController.lastRankIndex = 2;
             Escape();
             Assert.False(UIPopups.root.inLevelShopManager.root.activeSelf);
             Assert.True(menu.root.activeSelf);
+            Assert.Equal(meGameManager.instance.missionController.rank[1].rankName, menu.rankName.text);
 
             ClickAndWait("UIMenu.OnStoreButtonClicked");
             Assert.True(UIRoot.root.store.root.activeSelf);
@@ -175,6 +178,8 @@ namespace Game.Tests
             game.DeathByLaseFence = 6;
             game.DeathByMissile = 7;
             game.totalVideoAdsWatched = 8;
+            game.starupValue = 2;
+            game.missionController.completedMissionCount = 5;
             ClickAndWait("UIMenu.playerStatClick");
             cs_playerStat stat = UIRoot.root.playerStat;
             Assert.True(stat.root.activeSelf);
@@ -188,10 +193,23 @@ namespace Game.Tests
             Assert.Equal("7", stat.deathByMissile.text);
             Assert.Equal("8", stat.totalVideoAdsWatched.text);
             Assert.Equal("TRAINEE", stat.currentRank.text);
+            cs_MissionController missions = game.missionController;
+            Assert.Equal(missions.rank[0].rankName, stat.nextRank.text);
+            Assert.Equal("2 / " + missions.rank[0].starRequire, stat.rankCompleteText.text);
+            Assert.Equal("5 / " + missions.misssion.Count, stat.missionCompleteText.text);
+            Assert.Equal(5f / missions.misssion.Count, stat.progressBar.fillAmount);
 
             ClickAndWait("cs_playerStat.OnBackButtonClicked");
             Assert.False(stat.root.activeSelf);
             Assert.True(UIRoot.root.menu.root.activeSelf);
+
+            // After two rank-ups: the rank reached and the next one, whose stars are counted.
+            missions.lastRankIndex = 2;
+            missions.currentRank = new List<rankList> { missions.rank[2] };
+            ClickAndWait("UIMenu.playerStatClick");
+            Assert.Equal(missions.rank[1].rankName, stat.currentRank.text);
+            Assert.Equal(missions.rank[2].rankName, stat.nextRank.text);
+            Assert.Equal("2 / " + missions.rank[2].starRequire, stat.rankCompleteText.text);
         }
 
         [Fact]
