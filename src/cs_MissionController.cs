@@ -74,16 +74,12 @@ public class cs_MissionController : MonoBehaviour
 
     public int starIndex;
 
-    /// <summary>
-    /// Unity only calls OnEnable and OnDisable with that exact casing, so the lowercase onDisable
-    /// below is not called by the engine.
-    /// </summary>
     public void OnEnable()
     {
         cs_MissionEventHandler.OnMissionCompleteCheck += new cs_MissionEventHandler.OnMissionComplete(this.OnMissionCompleteCheck);
     }
 
-    public void onDisable()
+    public void OnDisable()
     {
         cs_MissionEventHandler.OnMissionCompleteCheck -= new cs_MissionEventHandler.OnMissionComplete(this.OnMissionCompleteCheck);
     }
@@ -124,7 +120,7 @@ public class cs_MissionController : MonoBehaviour
             // Sets isMissionChange on both lists because checkMissionTask skips missions with this
             // flag, which keeps a finished mission from reporting twice.
             this.currentMission[indexValue].isMissionChange = true;
-            this.misssion[indexValue].isMissionChange = true;
+            this.misssion[this.currentMission[indexValue].id].isMissionChange = true;
             cs_MissionController.onMissionPopUpCheck(indexValue, taskQuantity);
             if (this.currentMission[indexValue].starValue == 1)
             {
@@ -385,8 +381,8 @@ public class cs_MissionController : MonoBehaviour
                 {
                     // Holds the replacement index lastMissionIndex + completedMissionCount within
                     // misssion.Count. For example, with 10 missions a swap is allowed while the
-                    // count is at most 7, and the new index is at most 2 + 8 = 10.
-                    if (this.completedMissionCount <= this.misssion.Count - 3)
+                    // count is at most 6, and the new index is at most 2 + 7 = 9.
+                    if (this.completedMissionCount < this.misssion.Count - 3)
                     {
                         yield return new WaitForSeconds(0.4f);
                         UIPopups.root.missionReportPop.animatorRoot.GetComponent<Animator>().SetTrigger("M" + i + "Out");
