@@ -113,6 +113,7 @@ public class UIPause : UIBaseProperty {
 		UIRoot.root.hud.ShowInUIHUDWithStore();
 		// The coins gathered this session are added to the total before the menu shows it.
 		meGameManager.instance.UpdateCoins (meGameManager.instance.sessionCoinValue, meGameManager.CoinCollectState.SetTotal);
+		meGameManager.instance.ResetCurrentSession ();
 		meGameManager.instance.gameState = meGameManager.GameState.Menu;
 		UIRoot.root.menu.Show();
 		UIRoot.root.backGround.enabled = true;
@@ -172,9 +173,7 @@ public class UIPause : UIBaseProperty {
 		{
 			UIRoot.root.missionUI.missionTextPause[i].text = meGameManager.instance.missionController.currentMission[i].missionName;
 
-			// If currentCompleteTask and taskQuantity are integers this divides as integers, so
-			// the fill is 0 until the task is done: 2/5 gives 0, 5/5 gives 1.
-			float calculateImageFill = (meGameManager.instance.missionController.currentMission[i].currentCompleteTask / meGameManager.instance.missionController.currentMission[i].taskQuantity);
+			float calculateImageFill = ((float)meGameManager.instance.missionController.currentMission[i].currentCompleteTask / meGameManager.instance.missionController.currentMission[i].taskQuantity);
 
 			UIRoot.root.missionUI.progressBarImgPause[i].fillAmount = calculateImageFill;
 			UIRoot.root.missionUI.progressValuePause[i].text = meGameManager.instance.missionController.currentMission[i].currentCompleteTask + "/"+ meGameManager.instance.missionController.currentMission[i].taskQuantity.ToString();

@@ -152,6 +152,7 @@ public class UIResultScreen : UIBaseProperty {
 
 
 		meGameManager.instance.gameState = meGameManager.GameState.ResultScreen;
+		meGameManager.instance.ResetCurrentSession ();
 
 		if(!adWatchedInSession && RewardedVideo.instance.isAdLoaded() )
 		{

@@ -215,12 +215,12 @@ public class meGameManager : MonoBehaviour
         // Indexes up to 37 are read here, so misssion must hold at least 38 entries;
         // checkSpendCoinMission needs 51.
         if (!instance.missionController.misssion[7].isMissionChange && currentSessionGoingOn) {
-            missionHandler.checkMissionTask(missionType.Collects500CoinsInOneGame, sessionCoinValue);
+            missionHandler.checkMissionTask(missionType.Collects500CoinsInOneGame, coinCollectionType == CoinCollectState.InGame ? _coins : 0);
         }
 
         if (!instance.missionController.misssion[20].isMissionChange)
         {
-            missionHandler.checkMissionTask(missionType.Collect1000Coins, sessionCoinValue);
+            missionHandler.checkMissionTask(missionType.Collect1000Coins, coinCollectionType == CoinCollectState.InGame ? _coins : 0);
         }
 
         if (!instance.missionController.misssion[37].isMissionChange)
@@ -300,6 +300,7 @@ public class meGameManager : MonoBehaviour
     #region meGame Manager On and Off
 	public void RestartGame()
 	{
+        currentSessionGoingOn = true;
         // The first call does not restart. It arms the flag after 2 seconds, and calls in that
         // window do nothing. Invoke runs on scaled time, so with timeScale 0 the flag is never
         // set.

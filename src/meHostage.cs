@@ -75,7 +75,7 @@ public class meHostage : MonoBehaviour
 
             if (meGameManager.instance.missionController.misssion[47].isMissionChange == false && meGameManager.instance.TotalHostageRescue >= 50)
             {
-                meGameManager.instance.missionHandler.checkMissionTask(missionType.Rescue50Hostages, meGameManager.instance.TotalHostageRescue);
+                meGameManager.instance.missionHandler.checkMissionTask(missionType.Rescue50Hostages, 1);
             }
 
             _transform.GetComponent<mePlayer>().PauseStealthMode();
