@@ -125,6 +125,7 @@ namespace Host
         /// <summary>GameObject fields that hold a prefab (outside the scene) rather than a child.</summary>
         public static readonly HashSet<string> Prefabs = new HashSet<string>
         {
+            "PrefabsToPool.missileController",
         };
 
         /// <summary>Fields of a game component type that hold a child in the scene rather than a prefab.</summary>
@@ -136,6 +137,9 @@ namespace Host
         private static readonly Dictionary<string, Type[]> companions = new Dictionary<string, Type[]>
         {
             { "Button", new[] { typeof(Image) } },
+            { "PrefabsToPool.missileController", new[] { typeof(meMissileController), typeof(meMissileAudioController), typeof(AudioSource) } },
+            { "cs_MissionUIController.starPattern", new[] { typeof(cs_StarPattern) } },
+            { "UIMissionReportPopUp.rankBadge", new[] { typeof(RectTransform) } },
         };
 
         public static IEnumerable<Type> CompanionsOf(Type type, string key)
