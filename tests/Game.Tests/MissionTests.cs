@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -44,16 +45,16 @@ namespace Game.Tests
             Assert.Contains(mc.currentMission[1], mc.completeMission);
             // the skip price went to the spend mission in slot 0, and its bar on the pause screen shows it
             Assert.Equal(mc.currentMission[1].skipCoinValue, mc.currentMission[0].currentCompleteTask);
-            Assert.Equal(0.25f, UIRoot.root.missionUI.progressBarImgPause[0].fillAmount, 3);
+            Assert.Equal((float)mc.currentMission[1].skipCoinValue / mc.currentMission[0].taskQuantity, UIRoot.root.missionUI.progressBarImgPause[0].fillAmount, 3);
 
             Click("cs_MissionController.skipMission 2");
             Wait(0.5f);
             Assert.True(UIPopups.root.notEnoughCoinManager.root.activeSelf);
-            Assert.Equal(50, meGameManager.instance._totalCoins);
+            Assert.Equal(300 - mc.currentMission[1].skipCoinValue, meGameManager.instance._totalCoins);
             Assert.False(mc.currentMission[2].isMissionChange);
         }
 
-        // J14: two skipped missions and the laser one give the first rank's 3 stars; the run ends at the revive screen.
+        // J14: two skipped missions and the laser one give the first rank's 3 stars; the run ends when the revive screen's time is up.
         [Fact]
         public void ReportAfterTheRunCountsStarsSwapsCardsRanksUpThenShowsTheResult()
         {
@@ -75,9 +76,9 @@ namespace Game.Tests
             Assert.Empty(mc.completeMission);
             Assert.Equal(1, mc.lastRankIndex);
             Assert.Equal(mc.rank[1].id, mc.currentRank[0].id);
-            Assert.Equal(500, meGameManager.instance.sessionCoinValue);
+            Assert.Equal(mc.rank[0].rewardValue, meGameManager.instance.sessionCoinValue);
             Wait(3);
-            Assert.Equal(1000 - 500 + 500, meGameManager.instance._totalCoins);
+            Assert.Equal(1000 - mc.misssion[0].skipCoinValue - mc.misssion[2].skipCoinValue + mc.rank[0].rewardValue, meGameManager.instance._totalCoins);
         }
 
         // J14 at the end of the list (cs_MissionController.cs:389-394): a late game holds the last three missions.
@@ -86,7 +87,7 @@ namespace Game.Tests
         {
             cs_MissionController mc = StartRun();
             int last = mc.misssion.Count - 1;
-            mc.currentMission = new System.Collections.Generic.List<misssonList> { mc.misssion[last - 2], mc.misssion[last - 1], mc.misssion[last] };
+            mc.currentMission = new List<misssonList> { mc.misssion[last - 2], mc.misssion[last - 1], mc.misssion[last] };
             mc.completedMissionCount = last - 2;
             Pause();
             meGameManager.instance._totalCoins = 1000;
@@ -111,6 +112,19 @@ namespace Game.Tests
             Assert.Equal(3, meGameManager.instance.sessionCoinValue);
             Assert.Equal(3, mc.misssion[7].currentCompleteTask);
             Assert.Equal(3, mc.misssion[20].currentCompleteTask);
+        }
+
+        // meHostage.cs:78: the 50th rescue of all adds 1 to "rescue 50 hostages", not the running total.
+        [Fact]
+        public void FiftiethRescueAddsOneToTheRescueMission()
+        {
+            cs_MissionController mc = StartRun();
+            mc.currentMission[0] = mc.misssion[47];
+            meGameManager.instance.TotalHostageRescue = 49;
+            Engine.SendMessage(UnityEngine.Object.FindObjectOfType<meHostage>().gameObject, "OnTriggerEnter2D", Get<mePlayer>().GetComponent<Collider2D>());
+            Assert.Equal(50, meGameManager.instance.TotalHostageRescue);
+            Assert.Equal(1, mc.misssion[47].currentCompleteTask);
+            Assert.True(mc.misssion[47].isMissionChange);
         }
 
         // currentSessionGoingOn: set when a run starts, reset when it ends, so "in one game" counts stay in one run.
