@@ -102,7 +102,19 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip { get; set; }
+        private AudioClip audioClip;
+
+        /// <summary>As in Unity, another clip stops the one playing.</summary>
+        public AudioClip clip
+        {
+            get { return audioClip; }
+            set
+            {
+                if (value != audioClip)
+                    isPlaying = false;
+                audioClip = value;
+            }
+        }
 
         public bool loop { get; set; }
 
