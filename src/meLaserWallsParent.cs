@@ -49,7 +49,7 @@ public class meLaserWallsParent : MonoBehaviour
         }
         if (!leftWallVisible.isVisibleByCamera && !rightWallVisible.isVisibleByCamera)
         {
-            PlayLaserWallSound();
+            adSource.Stop();
             isLaserSoundPlaying = false;
         }
     }
