@@ -124,6 +124,7 @@ namespace Host
             "PrefabsToPool.movingExtraLife",
             "meChunkContentPool.items.gameobject",
             "mePCG_ChunkData.coinPatternPrefabs",
+            "meVFX_Controller.vfxObjectPrefabs.vfxPrefab",
         };
 
         /// <summary>Fields of a game component type that hold a child in the scene rather than a prefab.</summary>
@@ -140,6 +141,8 @@ namespace Host
             { "mePCG_ChunkData.chunkPrefab", new[] { typeof(BoxCollider2D) } },
             { "mePCG_ChunkData.fourChunksParent", new[] { typeof(meFourChunksParent) } },
             { "mePCG_ChunkData.coinPatternPrefabs", new[] { typeof(meCoinsPattern) } },
+            { "meChunk.floorPrefab", new[] { typeof(meLaserWallsParent), typeof(AudioSource) } },    // the laser walls' sound
+            { "meGroundFloor.playerEnterIngGroundTrigger", new[] { typeof(meCameraTrigger) } },    // entering sets the camera's state
             { "UIStore.helmetTap", new[] { typeof(RectTransform), typeof(Image) } },    // the store's tab buttons
             { "UIStore.powerUpTap", new[] { typeof(RectTransform), typeof(Image) } },
             { "UIStore.coinShopTap", new[] { typeof(RectTransform), typeof(Image) } },
