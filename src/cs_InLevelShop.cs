@@ -24,11 +24,12 @@ public class cs_InLevelShop : UIMonoProperty
     public override void Hide()
     {
         this.root.GetComponent<Animator>().SetTrigger("Out");
-        this.Invoke("hideMenu", 0.4f);
+        this.StartCoroutine("hideMenu");
     }
 
-    private void hideMenu()
+    private IEnumerator hideMenu()
     {
+        yield return (object) new WaitForSecondsRealtime(0.4f);
         base.Hide();
     }
 
