@@ -1,11 +1,12 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
 /// Rewarded video ads. There is no ad SDK here: the ad network behind this class is a plain
 /// stand-in inside it. RequestRewardedVideo loads an ad when the internet is available, and
-/// ShowAds shows the loaded ad, which completes at once and is used up. Without internet ShowAds
-/// reports that, and with no ad loaded it reports an error. Every outcome reaches the screens
-/// through VideoAdCallBack.
+/// ShowAds shows the loaded ad, which is used up and completes on the next frame, as a watched ad
+/// closes after the call. Without internet ShowAds reports that, and with no ad loaded it reports
+/// an error, also on the next frame. Every outcome reaches the screens through VideoAdCallBack.
 /// </summary>
 public class RewardedVideo : MonoBehaviour
 {
@@ -46,6 +47,12 @@ public class RewardedVideo : MonoBehaviour
 
     public void ShowAds(RewardType _rewardType)
     {
+        StartCoroutine(PlayAd(_rewardType));
+    }
+
+    private IEnumerator PlayAd(RewardType _rewardType)
+    {
+        yield return null;
         rewardType = _rewardType;
         if (!meGameManager.instance.checkInternetAvailability())
         {
