@@ -198,5 +198,102 @@ namespace Game.Tests
             Assert.Equal("INTERNET NOT AVAILABLE", UIPopups.root.infoPop.prompt.headerText.text);
             Assert.Equal(40000, game._totalCoins);
         }
-    }
+    
+        [Fact]
+        public void CoinShopAndNotEnoughCoinsReturnToWhatOpenedThem()
+        {
+            meGameManager game = AtMenu(0);
+            cs_NotEnoughCoin notEnough = UIPopups.root.notEnoughCoinManager;
+            cs_InLevelShop shop = UIPopups.root.inLevelShopManager;
+            Press("UIMenu.storeButtonClick");
+            Assert.True(shop.root.activeSelf);
+            Press("cs_InLevelShop.onBackButtonClick");
+            Assert.False(shop.root.activeSelf);
+            Assert.True(UIRoot.root.menu.root.activeSelf);
+
+            UIStore store = Get<UIStore>();
+            Press("UIMenu.OnStoreButtonClicked");
+            Press("UIStore.OnPowerUpsTabClicked");
+            Press("UIPowerUp.UpdatePowerUp 0");
+            Assert.True(notEnough.root.activeSelf);
+            Press("cs_NotEnoughCoin.cancelButtonClick");
+            Assert.False(notEnough.root.activeSelf);
+            Assert.True(store.root.activeSelf);
+            Press("UIPowerUp.UpdatePowerUp 0");
+            Press("cs_NotEnoughCoin.storeButtonClicked");
+            Assert.False(notEnough.root.activeSelf);
+            Assert.False(shop.root.activeSelf);
+            Assert.Equal("In", LastTrigger(store.coinShopWindow));
+            Press("UIStore.OnBackButtonClicked");
+
+            Press("UIMenu.OnPlayButtonClicked");
+            Engine.SendMessage(Get<mePlayer>().gameObject, "ShowReviveOption", null);
+            Wait(1);
+            Press("meRevivePlayer.SpendCoins");
+            Assert.True(notEnough.root.activeSelf);
+            Assert.False(UIRoot.root.revive.root.activeSelf);
+            Press("cs_NotEnoughCoin.storeButtonClicked");
+            Assert.True(shop.root.activeSelf);
+            Press("cs_InLevelShop.onBackButtonClick");
+            Assert.False(shop.root.activeSelf);
+            Assert.True(UIRoot.root.revive.root.activeSelf);
+            Wait(1);
+            Press("meRevivePlayer.SpendCoins");
+            Press("cs_NotEnoughCoin.cancelButtonClick");
+            Assert.False(notEnough.root.activeSelf);
+            Assert.True(UIRoot.root.revive.root.activeSelf);
+
+            UIRoot.root.revive.Hide();
+            Wait(1);
+            Press("UIHUD.OnPauseButtonClicked");
+            Assert.True(UIRoot.root.pause.root.activeSelf);
+            Press("cs_MissionController.skipMission 0");
+            Assert.True(notEnough.root.activeSelf);
+            Press("cs_NotEnoughCoin.storeButtonClicked");
+            Assert.True(shop.root.activeSelf);
+            Press("cs_InLevelShop.onBackButtonClick");
+            Assert.False(shop.root.activeSelf);
+            Assert.True(UIRoot.root.pause.root.activeSelf);
+            Assert.Equal(0, Time.timeScale);
+        }
+
+        [Fact]
+        public void RewardedAdsReachTheScreenThatAskedAndAreCounted()
+        {
+            meGameManager game = AtMenu(0);
+            UIStore store = Get<UIStore>();
+            Press("UIMenu.OnStoreButtonClicked");
+            Assert.True(store.watchAdsButton.interactable);
+            Press("UIStore.OnWatchAdButtonClicked");
+            Assert.Equal(1, game.totalVideoAdsWatched);
+            Assert.True(store.watchAdsButton.interactable);
+            Assert.Contains("ADMOB : Ads Closed", Debug.Lines);
+
+            Application.internetReachability = NetworkReachability.NotReachable;
+            Press("UIStore.OnWatchAdButtonClicked");
+            Assert.True(UIPopups.root.infoPop.root.activeSelf);
+            Assert.True(store.watchAdsButton.interactable);
+            Assert.Equal(1, game.totalVideoAdsWatched);
+            Press("UIPopInfo.ONButtonPress");
+            Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+            Press("UIStore.OnBackButtonClicked");
+
+            game.sessionCoinValue = 40;
+            UIRoot.root.result.Show();
+            Wait(3);
+            Assert.Equal(40, game._totalCoins);
+            Press("UIResultScreen.watchAdClick");
+            Assert.Equal(80, game._totalCoins);
+            Assert.Equal(2, game.totalVideoAdsWatched);
+
+            Press("UIResultScreen.OnHomeButtonClicked");
+            Press("UIMenu.OnPlayButtonClicked");
+            Engine.SendMessage(Get<mePlayer>().gameObject, "ShowReviveOption", null);
+            Wait(1);
+            Press("meRevivePlayer.WatchAd");
+            Assert.False(UIRoot.root.revive.root.activeSelf);
+            Assert.Equal(1, game.reviveTry);
+            Assert.Equal(3, game.totalVideoAdsWatched);
+        }
+}
 }
