@@ -22,7 +22,7 @@ public class RewardedVideo : MonoBehaviour
 
     private bool adLoaded;
 
-    // The reward of the ad being shown names the screen that asked for it. Outside ShowAds it is
+    // The reward of the ad being shown names the screen that asked for it. Outside its answer it is
     // the store's, because the store's coin shop (UIShop) calls VideoAdCallBack directly.
     private RewardType rewardType = RewardType.ExtraCoins;
 

@@ -66,7 +66,7 @@ namespace Game.Tests
         [Fact]
         public void HelmetIsBoughtWithCoinsThenSelectedAndWornInTheNextRun()
         {
-            meGameManager game = AtMenu(1500);
+            meGameManager game = AtMenu(0);
             var helmets = game.helmetController._helmets;
             UIHelmets ui = Get<UIHelmets>();
             Press("UIMenu.OnStoreButtonClicked");
@@ -77,11 +77,16 @@ namespace Game.Tests
             Assert.Equal("MELON", ui.playerTitle.text);
             Assert.Equal(cs_StoreHelmetController.Helmet.State.Buy, helmets[1].state);
             Press("UIHelmets.OnBuyButtonClick");
+            Assert.True(UIPopups.root.notEnoughCoinManager.root.activeSelf);
+            Assert.Equal(cs_StoreHelmetController.Helmet.State.Buy, helmets[1].state);
+            Press("cs_NotEnoughCoin.cancelButtonClick");
+
+            game._totalCoins = 1500;
+            Press("UIHelmets.OnBuyButtonClick");
             Assert.Equal(500, game._totalCoins);
             Assert.Equal(1000, game.totalCoinSpend);
             Assert.Equal(cs_StoreHelmetController.Helmet.State.Purchased, helmets[1].state);
             Assert.True(ui.selectButton.activeSelf);
-
             Press("UIHelmets.OnSelectButtonCLick");
             Assert.Equal(cs_StoreHelmetController.Helmet.State.Equipped, helmets[1].state);
             Assert.Equal(cs_StoreHelmetController.Helmet.State.Purchased, helmets[0].state);
@@ -89,14 +94,8 @@ namespace Game.Tests
             Click("UIHelmets.OnRightButtonClicked");
             Assert.Equal("LOCKED", ui.lockedInfo.text);
             Assert.Equal(helmets[2].lockedInfo, ui.lockInfoDescription.text);
-            game.missionController.lastRankIndex = 1;
-            Get<UIHelmets>().checkPlayerUnlock(2);
-            Press("UIHelmets.OnBuyButtonClick");
-            Assert.Equal(500, game._totalCoins);
-            Assert.Equal(cs_StoreHelmetController.Helmet.State.Buy, helmets[2].state);
-            Assert.True(UIPopups.root.notEnoughCoinManager.root.activeSelf);
+            Assert.False(ui.unlockPanel.activeSelf);
 
-            Press("cs_NotEnoughCoin.cancelButtonClick");
             Press("UIStore.OnBackButtonClicked");
             Press("UIMenu.OnPlayButtonClicked");
             Assert.Equal(cs_StoreHelmetController.Helmets.Melon, Get<mePlayer>().playerCurrentHelmet);
@@ -151,6 +150,14 @@ namespace Game.Tests
             Assert.Equal(3, game.powerUpController.powerUp[4].levelOfUpgrade);
             Assert.Equal(100, game._totalCoins);
             Assert.True(UIPopups.root.notEnoughCoinManager.root.activeSelf);
+
+            Press("cs_NotEnoughCoin.cancelButtonClick");
+            Press("UIStore.OnBackButtonClicked");
+            Press("UIMenu.OnPlayButtonClicked");
+            GameObject pickup = Get<meChunkContentPool>().GetRequiredGameObject("CoinMagnet");
+            pickup.SetActive(true);
+            Engine.SendMessage(Get<mePlayer>().gameObject, "OnTriggerEnter2D", pickup.GetComponent<Collider2D>());
+            Assert.Equal(30f, Get<mePlayer>().magnetEffectTimeDuration);
         }
 
         [Fact]
