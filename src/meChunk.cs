@@ -18,6 +18,7 @@ public class meChunk : MonoBehaviour
     bool floorsGot = false;
 
     public string chunkId;
+    public int toughnessType;
     #endregion
 
     #region Awake

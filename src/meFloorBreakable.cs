@@ -117,10 +117,9 @@ public class meFloorBreakable : MonoBehaviour {
             _floorBreakable.gameObject.SetActive(false);
         }
 
-        // Standard and Yamraj can never both match, so this condition is always true and every
-        // helmet cracks two-hit blocks.
+        // Every helmet but Standard and Yamraj cracks two-hit blocks.
         if (meObjectsPoolingManager.instance.player.playerCurrentHelmet != cs_StoreHelmetController.Helmets.Standard
-            || meObjectsPoolingManager.instance.player.playerCurrentHelmet != cs_StoreHelmetController.Helmets.Yamraj) {
+            && meObjectsPoolingManager.instance.player.playerCurrentHelmet != cs_StoreHelmetController.Helmets.Yamraj) {
             if (_floorBreakable.floorBreakableTypeIs == FloorBrekableTypeIs.twoHitBreakable) {
                 _floorBreakable.SetTriggertToTwoHit();
             }

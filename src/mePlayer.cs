@@ -888,9 +888,9 @@ public class mePlayer : meHumanoid
             if (otherTr.GetComponent<meEnemy_Static>() != null)
             {
                 otherTr.GetComponent<meEnemy_Static>().DieEnemy();
+                CheckForDestroy10EnemiesInOneSession();
+                meGameManager.instance.TotalEnemyKilled++;
             }
-            CheckForDestroy10EnemiesInOneSession();
-            meGameManager.instance.TotalEnemyKilled++;
 
         }
     }
@@ -1037,6 +1037,7 @@ public class mePlayer : meHumanoid
                     meGameManager.instance.currrentFloor = int.Parse(otherTr.GetComponent<meFloorBase>().GetComponentInParent<meFloor>().floorNumText.text);
                     meGameManager.instance.checkBestFloor();
                     meGameManager.instance.currentChunkId = otherTr.GetComponentInParent<meChunk>().chunkId;
+                    landedOnChunkToughnessType = otherTr.GetComponentInParent<meChunk>().toughnessType;
                 }
 
                 if (otherTr.GetComponent<meFloorBreakable>() != null && otherTr.GetComponent<meFloorBreakable>().GetComponentInParent<meFloor>() != null)
