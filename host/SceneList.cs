@@ -91,6 +91,7 @@ namespace Host
             new Item { Main = typeof(mePlayer), Extra = new[] { typeof(mePlayerAnimationController), typeof(mePlayerAudioController), typeof(meParachuteControls), typeof(Rigidbody2D), typeof(CapsuleCollider2D), typeof(AudioSource) } },
             new Item { Main = typeof(mePlHeadHitTrigger), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
             new Item { Main = typeof(meHeadHitTriggerOnlyForBreakables), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
+            new Item { Main = typeof(meHeadHitForProps), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
             new Item { Main = typeof(mePlLandedTrigger), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
             new Item { Main = typeof(mePlayerBulletProofProtectArea), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
             new Item { Main = typeof(mePlayerMagnetArea), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
@@ -124,11 +125,13 @@ namespace Host
             "PrefabsToPool.movingExtraLife",
             "meChunkContentPool.items.gameobject",
             "mePCG_ChunkData.coinPatternPrefabs",
+            "mePropsHitCoinRewardManager.coin",
         };
 
         /// <summary>Fields of a game component type that hold a child in the scene rather than a prefab.</summary>
         public static readonly HashSet<string> Children = new HashSet<string>
         {
+            "meExplosive.explosiveRadius",
         };
 
         /// <summary>The components an object made for an engine type, or for Owner.field, carries besides it.</summary>
@@ -140,6 +143,9 @@ namespace Host
             { "mePCG_ChunkData.chunkPrefab", new[] { typeof(BoxCollider2D) } },
             { "mePCG_ChunkData.fourChunksParent", new[] { typeof(meFourChunksParent) } },
             { "mePCG_ChunkData.coinPatternPrefabs", new[] { typeof(meCoinsPattern) } },
+            { "meFloor", new[] { typeof(meFloorBase), typeof(BoxCollider2D) } },    // the floor is the base the player lands on
+            { "mePropsHitCoinRewardManager.coin", new[] { typeof(meCoin), typeof(BoxCollider2D) } },
+            { "meExplosive.explosiveRadius", new[] { typeof(BoxCollider2D) } },
             { "UIStore.helmetTap", new[] { typeof(RectTransform), typeof(Image) } },    // the store's tab buttons
             { "UIStore.powerUpTap", new[] { typeof(RectTransform), typeof(Image) } },
             { "UIStore.coinShopTap", new[] { typeof(RectTransform), typeof(Image) } },
