@@ -85,10 +85,14 @@ namespace Host
             Obj(typeof(UIMissionReportPopUp)),
             Obj(typeof(cs_purchaseSucess)),
             Obj(typeof(UIPopInfo)),
+            // debug aids: the cheat panel, the build label, the FPS display
+            Obj(typeof(meDebugAndCheat)),
+            Obj(typeof(setDateandBuildNum)),
+            Obj(typeof(FPSDisplayScript)),
             // the camera
             new Item { Main = typeof(meCameraController), Extra = new[] { typeof(Camera) }, Tag = "MainCamera" },
             // the player and its triggers
-            new Item { Main = typeof(mePlayer), Extra = new[] { typeof(mePlayerAnimationController), typeof(mePlayerAudioController), typeof(meParachuteControls), typeof(Rigidbody2D), typeof(CapsuleCollider2D), typeof(AudioSource) } },
+            new Item { Main = typeof(mePlayer), Extra = new[] { typeof(mePlayerAnimationController), typeof(mePlayerAudioController), typeof(meParachuteControls), typeof(meGyroControl), typeof(Rigidbody2D), typeof(CapsuleCollider2D), typeof(AudioSource) } },
             new Item { Main = typeof(mePlHeadHitTrigger), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
             new Item { Main = typeof(meHeadHitTriggerOnlyForBreakables), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
             new Item { Main = typeof(meHeadHitForProps), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
@@ -103,6 +107,7 @@ namespace Host
             Obj(typeof(meObjectsPoolingManager)),
             Obj(typeof(mePCG_ChunkController)),
             Obj(typeof(mePCG_ChunkData)),
+            Obj(typeof(mePCG_ChunkTestVerification)), // builds a chunk by hand (debug)
             Obj(typeof(meChunkContentPool)),
             Obj(typeof(mePropsHitCoinRewardManager)),
             Obj(typeof(meParachuteOpenTrigger), typeof(BoxCollider2D)),
@@ -138,7 +143,7 @@ namespace Host
         private static readonly Dictionary<string, Type[]> companions = new Dictionary<string, Type[]>
         {
             { "Button", new[] { typeof(Image) } },
-            { "PrefabsToPool.missileController", new[] { typeof(meMissileController) } },
+            { "PrefabsToPool.missileController", new[] { typeof(meMissileController), typeof(meMissileAudioController), typeof(AudioSource) } },
             { "PrefabsToPool.movingExtraLife", new[] { typeof(meMovingExtraLife) } },
             { "mePCG_ChunkData.chunkPrefab", new[] { typeof(BoxCollider2D) } },
             { "mePCG_ChunkData.fourChunksParent", new[] { typeof(meFourChunksParent) } },
