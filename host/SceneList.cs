@@ -101,7 +101,7 @@ namespace Host
             new Item { Main = typeof(mePlayerMagnetArea), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
             new Item { Main = typeof(mePlayerFloorClear), Parent = typeof(mePlayer) },
             new Item { Main = typeof(meTextFeedback), Parent = typeof(mePlayer) },
-            new Item { Main = typeof(UITechnoHelmetProgressBar), Parent = typeof(mePlayer) },
+            new Item { Main = typeof(UITechnoHelmetProgressBar), Parent = typeof(mePlayer), Active = false },    // shown for the Techno helmet
             // the generators, pools and controllers (the ground with its background, the roof, the parachute areas, the
             // missile and the moving extra life are prefabs that the generator and the pool copy in)
             Obj(typeof(meObjectsPoolingManager)),
@@ -137,6 +137,7 @@ namespace Host
         public static readonly HashSet<string> Children = new HashSet<string>
         {
             "meExplosive.explosiveRadius",
+            "meMissileController.missile",
         };
 
         /// <summary>The components an object made for an engine type, or for Owner.field, carries besides it.</summary>
@@ -151,6 +152,7 @@ namespace Host
             { "meFloor", new[] { typeof(meFloorBase), typeof(BoxCollider2D) } },    // the floor is the base the player lands on
             { "mePropsHitCoinRewardManager.coin", new[] { typeof(meCoin), typeof(BoxCollider2D) } },
             { "meExplosive.explosiveRadius", new[] { typeof(BoxCollider2D) } },
+            { "meMissileController.missile", new[] { typeof(BoxCollider2D) } },
             { "UIStore.helmetTap", new[] { typeof(RectTransform), typeof(Image) } },    // the store's tab buttons
             { "UIStore.powerUpTap", new[] { typeof(RectTransform), typeof(Image) } },
             { "UIStore.coinShopTap", new[] { typeof(RectTransform), typeof(Image) } },
