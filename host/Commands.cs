@@ -36,7 +36,7 @@ namespace Host
                         return null;
                     case "touch":
                         string[] pair = rest.Split(' ');
-                        Touch(FindType(pair[0]), FindType(pair[1]));
+                        Touch(Find(pair[0]), Find(pair[1]));
                         return null;
                     case "gui":
                         GUI.Click(rest);
@@ -75,11 +75,15 @@ namespace Host
         }
 
         /// <summary>Sends Type.OnTriggerEnter2D with the collider of the Other object, as the physics would.</summary>
-        public static void Touch(Type type, Type other)
+        public static void Touch(Component target, Component other)
         {
-            Component target = Scene.FindComponent(type);
-            Collider2D collider = Scene.FindComponent(other).GetComponent<Collider2D>();
-            Engine.SendMessage(target.gameObject, "OnTriggerEnter2D", collider);
+            Engine.SendMessage(target.gameObject, "OnTriggerEnter2D", other.GetComponent<Collider2D>());
+        }
+
+        // A type's scene component, or with a dot the component a path (as print takes) leads to.
+        private static Component Find(string name)
+        {
+            return name.Contains('.') ? (Component)Resolve(name) : Scene.FindComponent(FindType(name));
         }
 
         public static Type FindType(string name)
