@@ -85,6 +85,7 @@ namespace Host
             Obj(typeof(UIMissionReportPopUp)),
             Obj(typeof(cs_purchaseSucess)),
             Obj(typeof(UIPopInfo)),
+            Obj(typeof(cs_InternetCheckPopUp)),
             // debug aids: the cheat panel, the build label, the FPS display
             Obj(typeof(meDebugAndCheat)),
             Obj(typeof(setDateandBuildNum)),
@@ -131,6 +132,7 @@ namespace Host
             "meChunkContentPool.items.gameobject",
             "mePCG_ChunkData.coinPatternPrefabs",
             "mePropsHitCoinRewardManager.coin",
+            "meVFX_Controller.vfxObjectPrefabs.vfxPrefab",
         };
 
         /// <summary>Fields of a game component type that hold a child in the scene rather than a prefab.</summary>
@@ -149,6 +151,8 @@ namespace Host
             { "mePCG_ChunkData.chunkPrefab", new[] { typeof(BoxCollider2D) } },
             { "mePCG_ChunkData.fourChunksParent", new[] { typeof(meFourChunksParent) } },
             { "mePCG_ChunkData.coinPatternPrefabs", new[] { typeof(meCoinsPattern) } },
+            { "meChunk.floorPrefab", new[] { typeof(meLaserWallsParent), typeof(AudioSource) } },    // the laser walls' sound
+            { "meGroundFloor.playerEnterIngGroundTrigger", new[] { typeof(meCameraTrigger) } },    // entering sets the camera's state
             { "meFloor", new[] { typeof(meFloorBase), typeof(BoxCollider2D) } },    // the floor is the base the player lands on
             { "mePropsHitCoinRewardManager.coin", new[] { typeof(meCoin), typeof(BoxCollider2D) } },
             { "meExplosive.explosiveRadius", new[] { typeof(BoxCollider2D) } },
@@ -156,6 +160,8 @@ namespace Host
             { "UIStore.helmetTap", new[] { typeof(RectTransform), typeof(Image) } },    // the store's tab buttons
             { "UIStore.powerUpTap", new[] { typeof(RectTransform), typeof(Image) } },
             { "UIStore.coinShopTap", new[] { typeof(RectTransform), typeof(Image) } },
+            { "cs_MissionUIController.starPattern", new[] { typeof(cs_StarPattern) } },
+            { "UIMissionReportPopUp.rankBadge", new[] { typeof(RectTransform) } },
         };
 
         public static IEnumerable<Type> CompanionsOf(Type type, string key)
