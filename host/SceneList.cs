@@ -148,7 +148,7 @@ namespace Host
             { "Button", new[] { typeof(Image) } },
             { "PrefabsToPool.missileController", new[] { typeof(meMissileController), typeof(meMissileAudioController), typeof(AudioSource) } },
             { "PrefabsToPool.movingExtraLife", new[] { typeof(meMovingExtraLife) } },
-            { "mePCG_ChunkData.chunkPrefab", new[] { typeof(BoxCollider2D) } },
+            { "mePCG_ChunkData.chunkPrefab", new[] { typeof(BoxCollider2D), typeof(meChunkToughnessType) } },
             { "mePCG_ChunkData.fourChunksParent", new[] { typeof(meFourChunksParent) } },
             { "mePCG_ChunkData.coinPatternPrefabs", new[] { typeof(meCoinsPattern) } },
             { "meChunk.floorPrefab", new[] { typeof(meLaserWallsParent), typeof(AudioSource) } },    // the laser walls' sound

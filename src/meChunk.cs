@@ -18,7 +18,6 @@ public class meChunk : MonoBehaviour
     bool floorsGot = false;
 
     public string chunkId;
-    public int toughnessType;
     #endregion
 
     #region Awake

@@ -214,7 +214,7 @@ public class mePCG_ChunkData : MonoBehaviour {
         // After getting a Perfect Chunk Data, We Then Get Into Its Childs and Loads It With the Data...!
         meChunk chunk_1 = SetDataToChunk(chunk);
         chunk_1.chunkId = this.chunkDetailString; // debug stuff
-        chunk_1.toughnessType = _toughnessType;
+        chunk_1.GetComponent<meChunkToughnessType>().toughnessTypeOfChunks = _toughnessType;
         return chunk_1;
     }
 

@@ -1037,7 +1037,7 @@ public class mePlayer : meHumanoid
                     meGameManager.instance.currrentFloor = int.Parse(otherTr.GetComponent<meFloorBase>().GetComponentInParent<meFloor>().floorNumText.text);
                     meGameManager.instance.checkBestFloor();
                     meGameManager.instance.currentChunkId = otherTr.GetComponentInParent<meChunk>().chunkId;
-                    landedOnChunkToughnessType = otherTr.GetComponentInParent<meChunk>().toughnessType;
+                    landedOnChunkToughnessType = otherTr.GetComponentInParent<meChunkToughnessType>().toughnessTypeOfChunks;
                 }
 
                 if (otherTr.GetComponent<meFloorBreakable>() != null && otherTr.GetComponent<meFloorBreakable>().GetComponentInParent<meFloor>() != null)
