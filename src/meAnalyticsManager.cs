@@ -542,7 +542,7 @@ public class meAnalyticsManager : MonoBehaviour
 
 	public void SetScreenEvent(Screens name)
 	{
-		FireScreenEventAndClearList();
+		AddEventToScreenQueueAndFireIfExceeds(name);
 	}
 
 	private void SetParameterisedEvent(EventName name, global::Firebase.Analytics.Parameter[] param)
@@ -552,7 +552,6 @@ public class meAnalyticsManager : MonoBehaviour
 		if (meGameManager.instance.checkInternetAvailability())
 		{
 			AddEventToQueueAndFireIfExceeds(name, param);
-			FirebaseAnalytics.LogEvent(name.Value, param);
 		}
 	}
 
