@@ -121,6 +121,11 @@ public class meSaveData : MonoBehaviour
             }
         }
 
+        //PlayerInfo
+        playerName = pData.playerName;
+        noOfTries = pData.noOfTries;
+        youRiched100Floors = pData.youRiched100Floors;
+
         //Player Life Count
         meGameManager.instance.mePlayerController.Lives = pData.playerLife;
 
