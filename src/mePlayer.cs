@@ -1050,6 +1050,9 @@ public class mePlayer : meHumanoid
                 if (!meGameManager.instance.missionController.misssion[11].isMissionChange && meGameManager.instance.currrentFloor >= 99)
                     meGameManager.instance.missionHandler.checkMissionTask(missionType.GetToThe100thFloor, 1);
 
+                if (meGameManager.instance.currrentFloor >= 99)
+                    saveData.youRiched100Floors = true;
+
                 if (!meGameManager.instance.missionController.misssion[56].isMissionChange && meGameManager.instance.currrentFloor >= 999)
                     meGameManager.instance.missionHandler.checkMissionTask(missionType.Reach1000thFloors, 1);
 
