@@ -134,6 +134,7 @@ namespace Host
         private static readonly Dictionary<string, Type[]> companions = new Dictionary<string, Type[]>
         {
             { "Button", new[] { typeof(Image) } },
+            { "meWeekendCompetition.continueToGame_button", new[] { typeof(Text) } }, // its label
         };
 
         public static IEnumerable<Type> CompanionsOf(Type type, string key)
