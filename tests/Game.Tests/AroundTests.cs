@@ -1,0 +1,69 @@
+using System.Collections.Generic;
+using System.Linq;
+using Host;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class AroundTests : GameTest
+    {
+        [Fact]
+        public void PushStartsWithAppIdAndOpenedHandler()
+        {
+            Launch();
+            Assert.True(OneSignal.Initialized);
+            Assert.False(string.IsNullOrEmpty(OneSignal.AppId));
+            Assert.NotNull(OneSignal.NotificationOpenedHandler);
+            Assert.Equal(OneSignal.OSInFocusDisplayOption.Notification, OneSignal.inFocusDisplayType);
+        }
+
+        [Fact]
+        public void CompetitionCountsTriesTakesTheNameAndShowsTheWinAfterFloor100()
+        {
+            Launch();
+            Assert.Equal(1, Get<meSaveData>().noOfTries);
+            Get<meWeekendCompetition>().GetComponentInChildren<InputField>().text = "Asha";
+            Click("meWeekendCompetition.ContinueToPlay");
+            Wait(1.5f);
+            Assert.False(((Transform)Commands.Resolve("meWeekendCompetition.takeNameAndStatusPanel")).gameObject.activeSelf);
+            Assert.True(((Transform)Commands.Resolve("meWeekendCompetition._100FloorsParent")).gameObject.activeSelf);
+            Engine.Quit();
+
+            Launch();
+            Assert.Equal(2, Get<meSaveData>().noOfTries);
+            Assert.Equal("Asha", Get<meWeekendCompetition>().GetComponentInChildren<InputField>().text);
+            Assert.False(((Transform)Commands.Resolve("meWeekendCompetition.wonConditionPanel")).gameObject.activeSelf);
+            Wait(1.5f);
+            Engine.SendMessage(Get<mePlLandedTrigger>().gameObject, "OnTriggerEnter2D", Floor99().GetComponentInChildren<meFloorBreakable>().GetComponent<Collider2D>());
+            Engine.Quit();
+
+            Launch();
+            Assert.Equal(2, Get<meSaveData>().noOfTries);
+            Assert.True(((Transform)Commands.Resolve("meWeekendCompetition.wonConditionPanel")).gameObject.activeSelf);
+            Assert.Equal(" Hi,Asha, You Reached To 100 Floors, in 2 Try.", ((Text)Commands.Resolve("meWeekendCompetition.youWonNameTryText")).text);
+        }
+
+        // Climbs the tower the game builds, chunk by chunk and building by building, to the floor labelled 99 (the 100th).
+        private static meFloor Floor99()
+        {
+            for (int i = 0; i < 60; i++)
+            {
+                List<meChunk> chunks = (List<meChunk>)Commands.Resolve("mePCG_ChunkController.fourChunks");
+                meFloor floor = chunks.SelectMany(c => c.chunkChildFloors).FirstOrDefault(f => f.floorNumText.text == "99");
+                if (floor != null)
+                    return floor;
+                int floors = meGameManager.instance.floorCount;
+                Engine.SendMessage(chunks[0].gameObject, "OnTriggerEnter2D", Get<mePlayer>().GetComponent<Collider2D>());
+                Wait(0.2f);
+                if (meGameManager.instance.floorCount == floors)
+                {
+                    Engine.SendMessage(Get<mePCG_ChunkController>().parachuteAreaGround.GetComponentInChildren<meGameplayTrigger3>(true).gameObject, "OnTriggerEnter2D", Get<mePlayer>().GetComponent<Collider2D>());
+                    Wait(1.5f);
+                }
+            }
+            return null;
+        }
+    }
+}
