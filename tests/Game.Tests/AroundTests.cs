@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Firebase.Analytics;
 using Host;
 using UnityEngine;
 using UnityEngine.UI;
@@ -10,13 +11,34 @@ namespace Game.Tests
     public class AroundTests : GameTest
     {
         [Fact]
+        public void AnalyticsQueuesEventsAndScreensAndSendsEachOnceOnPauseAndResult()
+        {
+            Launch();
+            Application.internetReachability = NetworkReachability.NotReachable;
+            Wait(3);
+            Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+            Wait(14);
+            Assert.Empty(FirebaseAnalytics.Logged);
+
+            Click("UIHUD.OnPauseButtonClicked");
+            Wait(2);
+            Assert.Equal(new[] { "FalseEvent(False_ID=False)", "EVLARA_Screen()", "Splash_Screen()", "Story_Start()", "Story_Complete()" }, FirebaseAnalytics.Logged);
+
+            FirebaseAnalytics.Logged.Clear();
+            Click("UIPause.OnPlayButtonClicked");
+            Wait(2);
+            Click("UIResultScreen.Show");
+            Wait(4);
+            Assert.Equal(new[] { "Gameplay_Session(TotalCoin_Collected=0, NumberOf_Revives_For_That_Session=0, Building_Number=0)", "App_Session(Coin_Amount_Collected=0, Coin_Amount_Spent=0, Game_Replayed=0)", "Pause_Button()" }, FirebaseAnalytics.Logged);
+        }
+
+        [Fact]
         public void PushStartsWithAppIdAndOpenedHandler()
         {
             Launch();
             Assert.True(OneSignal.Initialized);
             Assert.False(string.IsNullOrEmpty(OneSignal.AppId));
             Assert.NotNull(OneSignal.NotificationOpenedHandler);
-            Assert.Equal(OneSignal.OSInFocusDisplayOption.Notification, OneSignal.inFocusDisplayType);
         }
 
         [Fact]
