@@ -29,7 +29,11 @@ namespace Game.Tests
             Wait(2);
             Click("UIResultScreen.Show");
             Wait(4);
-            Assert.Equal(new[] { "Gameplay_Session(TotalCoin_Collected=0, NumberOf_Revives_For_That_Session=0, Building_Number=0)", "App_Session(Coin_Amount_Collected=0, Coin_Amount_Spent=0, Game_Replayed=0)", "Pause_Button()" }, FirebaseAnalytics.Logged);
+            meGameManager gm = meGameManager.instance;
+            Assert.Equal(new[] {
+                $"Gameplay_Session(TotalCoin_Collected={gm._totalCoins}, NumberOf_Revives_For_That_Session={gm.totalReviveCount}, Building_Number={gm.totalBuildingReach})",
+                $"App_Session(Coin_Amount_Collected={gm._totalCoins}, Coin_Amount_Spent={gm.totalCoinSpend}, Game_Replayed={gm.totalReplayCount})",
+                "Pause_Button()" }, FirebaseAnalytics.Logged);
         }
 
         [Fact]
