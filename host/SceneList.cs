@@ -146,6 +146,7 @@ namespace Host
         private static readonly Dictionary<string, Type[]> companions = new Dictionary<string, Type[]>
         {
             { "Button", new[] { typeof(Image) } },
+            { "meWeekendCompetition.continueToGame_button", new[] { typeof(Text) } }, // its label
             { "PrefabsToPool.missileController", new[] { typeof(meMissileController), typeof(meMissileAudioController), typeof(AudioSource) } },
             { "PrefabsToPool.movingExtraLife", new[] { typeof(meMovingExtraLife) } },
             { "mePCG_ChunkData.chunkPrefab", new[] { typeof(BoxCollider2D), typeof(meChunkToughnessType) } },
