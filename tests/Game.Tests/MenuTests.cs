@@ -263,6 +263,7 @@ namespace Game.Tests
             UIPopInfo info = UIPopups.root.infoPop;
             Application.internetReachability = NetworkReachability.NotReachable;
             RewardedVideo.instance.ShowAds(RewardType.ExtraCoins);
+            Engine.Step();
             Assert.True(info.root.activeSelf);
             Assert.Equal("INTERNET NOT AVAILABLE", info.prompt.headerText.text);
             Assert.StartsWith("Unable to connect.", info.prompt.bodyText.text);
