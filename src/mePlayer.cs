@@ -889,9 +889,10 @@ public class mePlayer : meHumanoid
             {
                 otherTr.GetComponent<meEnemy_Static>().DieEnemy();
                 CheckForDestroy10EnemiesInOneSession();
+                meGameManager.instance.TotalEnemyKilled++;
             }
             // The dynamic enemy counts its session kill itself, on the same contact.
-            if (otherTr.GetComponent<meEnemy_Static>() != null || otherTr.GetComponent<meEnemy_Dynamic>() != null)
+            if (otherTr.GetComponent<meEnemy_Dynamic>() != null)
                 meGameManager.instance.TotalEnemyKilled++;
 
         }
@@ -1039,6 +1040,7 @@ public class mePlayer : meHumanoid
                     meGameManager.instance.currrentFloor = int.Parse(otherTr.GetComponent<meFloorBase>().GetComponentInParent<meFloor>().floorNumText.text);
                     meGameManager.instance.checkBestFloor();
                     meGameManager.instance.currentChunkId = otherTr.GetComponentInParent<meChunk>().chunkId;
+                    landedOnChunkToughnessType = otherTr.GetComponentInParent<meChunkToughnessType>().toughnessTypeOfChunks;
                 }
 
                 if (otherTr.GetComponent<meFloorBreakable>() != null && otherTr.GetComponent<meFloorBreakable>().GetComponentInParent<meFloor>() != null)
@@ -1051,6 +1053,9 @@ public class mePlayer : meHumanoid
 
                 if (!meGameManager.instance.missionController.misssion[11].isMissionChange && meGameManager.instance.currrentFloor >= 99)
                     meGameManager.instance.missionHandler.checkMissionTask(missionType.GetToThe100thFloor, 1);
+
+                if (meGameManager.instance.currrentFloor >= 99)
+                    saveData.youRiched100Floors = true;
 
                 if (!meGameManager.instance.missionController.misssion[56].isMissionChange && meGameManager.instance.currrentFloor >= 999)
                     meGameManager.instance.missionHandler.checkMissionTask(missionType.Reach1000thFloors, 1);
