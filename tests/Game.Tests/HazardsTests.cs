@@ -99,6 +99,176 @@ namespace Game.Tests
             Assert.Equal(mePlayer.PlayerState.running, player.playerState);
         }
 
+        // J27: running on after a landing in a very easy chunk draws the missile 8 s after the jump: the warning shows at
+        // the player's height and beeps, 3 s later the missile flies in from its side; a jump as it passes is a near
+        // miss, counted for its mission; a hit kills.
+        [Fact]
+        public void RunningTooLongAfterLandingDrawsAWarnedMissileAndAJumpPastItIsANearMiss()
+        {
+            mePlayer player = StartRun();
+            meMissileController controller = meObjectsPoolingManager.instance.missileController;
+            Transform warning = (Transform)Field(controller, "missileNotifier");
+            meMissile missile = (meMissile)Field(controller, "missile");
+            cs_MissionController missions = meGameManager.instance.missionController;
+            missions.currentMission[0] = missions.misssion[3];
+            Jump();
+            Wait(0.3f);
+            Touch(Get<mePlLandedTrigger>(), Live()[0].chunkChildFloors[1]);
+            Wait(7.5f);
+            Assert.False(warning.gameObject.activeSelf);
+            Wait(1);
+            Assert.True(warning.gameObject.activeSelf);
+            Assert.Equal(player.transform.position.y, warning.position.y, 3);
+            Assert.Equal("warnigBeepClip", controller.GetComponent<AudioSource>().clip.name);
+
+            Wait(3);
+            Assert.False(warning.gameObject.activeSelf);
+            Assert.True(missile.gameObject.activeSelf);
+            Assert.Equal(warning.position.y, missile.transform.position.y, 0);
+            int side = System.Math.Sign(warning.position.x - Get<mePCG_ChunkController>().nextBuildingXpos);
+            Assert.Equal(side, System.Math.Sign(missile.transform.position.x - Get<mePCG_ChunkController>().nextBuildingXpos));
+            Assert.Equal(side < 0, missile.moveRight);
+            Wait(0.3f);
+            Jump();
+            player.transform.position = missile.transform.position;
+            Wait(0.2f);
+            Assert.Equal(1, missions.misssion[3].currentCompleteTask);
+
+            Touch(player, missile);
+            Assert.Equal(mePlayer.PlayerState.died, player.playerState);
+            Assert.False(missile.gameObject.activeSelf);
+        }
+
+        // J28: a prop the head sends flying explodes 0.5 s after it hits a wall into 4 reward coins while seen, and only
+        // vanishes unseen; at rest it stays. An armed explosive the head hits blows up into 5 coins, its blast breaking
+        // the one-hit blocks (not the others), props and enemies in its radius and setting off another explosive; ten
+        // explosives in a run complete their mission.
+        [Fact]
+        public void HardHitPropsAndExplosivesBlowUpIntoCoinsAndTheBlastBreaksWhatIsInItsRadius()
+        {
+            StartRun();
+            meFloor floor = EmptyFloor();
+            Transform rewards = Get<mePropsHitCoinRewardManager>().transform;
+            meHeadHitForProps head = Get<meHeadHitForProps>();
+            meSofa sofa = Place<meSofa>("Sofa", floor, 2);
+            meSofa unseen = Place<meSofa>("Sofa", floor, -2);
+            Engine.SendMessage(unseen.visibleOrNot.gameObject, "OnBecameInvisible", null);
+            Collide(sofa, floor.contentsOfTheFloor.rightSideWall);
+            Wait(0.6f);
+            Assert.True(sofa.gameObject.activeSelf);
+            foreach (meSofa prop in new[] { sofa, unseen })
+            {
+                Touch(head, prop);
+                Collide(prop, floor.contentsOfTheFloor.rightSideWall);
+            }
+            Wait(0.6f);
+            Assert.False(sofa.gameObject.activeSelf);
+            Assert.False(unseen.gameObject.activeSelf);
+            Assert.Equal(4, rewards.GetComponentsInChildren<meCoin>().Length);
+
+            cs_MissionController missions = meGameManager.instance.missionController;
+            missions.currentMission[0] = missions.misssion[13];
+            meExplosive bomb = Place<meExplosive>("Explosive", floor, 0);
+            meExplosive other = Place<meExplosive>("Explosive", floor, 1.5f);
+            meFlowerPot pot = Place<meFlowerPot>("FlowerPot", floor, 1);
+            meEnemy_Dynamic enemy = Place<meEnemy_Dynamic>("EnemyDynamic", floor, -1.5f);
+            meFloorBreakable[] blocks = Live().SelectMany(c => c.chunkChildFloors).SelectMany(f => f.GetComponentsInChildren<meFloorBreakable>()).ToArray();
+            meFloorBreakable oneHit = blocks.First(b => b.floorBreakableTypeIs == meFloorBreakable.FloorBrekableTypeIs.oneHitBreakable);
+            meFloorBreakable twoHit = blocks.First(b => b.floorBreakableTypeIs == meFloorBreakable.FloorBrekableTypeIs.twoHitBreakable);
+            Wait(1.1f);
+            Touch(bomb, head);
+            Wait(0.15f);
+            meExplosiveRadius blast = bomb.GetComponentInChildren<meExplosiveRadius>();
+            foreach (Component c in new Component[] { oneHit, twoHit, pot, enemy, other })
+                Touch(blast, c);
+            Assert.False(oneHit.gameObject.activeSelf);
+            Assert.True(twoHit.gameObject.activeSelf);
+            Assert.False(pot.gameObject.activeSelf);
+            Assert.False(enemy.gameObject.activeSelf);
+            Wait(0.2f);
+            Assert.False(bomb.gameObject.activeSelf);
+            Assert.False(other.gameObject.activeSelf);
+            Assert.Equal(14, rewards.GetComponentsInChildren<meCoin>().Length);
+
+            for (int i = 1; i < 10; i++)
+                Touch(Place<meExplosive>("Explosive", floor, 0), head);
+            Assert.Equal(10, missions.misssion[13].currentCompleteTask);
+        }
+
+        // J27, J29: with the pack's life (one icon on UILives) a fall through a broken wall is revived 2 s later at the
+        // wall's height, the life spent; running again, the player is safe from a laser fence for a moment; after it a
+        // laser kills, and with no life left the revive screen opens with its price.
+        [Fact]
+        public void ADeathWithALifeLeftIsRevivedAfterItsDelayAndSafeForAMomentWithoutLivesTheReviveScreenOpens()
+        {
+            mePlayer player = StartRun();
+            meFloor floor = EmptyFloor();
+            List<GameObject> icons = (List<GameObject>)Field(Get<UILives>(), "_lives");
+            Assert.All(icons, i => Assert.False(i.activeSelf));
+            Touch(player, Place<meExtraLifePack>("ExtraLife", floor, 0));
+            Assert.Equal(new[] { true, false, false, false, false }, icons.Select(i => i.activeSelf));
+
+            Transform gap = floor.contentsOfTheFloor.leftSideBrokenWallTrigger;
+            Touch(player, gap);
+            Assert.Equal(mePlayer.PlayerState.died, player.playerState);
+            Wait(1.9f);
+            Assert.Equal(1, player.Lives);
+            Wait(0.2f);
+            Assert.Equal(0, player.Lives);
+            Assert.All(icons, i => Assert.False(i.activeSelf));
+            Assert.Equal(new Vector3(Get<mePCG_ChunkController>().nextBuildingXpos, gap.position.y, 0), player.transform.position);
+            Wait(3.5f);
+            Assert.Equal(mePlayer.PlayerState.running, player.playerState);
+            Transform fence = floor.contentsOfTheFloor.leftWallLaserFence;
+            Touch(player, fence);
+            Assert.Equal(mePlayer.PlayerState.running, player.playerState);
+            Wait(1.5f);
+            Touch(player, fence);
+            Assert.Equal(mePlayer.PlayerState.died, player.playerState);
+            Assert.Equal(1, meGameManager.instance.missionController.currentMission[1].currentCompleteTask);
+            Wait(0.9f);
+            Assert.False(UIRoot.root.revive.root.activeSelf);
+            Wait(0.2f);
+            Assert.True(UIRoot.root.revive.root.activeSelf);
+            Assert.Equal(meGameManager.GameState.Revive, meGameManager.instance.gameState);
+            Assert.Equal("1500", UIRoot.root.revive._requiredCoin.text);
+        }
+
+        // J29: without lives a laser death opens the revive screen; paid, the player runs again, and the next death
+        // (the second laser wall, completing its mission) ends the run in the mission report.
+        [Fact]
+        public void WithoutLivesTheSecondDeathEndsTheRunInTheMissionReport()
+        {
+            mePlayer player = StartRun();
+            Transform fence = EmptyFloor().contentsOfTheFloor.rightSideLaserFence;
+            meGameManager.instance._totalCoins = 1500;
+            Touch(player, fence);
+            Wait(2);
+            Assert.True(UIRoot.root.revive.root.activeSelf);
+            Click("meRevivePlayer.SpendCoins");
+            Wait(5);
+            Assert.Equal(0, meGameManager.instance._totalCoins);
+            Assert.False(UIRoot.root.revive.root.activeSelf);
+            Assert.Equal(mePlayer.PlayerState.running, player.playerState);
+            Wait(1.5f);
+            Touch(player, fence);
+            Wait(1.1f);
+            Assert.False(UIRoot.root.revive.root.activeSelf);
+            Assert.True(UIPopups.root.missionReportPop.root.activeSelf);
+            Assert.Equal(0, meGameManager.instance.reviveTry);
+        }
+
+        private static void Collide(Component target, Component other)
+        {
+            Engine.SendMessage(target.gameObject, "OnCollisionEnter2D", new Collision2D(other.GetComponent<Collider2D>()));
+        }
+
+        private static void Jump()
+        {
+            Input.PressKey(KeyCode.Space);
+            Engine.Step();
+        }
+
         private static mePlayer StartRun()
         {
             Launch();
