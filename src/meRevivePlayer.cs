@@ -174,8 +174,8 @@ public class meRevivePlayer : UIBaseProperty
                     {
 
                         meGameManager.instance._totalCoins = meGameManager.instance._totalCoins - (500 * ((2 * meGameManager.instance.reviveTry) + 1));
-                        meGameManager.instance.reviveTry++;
                         meGameManager.instance.checkSpendCoinMission(500 * ((2 * meGameManager.instance.reviveTry) + 1));
+                        meGameManager.instance.reviveTry++;
 
                         StartCoroutine("coinMenu");
                         spendCoinClick = true;
@@ -195,8 +195,8 @@ public class meRevivePlayer : UIBaseProperty
                     if (!spendCoinClick)
                     {
                         availableCoins = availableCoins - (500 * ((2 * meGameManager.instance.reviveTry) + 1));
-                        meGameManager.instance.reviveTry++;
                         meGameManager.instance.checkSpendCoinMission(500 * ((2 * meGameManager.instance.reviveTry) + 1));
+                        meGameManager.instance.reviveTry++;
                         StartCoroutine("coinMenu");
                         spendCoinClick = true;
 
