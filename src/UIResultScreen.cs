@@ -120,7 +120,6 @@ public class UIResultScreen : UIBaseProperty {
 		adWatchedInSession = true;
 		watchAdsButton.interactable = false;
 		watchAdIconAnim.SetTrigger ("Out");
-		// The argument is ignored; StartCounter always recounts from zero up to sessionCoinValue.
 		StartCounter (meGameManager.instance.sessionCoinValue *2 );
 		// recentSessionValue holds the coins as they were when the screen opened, so the reward
 		// credits that amount again.
@@ -261,7 +260,7 @@ public class UIResultScreen : UIBaseProperty {
 		// Once Counter reports it is within 1 of the target, the text snaps to the exact value and
 		// the counting stops.
 		if (isUpdateCounter == true && Counter () == false) {
-			startFrom = (int)meGameManager.instance.sessionCoinValue;
+			startFrom = _coins;
 			isUpdateCounter = false;
 			min = 0;
 			_totalCoinText.text = startFrom.ToString ();
@@ -281,11 +280,11 @@ public class UIResultScreen : UIBaseProperty {
 
 		// SmoothDamp eases toward the target; it stops counting when it is 1 short, and Update
 		// then writes the exact number.
-		min = Mathf.SmoothDamp(min, meGameManager.instance.sessionCoinValue, ref refVelocity, speed * Time.deltaTime);
+		min = Mathf.SmoothDamp(min, _coins, ref refVelocity, speed * Time.deltaTime);
 
 		// Example: a target of 50 with min at 49.3 leaves 0.7, so counting ends and Update shows
 		// 50.
-		if ((meGameManager.instance.sessionCoinValue - min) > 1f) 
+		if ((_coins - min) > 1f) 
 		{
 			startFrom = (int)min;
 			process = true;
@@ -319,11 +318,9 @@ public class UIResultScreen : UIBaseProperty {
 
 		return process;
 	}
-	/// <summary>
-	/// totalScore is not used; the target is always read from sessionCoinValue.
-	/// </summary>
 	public void StartCounter(int totalScore)
 	{
+		_coins = totalScore;
 		startFrom = 0;
 		min = 0;
 		isUpdateCounter = true;
