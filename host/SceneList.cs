@@ -148,6 +148,8 @@ namespace Host
             { "UIStore.helmetTap", new[] { typeof(RectTransform), typeof(Image) } },    // the store's tab buttons
             { "UIStore.powerUpTap", new[] { typeof(RectTransform), typeof(Image) } },
             { "UIStore.coinShopTap", new[] { typeof(RectTransform), typeof(Image) } },
+            { "cs_MissionUIController.starPattern", new[] { typeof(cs_StarPattern) } },
+            { "UIMissionReportPopUp.rankBadge", new[] { typeof(RectTransform) } },
         };
 
         public static IEnumerable<Type> CompanionsOf(Type type, string key)
