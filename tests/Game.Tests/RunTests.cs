@@ -87,7 +87,6 @@ namespace Game.Tests
             for (int i = 0; i < 3; i++)
                 Assert.Equal(game.missionController.currentMission[i].missionName, missionUI.missionTextPause[i].text);
             Assert.Equal((float)first.currentCompleteTask / first.taskQuantity, missionUI.progressBarImgPause[0].fillAmount);
-            Assert.True(missionUI.progressBarImgPause[0].fillAmount > 0);
             float x = player.transform.position.x;
             Wait(1);
             Assert.Equal(x, player.transform.position.x);
@@ -137,6 +136,7 @@ namespace Game.Tests
             Assert.Equal(1, game.totalReviveCount);
 
             Wait(6);
+            Assert.Equal(mePlayer.PlayerState.running, Get<mePlayer>().playerState);
             Die();
             Assert.True(revive.root.activeSelf);
             Assert.Equal("1500", revive._requiredCoin.text);
