@@ -93,8 +93,13 @@ namespace Host
         /// <summary>Type.field.field…: the scene's component of that type, then fields or properties at any access.</summary>
         public static object Resolve(string path)
         {
+            return Resolve(Scene.FindComponent(FindType(path.Split('.')[0])), path);
+        }
+
+        /// <summary>The same path, from the given object of its first type.</summary>
+        public static object Resolve(object value, string path)
+        {
             string[] parts = path.Split('.');
-            object value = Scene.FindComponent(FindType(parts[0]));
             for (int i = 1; i < parts.Length; i++)
             {
                 if (value == null)

@@ -176,18 +176,24 @@ namespace Host
                 if (count == 1)
                     return only;
                 // Inside a prefab, the editor wires the prefab's own one component of that type.
-                if (type.Assembly != engineAssembly && Engine.IsPrefab(owner))
-                {
-                    Transform root = owner.transform;
-                    while (root.parent != null)
-                        root = root.parent;
-                    List<Component> inPrefab = new List<Component>();
-                    CollectIn(root, type, inPrefab);
-                    if (inPrefab.Count == 1)
-                        return inPrefab[0];
-                }
+                Component own = type.Assembly != engineAssembly ? InPrefab(owner, type) : null;
+                if (own != null)
+                    return own;
             }
             return Make(type, name, key, owner, false);
+        }
+
+        /// <summary>Inside a prefab, the prefab's own one component of that type.</summary>
+        internal static Component InPrefab(GameObject owner, Type type)
+        {
+            if (!Engine.IsPrefab(owner))
+                return null;
+            Transform root = owner.transform;
+            while (root.parent != null)
+                root = root.parent;
+            List<Component> inPrefab = new List<Component>();
+            CollectIn(root, type, inPrefab);
+            return inPrefab.Count == 1 ? inPrefab[0] : null;
         }
 
         private static void CollectIn(Transform t, Type type, List<Component> found)
