@@ -22,5 +22,11 @@ public class meNextBuildingGround : MonoBehaviour
             }
     }
 
+    // Brings the camera to the next building's x, keeping its height.
+    void SetNextBuildingX()
+    {
+        cameraController.transform.position = new Vector3(meObjectsPoolingManager.instance.pcgChunkController.nextBuildingXpos, cameraController.transform.position.y, cameraController.transform.position.z);
+    }
+
 
 }
