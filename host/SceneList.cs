@@ -92,7 +92,7 @@ namespace Host
             // the camera
             new Item { Main = typeof(meCameraController), Extra = new[] { typeof(Camera) }, Tag = "MainCamera" },
             // the player and its triggers
-            new Item { Main = typeof(mePlayer), Extra = new[] { typeof(mePlayerAnimationController), typeof(mePlayerAudioController), typeof(meParachuteControls), typeof(meGyroControl), typeof(Rigidbody2D), typeof(CapsuleCollider2D), typeof(AudioSource) } },
+            new Item { Main = typeof(mePlayer), Extra = new[] { typeof(mePlayerAnimationController), typeof(mePlayerAudioController), typeof(meParachuteControls), typeof(meGyroControl), typeof(meClickControl), typeof(meSwipeControl), typeof(Rigidbody2D), typeof(CapsuleCollider2D), typeof(AudioSource) } },
             new Item { Main = typeof(mePlHeadHitTrigger), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
             new Item { Main = typeof(meHeadHitTriggerOnlyForBreakables), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
             new Item { Main = typeof(mePlLandedTrigger), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
@@ -129,6 +129,7 @@ namespace Host
             "PrefabsToPool.movingExtraLife",
             "meChunkContentPool.items.gameobject",
             "mePCG_ChunkData.coinPatternPrefabs",
+            "cs_ParachuteCoinManager.coinPatternList",
         };
 
         /// <summary>Fields of a game component type that hold a child in the scene rather than a prefab.</summary>
