@@ -105,8 +105,7 @@ namespace Game.Tests
             Assert.All(pcoins, c => Assert.False(c.gameObject.activeSelf));
 
             // landing: the parachute off, the next building built, the coins put back
-            meParachuteAreaGround ground = Get<mePCG_ChunkController>().parachuteAreaGround;
-            Touch(ground.GetComponentInChildren<meParachuteTrigger>().gameObject);
+            Touch(Get<meCameraController>().parachusteLandingCheckTrigger);
             Assert.Equal(mePlayer.PlayerState.running, player.playerState);
             Assert.Null(player.meParachuteBag);
             Assert.False(player.GetComponent<meParachuteControls>().enabled);
@@ -167,7 +166,7 @@ namespace Game.Tests
             Input.acceleration = Vector3.zero;
 
             // landed and in the next building, the parachute's steering is off; the next jump opens on tilt, time running
-            Touch(Get<mePCG_ChunkController>().parachuteAreaGround.GetComponentInChildren<meParachuteTrigger>().gameObject);
+            Touch(Get<meCameraController>().parachusteLandingCheckTrigger);
             Land();
             EnterBuilding();
             Assert.False(player.GetComponent<meGyroControl>().enabled);
@@ -187,7 +186,7 @@ namespace Game.Tests
             Land();
             meCameraController camera = Get<meCameraController>();
             camera.SetMovementState(MovementState.parachuteLand);
-            GameObject ground = Get<mePCG_ChunkController>().parachuteAreaGround.gameObject;
+            GameObject ground = (GameObject)Commands.Resolve("mePCG_ChunkController.parachuteAreaGround.camAndParachuteTrigger");
             Engine.SendMessage(ground, "OnCollisionEnter2D", new Collision2D(Get<mePlayer>().GetComponent<Collider2D>()));
             Wait(2.9f);
             Assert.NotEqual(30, camera.transform.position.x);
