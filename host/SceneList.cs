@@ -147,9 +147,10 @@ namespace Host
         private static readonly Dictionary<string, Type[]> companions = new Dictionary<string, Type[]>
         {
             { "Button", new[] { typeof(Image) } },
+            { "meWeekendCompetition.continueToGame_button", new[] { typeof(Text) } }, // its label
             { "PrefabsToPool.missileController", new[] { typeof(meMissileController), typeof(meMissileAudioController), typeof(AudioSource) } },
             { "PrefabsToPool.movingExtraLife", new[] { typeof(meMovingExtraLife) } },
-            { "mePCG_ChunkData.chunkPrefab", new[] { typeof(BoxCollider2D) } },
+            { "mePCG_ChunkData.chunkPrefab", new[] { typeof(BoxCollider2D), typeof(meChunkToughnessType) } },
             { "mePCG_ChunkData.fourChunksParent", new[] { typeof(meFourChunksParent) } },
             { "mePCG_ChunkData.coinPatternPrefabs", new[] { typeof(meCoinsPattern) } },
             { "meChunk.floorPrefab", new[] { typeof(meLaserWallsParent), typeof(AudioSource) } },    // the laser walls' sound
