@@ -93,15 +93,16 @@ namespace Host
             // the camera
             new Item { Main = typeof(meCameraController), Extra = new[] { typeof(Camera) }, Tag = "MainCamera" },
             // the player and its triggers
-            new Item { Main = typeof(mePlayer), Extra = new[] { typeof(mePlayerAnimationController), typeof(mePlayerAudioController), typeof(meParachuteControls), typeof(meGyroControl), typeof(Rigidbody2D), typeof(CapsuleCollider2D), typeof(AudioSource) } },
+            new Item { Main = typeof(mePlayer), Extra = new[] { typeof(mePlayerAnimationController), typeof(mePlayerAudioController), typeof(meParachuteControls), typeof(meGyroControl), typeof(meClickControl), typeof(meSwipeControl), typeof(Rigidbody2D), typeof(CapsuleCollider2D), typeof(AudioSource) } },
             new Item { Main = typeof(mePlHeadHitTrigger), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
             new Item { Main = typeof(meHeadHitTriggerOnlyForBreakables), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
+            new Item { Main = typeof(meHeadHitForProps), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
             new Item { Main = typeof(mePlLandedTrigger), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
             new Item { Main = typeof(mePlayerBulletProofProtectArea), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
             new Item { Main = typeof(mePlayerMagnetArea), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
             new Item { Main = typeof(mePlayerFloorClear), Parent = typeof(mePlayer) },
             new Item { Main = typeof(meTextFeedback), Parent = typeof(mePlayer) },
-            new Item { Main = typeof(UITechnoHelmetProgressBar), Parent = typeof(mePlayer) },
+            new Item { Main = typeof(UITechnoHelmetProgressBar), Parent = typeof(mePlayer), Active = false },    // shown for the Techno helmet
             // the generators, pools and controllers (the ground with its background, the roof, the parachute areas, the
             // missile and the moving extra life are prefabs that the generator and the pool copy in)
             Obj(typeof(meObjectsPoolingManager)),
@@ -130,25 +131,34 @@ namespace Host
             "PrefabsToPool.movingExtraLife",
             "meChunkContentPool.items.gameobject",
             "mePCG_ChunkData.coinPatternPrefabs",
+            "cs_ParachuteCoinManager.coinPatternList",
+            "mePropsHitCoinRewardManager.coin",
             "meVFX_Controller.vfxObjectPrefabs.vfxPrefab",
         };
 
         /// <summary>Fields of a game component type that hold a child in the scene rather than a prefab.</summary>
         public static readonly HashSet<string> Children = new HashSet<string>
         {
+            "meExplosive.explosiveRadius",
+            "meMissileController.missile",
         };
 
         /// <summary>The components an object made for an engine type, or for Owner.field, carries besides it.</summary>
         private static readonly Dictionary<string, Type[]> companions = new Dictionary<string, Type[]>
         {
             { "Button", new[] { typeof(Image) } },
+            { "meWeekendCompetition.continueToGame_button", new[] { typeof(Text) } }, // its label
             { "PrefabsToPool.missileController", new[] { typeof(meMissileController), typeof(meMissileAudioController), typeof(AudioSource) } },
             { "PrefabsToPool.movingExtraLife", new[] { typeof(meMovingExtraLife) } },
-            { "mePCG_ChunkData.chunkPrefab", new[] { typeof(BoxCollider2D) } },
+            { "mePCG_ChunkData.chunkPrefab", new[] { typeof(BoxCollider2D), typeof(meChunkToughnessType) } },
             { "mePCG_ChunkData.fourChunksParent", new[] { typeof(meFourChunksParent) } },
             { "mePCG_ChunkData.coinPatternPrefabs", new[] { typeof(meCoinsPattern) } },
             { "meChunk.floorPrefab", new[] { typeof(meLaserWallsParent), typeof(AudioSource) } },    // the laser walls' sound
             { "meGroundFloor.playerEnterIngGroundTrigger", new[] { typeof(meCameraTrigger) } },    // entering sets the camera's state
+            { "meFloor", new[] { typeof(meFloorBase), typeof(BoxCollider2D) } },    // the floor is the base the player lands on
+            { "mePropsHitCoinRewardManager.coin", new[] { typeof(meCoin), typeof(BoxCollider2D) } },
+            { "meExplosive.explosiveRadius", new[] { typeof(BoxCollider2D) } },
+            { "meMissileController.missile", new[] { typeof(BoxCollider2D) } },
             { "UIStore.helmetTap", new[] { typeof(RectTransform), typeof(Image) } },    // the store's tab buttons
             { "UIStore.powerUpTap", new[] { typeof(RectTransform), typeof(Image) } },
             { "UIStore.coinShopTap", new[] { typeof(RectTransform), typeof(Image) } },
