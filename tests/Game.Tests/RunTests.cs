@@ -38,7 +38,7 @@ namespace Game.Tests
         // The player runs into a laser fence of the tower, as the physics would report it.
         private static void Die()
         {
-            Commands.Touch(typeof(mePlayer), typeof(meWallLaserFence));
+            Commands.Touch(Get<mePlayer>(), Scene.FindComponent(typeof(meWallLaserFence)));
             Wait(2);
         }
 
@@ -230,6 +230,9 @@ namespace Game.Tests
             game.musicEnable = false;
             game.soundEnable = false;
             game.currentDate = new DateTime(2021, 3, 4);
+            meSaveData._instance.playerName = "RUNNER";
+            meSaveData._instance.noOfTries = 5;
+            meSaveData._instance.youRiched100Floors = true;
             string mission = missions.currentMission[1].missionName;
             Engine.Quit();
 
@@ -254,6 +257,9 @@ namespace Game.Tests
             Assert.False(game.musicEnable);
             Assert.False(game.soundEnable);
             Assert.Equal(new DateTime(2021, 3, 4), game.currentDate);
+            Assert.Equal("RUNNER", meSaveData._instance.playerName);
+            Assert.Equal(5, meSaveData._instance.noOfTries);
+            Assert.True(meSaveData._instance.youRiched100Floors);
             Engine.Quit();
 
             using (FileStream file = File.Create(Path.Combine(DataPath, "playerInfo.dat")))
