@@ -231,26 +231,30 @@ namespace Game.Tests
             Wait(0.2f);
             Assert.True(UIRoot.root.revive.root.activeSelf);
             Assert.Equal(meGameManager.GameState.Revive, meGameManager.instance.gameState);
-            Assert.Equal("1500", UIRoot.root.revive._requiredCoin.text);
+            Assert.Equal("500", UIRoot.root.revive._requiredCoin.text);
         }
 
-        // J29: without lives a laser death opens the revive screen; paid, the player runs again, and the next death
-        // (the second laser wall, completing its mission) ends the run in the mission report.
+        // J29: without lives each laser death opens the revive screen, and paying its rising price (500, then 1500)
+        // revives the player; the next death ends the run, in the mission report as the second laser wall completed its
+        // mission.
         [Fact]
-        public void WithoutLivesTheSecondDeathEndsTheRunInTheMissionReport()
+        public void WithoutLivesTheDeathAfterTheLastReviveEndsTheRunInTheMissionReport()
         {
             mePlayer player = StartRun();
             Transform fence = EmptyFloor().contentsOfTheFloor.rightSideLaserFence;
-            meGameManager.instance._totalCoins = 1500;
-            Touch(player, fence);
-            Wait(2);
-            Assert.True(UIRoot.root.revive.root.activeSelf);
-            Click("meRevivePlayer.SpendCoins");
-            Wait(5);
-            Assert.Equal(0, meGameManager.instance._totalCoins);
-            Assert.False(UIRoot.root.revive.root.activeSelf);
-            Assert.Equal(mePlayer.PlayerState.running, player.playerState);
-            Wait(1.5f);
+            meGameManager.instance._totalCoins = 2000;
+            foreach (int left in new[] { 1500, 0 })
+            {
+                Touch(player, fence);
+                Wait(2);
+                Assert.True(UIRoot.root.revive.root.activeSelf);
+                Click("meRevivePlayer.SpendCoins");
+                Wait(5);
+                Assert.Equal(left, meGameManager.instance._totalCoins);
+                Assert.False(UIRoot.root.revive.root.activeSelf);
+                Assert.Equal(mePlayer.PlayerState.running, player.playerState);
+                Wait(1.5f);
+            }
             Touch(player, fence);
             Wait(1.1f);
             Assert.False(UIRoot.root.revive.root.activeSelf);
