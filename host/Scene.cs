@@ -49,7 +49,6 @@ namespace Host
                 listed[item.Main] = go;
                 if (item.Parent != null)
                     go.transform.parent = listed[item.Parent].transform;
-                go.transform.localPosition = item.Position;
                 go.tag = item.Tag ?? "Untagged";
                 Engine.AddComponent(go, item.Main);
                 foreach (Type extra in item.Extra)

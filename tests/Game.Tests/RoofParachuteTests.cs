@@ -182,6 +182,7 @@ namespace Game.Tests
         public void LandingOnTheNextBuildingsGroundBringsTheCameraToItsX()
         {
             Launch();
+            Get<mePlayer>().gameObject.SetActive(true);    // as Play does
             Wait(1.5f);
             Land();
             meCameraController camera = Get<meCameraController>();

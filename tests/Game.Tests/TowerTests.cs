@@ -114,6 +114,7 @@ namespace Game.Tests
         public void RestartAfterItsArmingResetsPositionsAndChunksAndBuildsANewTower()
         {
             Launch();
+            Get<mePlayer>().gameObject.SetActive(true);    // as Play does
             Wait(1.5f);
             Transform player = Get<mePlayer>().transform;
             meCameraController camera = Get<meCameraController>();
