@@ -13,9 +13,7 @@ namespace Game.Tests
         // A later launch (the story seen), the menu, then Play: the run has begun.
         private static void LaunchToRun(int width = 720, int height = 1280, System.Action atMenu = null)
         {
-            Launch();
-            PlayerPrefs.SetInt("storyPlay", 1);
-            Launch();
+            LaunchStorySeen();
             Screen.SetResolution(width, height);
             for (int i = 0; i < 600 && !UIRoot.root.menu.root.activeSelf; i++)
                 Engine.Step();
@@ -25,10 +23,6 @@ namespace Game.Tests
             Wait(1);
         }
 
-        private static void Touch(Component target, Component other)
-        {
-            Engine.SendMessage(target.gameObject, "OnTriggerEnter2D", other.GetComponent<Collider2D>());
-        }
 
         private static void At(float x, float y, Transform t)
         {

@@ -30,6 +30,20 @@ namespace Game.Tests
             Engine.Step();
         }
 
+        /// <summary>A later start of the game: the story has been seen, so the splash ends in the main menu.</summary>
+        protected static void LaunchStorySeen()
+        {
+            Launch();
+            PlayerPrefs.SetInt("storyPlay", 1);
+            Launch();
+        }
+
+        /// <summary>The contact the physics would send to target, with other's collider.</summary>
+        protected static void Touch(Component target, Component other, string message = "OnTriggerEnter2D")
+        {
+            Engine.SendMessage(target.gameObject, message, other.GetComponent<Collider2D>());
+        }
+
         protected static T Get<T>() where T : Component
         {
             return Scene.Find<T>();

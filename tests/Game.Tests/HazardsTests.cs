@@ -300,11 +300,6 @@ namespace Game.Tests
                 && f.contentsOfTheFloor.floorInteractablesParent.transform.childCount == 0);
         }
 
-        // the contact the physics would send to target, with other's collider
-        private static void Touch(Component target, Component other)
-        {
-            Engine.SendMessage(target.gameObject, "OnTriggerEnter2D", other.GetComponent<Collider2D>());
-        }
 
         private static void Seen(Component c)
         {

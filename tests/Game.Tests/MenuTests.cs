@@ -11,9 +11,7 @@ namespace Game.Tests
         // A later launch (the story seen): the splash ends in the main menu. Before runs before the splash ends.
         private static void LaunchToMenu(System.Action before = null)
         {
-            Launch();
-            PlayerPrefs.SetInt("storyPlay", 1);
-            Launch();
+            LaunchStorySeen();
             before?.Invoke();
             for (int i = 0; i < 600 && !UIRoot.root.menu.root.activeSelf; i++)
                 Engine.Step();

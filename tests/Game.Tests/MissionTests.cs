@@ -167,9 +167,7 @@ namespace Game.Tests
 
         private static cs_MissionController StartRun()
         {
-            Launch();
-            PlayerPrefs.SetInt("storyPlay", 1);
-            Launch();
+            LaunchStorySeen();
             Wait(6);
             Click("UIMenu.OnPlayButtonClicked");
             Wait(1);

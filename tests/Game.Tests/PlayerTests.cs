@@ -13,9 +13,7 @@ namespace Game.Tests
         // A later launch (the story seen), then Play from the menu: the player runs with the equipped helmet.
         private static mePlayer StartRun(Helmets helmet = Helmets.Standard)
         {
-            Launch();
-            PlayerPrefs.SetInt("storyPlay", 1);
-            Launch();
+            LaunchStorySeen();
             Wait(8);
             foreach (var h in meGameManager.instance.helmetController._helmets)
                 h.state = h.type == helmet ? cs_StoreHelmetController.Helmet.State.Equipped : cs_StoreHelmetController.Helmet.State.Purchased;
@@ -24,11 +22,6 @@ namespace Game.Tests
             return Get<mePlayer>();
         }
 
-        // The contact the physics would send to target, with other's collider.
-        private static void Touch(Component target, Component other, string message = "OnTriggerEnter2D")
-        {
-            Engine.SendMessage(target.gameObject, message, other.GetComponent<Collider2D>());
-        }
 
         private static IEnumerable<T> InScene<T>() where T : Component
         {

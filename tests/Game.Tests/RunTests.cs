@@ -14,9 +14,7 @@ namespace Game.Tests
         // A later launch (the story seen) with the menu up.
         private static meGameManager AtMenu()
         {
-            Launch();
-            PlayerPrefs.SetInt("storyPlay", 1);
-            Launch();
+            LaunchStorySeen();
             Wait(8);
             return meGameManager.instance;
         }

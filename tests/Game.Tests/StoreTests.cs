@@ -10,9 +10,7 @@ namespace Game.Tests
         // A later launch (the story seen) with the menu up and these coins.
         private static meGameManager AtMenu(int coins)
         {
-            Launch();
-            PlayerPrefs.SetInt("storyPlay", 1);
-            Launch();
+            LaunchStorySeen();
             Wait(8);
             meGameManager.instance._totalCoins = coins;
             return meGameManager.instance;
