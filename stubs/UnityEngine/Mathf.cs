@@ -53,33 +53,25 @@ namespace UnityEngine
             return System.MathF.Sin(f);
         }
 
-        public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)
-        {
-            return SmoothDamp(current, target, ref currentVelocity, smoothTime, float.PositiveInfinity, Time.deltaTime);
-        }
-
         // Critically damped spring towards target, reaching it in about smoothTime seconds, never overshooting.
         // Uses the approximation exp(-x) ~ 1 / (1 + x + 0.48 x^2 + 0.235 x^3) of the exact solution.
-        internal static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
+        public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)
         {
             smoothTime = System.Math.Max(0.0001f, smoothTime);
             float omega = 2f / smoothTime;
+            float deltaTime = Time.deltaTime;
             float x = omega * deltaTime;
             float decay = 1f / (1f + x + 0.48f * x * x + 0.235f * x * x * x);
 
-            float goal = target;
-            float maxChange = maxSpeed * smoothTime;
-            float change = Clamp(current - target, -maxChange, maxChange);
-            target = current - change;
-
+            float change = current - target;
             float temp = (currentVelocity + omega * change) * deltaTime;
             currentVelocity = (currentVelocity - omega * temp) * decay;
             float output = target + (change + temp) * decay;
 
             // Passed the goal: stop on it.
-            if ((goal - current > 0f) == (output > goal))
+            if ((target - current > 0f) == (output > target))
             {
-                output = goal;
+                output = target;
                 currentVelocity = 0f;
             }
             return output;

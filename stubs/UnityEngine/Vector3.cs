@@ -51,35 +51,24 @@ namespace UnityEngine
             return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
         }
 
+        // The vector form of Mathf.SmoothDamp: the overshoot test looks at whether the result went past the goal
+        // along the line of travel.
         public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime)
-        {
-            return SmoothDamp(current, target, ref currentVelocity, smoothTime, float.PositiveInfinity, Time.deltaTime);
-        }
-
-        // The vector form of Mathf.SmoothDamp: the speed limit bounds the length of the change, and the
-        // overshoot test looks at whether the result went past the goal along the line of travel.
-        internal static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
         {
             smoothTime = System.Math.Max(0.0001f, smoothTime);
             float omega = 2f / smoothTime;
+            float deltaTime = Time.deltaTime;
             float x = omega * deltaTime;
             float decay = 1f / (1f + x + 0.48f * x * x + 0.235f * x * x * x);
 
-            Vector3 goal = target;
             Vector3 change = current - target;
-            float maxChange = maxSpeed * smoothTime;
-            float length = change.magnitude;
-            if (length > maxChange)
-                change = change * (maxChange / length);
-            target = current - change;
-
             Vector3 temp = (currentVelocity + change * omega) * deltaTime;
             currentVelocity = (currentVelocity - temp * omega) * decay;
             Vector3 output = target + (change + temp) * decay;
 
-            if (Dot(goal - current, output - goal) > 0f)
+            if (Dot(target - current, output - target) > 0f)
             {
-                output = goal;
+                output = target;
                 currentVelocity = zero;
             }
             return output;
