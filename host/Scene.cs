@@ -12,8 +12,8 @@ namespace Host
     /// Builds the game's one scene as the editor made it: the scene's objects (SceneList), wired as the editor would,
     /// then the inspector values of data/&lt;Type&gt;.json written over each component.
     /// Wiring: every serialized reference field still empty (but one hidden from the inspector, which the editor can't
-    /// fill) gets the object SceneList links it to, else the scene's one component of that type (inside a prefab, else
-    /// the prefab's one); else, for an engine type, a new child object holding it (a GameObject field's child
+    /// fill) gets the object SceneList links it to, else for one of the game's types the scene's one component of that
+    /// type (inside a prefab, else the prefab's one); else, for an engine type, a new child object holding it (a GameObject field's child
     /// starts inactive, with an Animator, as the game's panels have), for an asset a blank one, and for one of the
     /// game's components that the scene doesn't hold a prefab outside the scene, wired the same way. Empty lists and
     /// arrays become empty, serializable classes are made, strings become "".
@@ -66,6 +66,11 @@ namespace Host
                 Component c = toWire.Dequeue();
                 Data.Apply(c);
                 Wire(c, c.GetType(), c.gameObject, 0);
+            }
+            foreach (SceneList.Item item in SceneList.Objects)
+            {
+                if (item.Within != null)
+                    listed[item.Main].transform.parent = ((GameObject)Commands.Resolve(item.Within)).transform;
             }
             Engine.EndLoad();
         }
@@ -157,7 +162,7 @@ namespace Host
         {
             if (SceneList.Links.TryGetValue(key, out Type linked))
                 return Of(listed[linked], type);
-            if (typeof(Component).IsAssignableFrom(type) && type != typeof(Transform))
+            if (typeof(Component).IsAssignableFrom(type) && type.Assembly != engineAssembly)
             {
                 Component only = null;
                 int count = 0;
@@ -175,7 +180,7 @@ namespace Host
                 if (count == 1)
                     return only;
                 // Inside a prefab, the editor wires the prefab's own one component of that type.
-                Component own = type.Assembly != engineAssembly ? InPrefab(owner, type) : null;
+                Component own = InPrefab(owner, type);
                 if (own != null)
                     return own;
             }

@@ -17,6 +17,7 @@ namespace Host
             public Type Main;
             public Type[] Extra = new Type[0];
             public Type Parent;
+            public string Within;    // a path, as print takes, to the GameObject it sits in (made when the scene is wired)
             public bool Active = true;
             public string Tag;
         }
@@ -61,7 +62,7 @@ namespace Host
             Obj(typeof(UIPause)),
             Obj(typeof(UISettings)),
             Obj(typeof(UIStore)),
-            Obj(typeof(UIHelmets), typeof(Animator)),
+            new Item { Main = typeof(UIHelmets), Extra = new[] { typeof(Animator) }, Within = "UIStore.root" },    // the store's helmet carousel
             Obj(typeof(UIHelmetInfo)),
             Obj(typeof(UIPowerUp)),
             Obj(typeof(meRevivePlayer)),
@@ -120,6 +121,9 @@ namespace Host
             { "meGameManager.player", typeof(mePlayer) },
             { "UIRoot.mainCamera", typeof(meCameraController) },
             { "meCameraController.mainCamera", typeof(meCameraController) },
+            { "meGameManager.mainCamera", typeof(meCameraController) },
+            { "meObjectsPoolingManager.mainCamera", typeof(meCameraController) },
+            { "UISplash.mainCamera", typeof(meCameraController) },
             { "meCameraController.playerObject", typeof(mePlayer) },
         };
 

@@ -143,6 +143,7 @@ namespace Game.Tests
             LaunchToRun();
             mePlayer player = Get<mePlayer>();
             Image flash = Get<meFlashEffect>().GetComponent<Image>();
+            Assert.Equal(0, flash.color.a);
             Touch(player, LiveFloors()[3].contentsOfTheFloor.leftWallLaserFence);
             Engine.Step();
             Assert.InRange(flash.color.a, 0.5f, 0.8f);

@@ -208,6 +208,8 @@ namespace Game.Tests
             Assert.Equal(missions.rank[1].rankName, stat.currentRank.text);
             Assert.Equal(missions.rank[2].rankName, stat.nextRank.text);
             Assert.Equal("2 / " + missions.rank[2].starRequire, stat.rankCompleteText.text);
+            Assert.Same(UIRoot.root.missionUI.rankBadge[1], stat.currentBadge.sprite);
+            Assert.Same(UIRoot.root.missionUI.rankBadge[2], stat.nextBadge.sprite);
         }
 
         [Fact]

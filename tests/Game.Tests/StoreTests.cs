@@ -95,6 +95,11 @@ namespace Game.Tests
             Assert.False(ui.unlockPanel.activeSelf);
 
             Press("UIStore.OnBackButtonClicked");
+            Press("UIMenu.OnStoreButtonClicked");    // each visit starts on the first helmet
+            Assert.Equal("STANDARD", ui.playerTitle.text);
+            Click("UIHelmets.OnRightButtonClicked");
+            Assert.Equal("MELON", ui.playerTitle.text);
+            Press("UIStore.OnBackButtonClicked");
             Press("UIMenu.OnPlayButtonClicked");
             Assert.Equal(cs_StoreHelmetController.Helmets.Melon, Get<mePlayer>().playerCurrentHelmet);
         }
