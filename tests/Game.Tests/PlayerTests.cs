@@ -64,18 +64,28 @@ namespace Game.Tests
             Wait(1);
             Assert.Equal(x + 4f, player.transform.position.x, 1);
 
-            // A floor with its right wall, above its chunk's first floor (where the chunk's own trigger is in the ray).
-            meFloor floor = InScene<meFloor>().First(f => f.floorNumText.text != "" && f.transform.localPosition.y > 0 && f.contentsOfTheFloor.rightSideWall.gameObject.activeInHierarchy);
-            Transform wall = floor.contentsOfTheFloor.rightSideWall;
-            player.transform.position = wall.position - Vector3.right;
-            Wait(0.5f);
-            Assert.False(player.movingRight);
-            Assert.True(player.transform.position.x < wall.position.x - 2f);
-
-            meSofa sofa = Place<meSofa>("Sofa", floor, 3f);
-            player.transform.position = sofa.transform.position + Vector3.right;
-            Engine.Step();
+            // Entering the building puts the player on its first floor: it runs to the right wall and turns, to the left
+            // wall and turns again, never leaving the building's width (the chunk's own trigger is not in its ray).
+            Touch(InScene<mePlayerEnterIngGroundTrigger>().First(), player);
+            Wait(0.6f);
+            float centre = Get<mePCG_ChunkController>().nextBuildingXpos;
+            List<float> turns = new List<float>();
+            for (int frame = 0; frame < 150; frame++)
+            {
+                bool right = player.movingRight;
+                Engine.Step();
+                Assert.InRange(player.transform.position.x - centre, -5f, 5f);
+                if (player.movingRight != right)
+                    turns.Add(player.transform.position.x - centre);
+            }
+            Assert.Equal(2, turns.Count);
+            Assert.True(turns[0] > 4f && turns[1] < -4f);
             Assert.True(player.movingRight);
+
+            meSofa sofa = Place<meSofa>("Sofa", Floor("1"), -3f);
+            player.transform.position = sofa.transform.position - Vector3.right;
+            Engine.Step();
+            Assert.False(player.movingRight);
             Assert.Equal(1, sofa.counterToExplode);
         }
 
