@@ -12,7 +12,7 @@ namespace Host
     {
         public static int Main(string[] args)
         {
-            Scene.Launch();
+            Scene.Launch(args.Length > 0 ? Array.IndexOf(SceneList.Names, args[0]) : 0);
             Engine.Step();
             string line;
             while (!Engine.HasQuit && (line = Console.ReadLine()) != null)

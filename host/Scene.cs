@@ -9,7 +9,7 @@ using Object = UnityEngine.Object;
 namespace Host
 {
     /// <summary>
-    /// Builds the game's one scene as the editor made it: the scene's objects (SceneList), wired as the editor would,
+    /// Builds a scene (the game's, or the second of SceneList) as the editor made it: its objects, wired as the editor would,
     /// then the inspector values of data/&lt;Type&gt;.json written over each component.
     /// Wiring: every serialized reference field still empty (but one hidden from the inspector, which the editor can't
     /// fill) gets the object SceneList links it to, else the scene's one component of that type (inside a prefab, else
@@ -27,7 +27,7 @@ namespace Host
         private static Dictionary<FieldInfo, object> statics;
 
         /// <summary>A new launch of the game: a fresh process's static state and engine, then the scene.</summary>
-        public static void Launch()
+        public static void Launch(int scene = 0)
         {
             if (statics == null)
                 statics = Statics.Take();
@@ -35,7 +35,7 @@ namespace Host
                 Statics.Restore(statics);
             Engine.Reset();
             Engine.SceneBuilder = Build;
-            Build(0);
+            Build(scene);
         }
 
         public static void Build(int sceneIndex)
@@ -43,16 +43,23 @@ namespace Host
             listed.Clear();
             prefabs.Clear();
             Engine.BeginLoad();
-            foreach (SceneList.Item item in SceneList.Objects)
+            foreach (SceneList.Item item in SceneList.Scenes[sceneIndex])
             {
                 GameObject go = new GameObject(item.Main.Name);
                 listed[item.Main] = go;
                 if (item.Parent != null)
                     go.transform.parent = listed[item.Parent].transform;
                 go.tag = item.Tag ?? "Untagged";
-                Engine.AddComponent(go, item.Main);
+                Component main = Engine.AddComponent(go, item.Main);
                 foreach (Type extra in item.Extra)
-                    Engine.AddComponent(go, extra);
+                {
+                    if (extra == typeof(RectTransform))
+                        Engine.UseRectTransform(go);
+                    else
+                        Engine.AddComponent(go, extra);
+                }
+                if (!item.Enabled)
+                    ((Behaviour)main).enabled = false;
                 if (!item.Active)
                     go.SetActive(false);
             }
@@ -155,8 +162,8 @@ namespace Host
         /// <summary>What an empty reference field of this type gets.</summary>
         private static Object Resolve(Type type, string name, string key, GameObject owner)
         {
-            if (SceneList.Links.TryGetValue(key, out Type linked))
-                return Of(listed[linked], type);
+            if (SceneList.Links.TryGetValue(key, out Type linked) && listed.TryGetValue(linked, out GameObject to))
+                return Of(to, type);
             if (typeof(Component).IsAssignableFrom(type) && type != typeof(Transform))
             {
                 Component only = null;

@@ -18,6 +18,7 @@ namespace Host
             public Type[] Extra = new Type[0];
             public Type Parent;
             public bool Active = true;
+            public bool Enabled = true;
             public string Tag;
         }
 
@@ -43,9 +44,9 @@ namespace Host
             Obj(typeof(UI_AudioController), typeof(AudioSource)),
             Obj(typeof(meIAPController)),
             Obj(typeof(RewardedVideo)),
-            Obj(typeof(DeviceChange)),
+            Obj(typeof(UIBGScale), typeof(DeviceChange)),    // the background, fitted to the screen as the device turns
             Obj(typeof(pushNotificationController)),
-            Obj(typeof(meGameDataManager)),
+            Obj(typeof(meGameDataManager), typeof(UICoins)),
             Obj(typeof(mePowerUpManager)),
             Obj(typeof(meVFX_Controller)),
             Obj(typeof(cs_StoreHelmetController)),
@@ -114,6 +115,39 @@ namespace Host
             Obj(typeof(meFlashEffect), typeof(Image)),
         };
 
+        /// <summary>The second scene ("others"): the scripts that live on an object of their own, and the older
+        /// generators with the game manager they read (only its Awake runs).</summary>
+        public static readonly List<Item> Others = new List<Item>
+        {
+            Obj(typeof(Fractal)),
+            Obj(typeof(Nucleon)),
+            Obj(typeof(Grid)),
+            Obj(typeof(SimpleBounce)),
+            Obj(typeof(PingPongDemo)),
+            Obj(typeof(ColorPointTester)),
+            Obj(typeof(CoroutineTest)),
+            Obj(typeof(Test3)),
+            Obj(typeof(Test4)),
+            Obj(typeof(FPS_Counter)),
+            Obj(typeof(GUIPositions)),
+            Obj(typeof(AlphaRaycastFilter), typeof(RectTransform), typeof(Image)),
+            Obj(typeof(ControllingCameraAspectScript), typeof(Camera)),
+            Obj(typeof(UIScaleDelta), typeof(RectTransform), typeof(GridLayoutGroup)),
+            Obj(typeof(UIButtonAnimation)),
+            Obj(typeof(UIAnimate), typeof(Animator)),
+            Obj(typeof(meScrollUsingMovement)),
+            Obj(typeof(Cipher)),
+            new Item { Main = typeof(meGameManager), Enabled = false },
+            Obj(typeof(mePCG_Controller)),
+            Obj(typeof(meFloorsManager)),
+            Obj(typeof(meCoinsManager)),
+            Obj(typeof(meGenerate100Floors)),
+        };
+
+        /// <summary>The scenes by build index, and their names as the host's argument takes them.</summary>
+        public static readonly List<Item>[] Scenes = { Objects, Others };
+        public static readonly string[] Names = { "game", "others" };
+
         /// <summary>Owner.field → the listed object (its GameObject, transform or component) the editor put there.</summary>
         public static readonly Dictionary<string, Type> Links = new Dictionary<string, Type>
         {
@@ -121,6 +155,7 @@ namespace Host
             { "UIRoot.mainCamera", typeof(meCameraController) },
             { "meCameraController.mainCamera", typeof(meCameraController) },
             { "meCameraController.playerObject", typeof(mePlayer) },
+            { "UIBGScale.rootObject", typeof(UIBGScale) },
         };
 
         /// <summary>GameObject fields that hold a prefab (outside the scene) rather than a child.</summary>
