@@ -55,12 +55,18 @@ namespace Host
             }
         }
 
-        /// <summary>What a UI button wired to that public method does.</summary>
+        /// <summary>Presses a scene button: Type.Method [ARG], or PATH.Method [ARG] with a path as print takes, to one of
+        /// several components of a type. Only a method (and argument) that SceneList.Buttons wires to a button of that
+        /// component is called; anything else is refused and nothing changes.</summary>
         public static void Click(string call)
         {
             string[] words = call.Split(' ', 2);
             int dot = words[0].LastIndexOf('.');
-            Component target = Scene.FindComponent(FindType(words[0].Substring(0, dot)));
+            Component target = Find(words[0].Substring(0, dot));
+            string pressed = words[0].Substring(dot + 1) + (words.Length > 1 ? " " + words[1].Trim() : "");
+            if (!SceneList.Buttons.TryGetValue(target.GetType(), out string buttons) || Array.IndexOf(buttons.Split(", "), pressed) < 0)
+                throw new InvalidOperationException("click refused, no button of the scene calls " + call
+                    + (buttons != null ? " (" + target.GetType().Name + "'s buttons: " + buttons + ")" : ""));
             MethodInfo m = Array.Find(target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public),
                 x => x.Name == words[0].Substring(dot + 1) && x.GetParameters().Length == (words.Length > 1 ? 1 : 0));
             if (m == null)

@@ -114,6 +114,45 @@ namespace Host
             Obj(typeof(meFlashEffect), typeof(Image)),
         };
 
+        /// <summary>The scene's buttons: for each component type, the public methods its buttons are wired to, with the
+        /// argument where the editor set one ("Method arg"). The host's click presses only these.</summary>
+        public static readonly Dictionary<Type, string> Buttons = new Dictionary<Type, string>
+        {
+            { typeof(UIMenu), "OnPlayButtonClicked, OnStoreButtonClicked, OnOptionsButtonClicked, OnFacebookButtonClicked, playerStatClick, storeButtonClick" },
+            { typeof(UISettings), "OnMusicButtonClicked, OnSoundButtonClicked, OnRateButtonClicked, OnFacebookButtonClicked, OnMoreButtonClicked, OnAchievementButtonClicked, OnLeaderboardButtonClicked, OnBackButtonClicked" },
+            { typeof(cs_playerStat), "OnBackButtonClicked" },
+            { typeof(UIStore), "OnHelmetsTabClicked, OnPowerUpsTabClicked, OnShopTabClicked, OnWatchAdButtonClicked, OnBackButtonClicked, OnInGameBackButton" },
+            { typeof(UIHelmets), "OnLeftButtonClicked, OnRightButtonClicked, OnBuyButtonClick, OnSelectButtonCLick, OnEquipedButtonClicked, OnInfoButtonClicked, OnInfoCancelClicked" },
+            { typeof(UIHelmetInfo), "Close" },
+            { typeof(UIPowerUp), "UpdatePowerUp 0, UpdatePowerUp 1, UpdatePowerUp 2, UpdatePowerUp 3, UpdatePowerUp 4" },
+            { typeof(UIShop), "OnPuchaseClick" },    // each coin card: cs_coinShopController.uiShopCard.N, .inGameShopCard.N
+            { typeof(UIHUD), "OnPauseButtonClicked, OnQuitButtonClicked" },
+            { typeof(UIPause), "OnPlayButtonClicked, OnHomeButtonClicked" },
+            { typeof(cs_MissionController), "skipMission 0, skipMission 1, skipMission 2" },
+            { typeof(UIPausePopUp), "onResumetButtonClick" },
+            { typeof(meRevivePlayer), "SpendCoins, WatchAd, ShowReviveOption, AdCompletedClose" },
+            { typeof(UIResultScreen), "OnHomeButtonClicked, OnRestartButtonClicked, OnStoreButtonClicked, watchAdClick, OnFacebookButtonClicked" },
+            { typeof(UIGameQuit), "OnQuitGame, OnClose" },
+            { typeof(cs_NotEnoughCoin), "storeButtonClicked, cancelButtonClick" },
+            { typeof(cs_InLevelShop), "onBackButtonClick" },
+            { typeof(cs_purchaseSucess), "cancelButtonClick" },
+            { typeof(cs_InternetCheckPopUp), "cancelButtonClick" },
+            { typeof(UIPopInfo), "ONButtonPress" },
+            { typeof(UIAdsManager), "okButtonClick, cancelButtonClick" },
+            { typeof(UIFbManager), "RetryButtonClick, cancelButtonClick" },
+            { typeof(cs_LogOut), "LoginButtonClick, cancelButtonClick" },
+            { typeof(UIRateUs), "Rate, Later, NoThanks, notNowButtonClick" },
+            { typeof(cs_tutorial), "HideRoot" },
+            { typeof(ToggleControl), "OnClick Click, OnClick Swipe, OnClick Gyro" },
+            { typeof(UITechnoHelmetProgressBar), "ActivateStealthMode" },
+            { typeof(meWeekendCompetition), "ContinueToPlay" },
+            // the debug panel
+            { typeof(meDebugAndCheat), "ToggleParent, ToggleInstruction" },
+            { typeof(meGameManager), "NoDieCheatActivateToggle, GotoRoof" },
+            { typeof(mePCG_ChunkTestVerification), "ClickToGenerateChunk" },
+            { typeof(setDateandBuildNum), "setDateandBuild" },
+        };
+
         /// <summary>Owner.field → the listed object (its GameObject, transform or component) the editor put there.</summary>
         public static readonly Dictionary<string, Type> Links = new Dictionary<string, Type>
         {

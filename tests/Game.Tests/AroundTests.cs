@@ -27,7 +27,7 @@ namespace Game.Tests
             FirebaseAnalytics.Logged.Clear();
             Click("UIPause.OnPlayButtonClicked");
             Wait(2);
-            Click("UIResultScreen.Show");
+            Get<UIResultScreen>().Show();
             Wait(4);
             meGameManager gm = meGameManager.instance;
             Assert.Equal(new[] {

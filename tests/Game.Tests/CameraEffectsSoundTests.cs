@@ -239,7 +239,7 @@ namespace Game.Tests
             Assert.Equal("magnetCollectedClip", powerUps.clip.name);
             Assert.True(powerUps.isPlaying);
 
-            Click("meMissileController.ActivateMissile");
+            Get<meMissileController>().ActivateMissile();
             Wait(0.2f);
             AudioSource missile = Get<meMissileAudioController>().GetComponent<AudioSource>();
             Assert.Equal("warnigBeepClip", missile.clip.name);

@@ -99,12 +99,12 @@ namespace Game.Tests
             Assert.False(meGameManager.instance.soundEnable);
             Assert.Equal("OFF", settings.soundTxt.text);
             Assert.Same(UIRoot.root.soundOff, settings.soundButton.image.sprite);
-            Click("UI_AudioController.PlayButtonPressSound");
+            Get<UI_AudioController>().PlayButtonPressSound();
             Assert.False(uiSound.isPlaying);
             ClickAndWait("UISettings.OnSoundButtonClicked");
             Assert.Equal("ON", settings.soundTxt.text);
             Assert.Same(UIRoot.root.soundOn, settings.soundButton.image.sprite);
-            Click("UI_AudioController.PlayButtonPressSound");
+            Get<UI_AudioController>().PlayButtonPressSound();
             Assert.True(uiSound.isPlaying);
 
             ClickAndWait("UISettings.OnRateButtonClicked");
@@ -134,7 +134,7 @@ namespace Game.Tests
         {
             LaunchToMenu();
             UIGameQuit quit = UIPopups.root.gameQuit;
-            Click("meGameManager.InternetCheckCallBack INERNET_NOT_AVALIABLE");
+            meGameManager.instance.InternetCheckCallBack(meGameManager.InternetCheck.INERNET_NOT_AVALIABLE);
             Assert.True(UIPopups.root.infoPop.root.activeSelf);
             Escape();
             Assert.False(UIPopups.root.infoPop.root.activeSelf);

@@ -126,11 +126,11 @@ namespace Game.Tests
             camera.transform.position = new Vector3(3, 62, -10);
             camera._currentMovementState = MovementState.Verticle;
 
-            Click("meGameManager.RestartGame");
+            meGameManager.instance.RestartGame();
             Wait(0.5f);
             Assert.Equal(25, meGameManager.instance.floorCount);
             Wait(1.6f);
-            Click("meGameManager.RestartGame");
+            meGameManager.instance.RestartGame();
             Assert.Equal((Vector3)start.playerPos, player.position);
             Assert.Equal(start.cameraPos, camera.transform.position);
             Assert.Equal(MovementState.Horizontal, camera._currentMovementState);
