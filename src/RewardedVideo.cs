@@ -74,7 +74,7 @@ public class RewardedVideo : MonoBehaviour
     /// A loaded ad is told to the open ad screen, since requests come from the screen being shown
     /// (UIRoot.checkForAdsAvliable) or from the one whose ad just completed. Every other outcome
     /// goes to the screen named by rewardType: the result screen for Reward2XPoint, the revive
-    /// screen for Revive, else the store.
+    /// screen for Revive, else the store, where a completed ad also credits the extra coins.
     /// </summary>
     public void VideoAdCallBack(VideoAdStatus status)
     {
@@ -119,7 +119,12 @@ public class RewardedVideo : MonoBehaviour
         else
         {
             if (status == VideoAdStatus.COMPLETED)
+            {
+                meGameManager.instance.UpdateCoins(meGameManager.instance.coinShop.extraCoinValue, meGameManager.CoinCollectState.InUI);
+                UIRoot.root.store.coinParticle.SetActive(true);
+                UIRoot.root.store.StartCoroutine("LerpObject");
                 UIRoot.root.store.adsCompleted();
+            }
             else if (status == VideoAdStatus.ERROR)
                 UIRoot.root.store.adsFailed();
             else

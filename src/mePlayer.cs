@@ -224,10 +224,8 @@ public class mePlayer : meHumanoid
 
             if (otherTr.GetComponent<meBullet>() != null)
             {
-                // Because of the trailing "|| !bulletProofActive", a bullet kills whenever
-                // bulletproof is off, even during post-revive relaxation or stealth. It is ignored
-                // only when bulletproof is on and the player is either relaxing or in stealth.
-                if ((!meGameManager.instance.relaxationAfterRevive && !stealthMode) || !bulletProofActive)
+                // Bulletproof, post-revive relaxation and stealth each stop a bullet.
+                if (!meGameManager.instance.relaxationAfterRevive && !stealthMode && !bulletProofActive)
                 {
                     // Bullet hits count only while running or jumping, so hits while flying,
                     // parachuting or dead are ignored.

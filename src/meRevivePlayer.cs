@@ -235,6 +235,8 @@ public class meRevivePlayer : UIBaseProperty
     {
         yield return new WaitForSecondsRealtime(.1f);
         UIRoot.root.hud.showInGameHUD();
+        meGameManager.instance.gameState = meGameManager.GameState.InGame;
+        UIRoot.root.isInGame = true;
         UIRoot.root.bgInGame.SetActive(false);
         UIRoot.root.bgBlur.enabled = false;
         UIRoot.root.hud.coinText.text = meGameManager.instance.sessionCoinValue.ToString();

@@ -254,7 +254,7 @@ public class meSaveData : MonoBehaviour
 
     /// <summary>
     /// Does nothing when the file is missing or empty, leaving every field at its scene default. A
-    /// corrupt file or a disallowed type makes Deserialize throw before the stream is closed.
+    /// corrupt file or a disallowed type makes Deserialize throw; the stream is closed all the same.
     /// </summary>
     public void Load()
     {
@@ -266,7 +266,7 @@ public class meSaveData : MonoBehaviour
             // The binder limits which types the file may name, so deserialization cannot build
             // arbitrary classes.
             bf.Binder = new SaveDataBinder();
-            FileStream dataStream = File.Open(dataPath, FileMode.Open);
+            using FileStream dataStream = File.Open(dataPath, FileMode.Open);
 
             if (dataStream.Length > 0)
             {

@@ -196,8 +196,8 @@ namespace Game.Tests
         }
 
         // J27, J29: with the pack's life (one icon on UILives) a fall through a broken wall is revived 2 s later at the
-        // wall's height, the life spent; running again, the player is safe from a laser fence for a moment; after it a
-        // laser kills, and with no life left the revive screen opens with its price.
+        // wall's height, the life spent; running again, the player is safe from a laser fence and a bullet for a moment;
+        // after it a laser kills, and with no life left the revive screen opens with its price.
         [Fact]
         public void ADeathWithALifeLeftIsRevivedAfterItsDelayAndSafeForAMomentWithoutLivesTheReviveScreenOpens()
         {
@@ -221,6 +221,7 @@ namespace Game.Tests
             Assert.Equal(mePlayer.PlayerState.running, player.playerState);
             Transform fence = floor.contentsOfTheFloor.leftWallLaserFence;
             Touch(player, fence);
+            Touch(player, Scene.Find<meBullet>());
             Assert.Equal(mePlayer.PlayerState.running, player.playerState);
             Wait(1.5f);
             Touch(player, fence);

@@ -164,7 +164,7 @@ namespace Game.Tests
             Assert.Equal(1f, Time.timeScale);
         }
 
-        // J23: with the Techno helmet the stealth bar shows in the building; in stealth a missile passes the player.
+        // J23: with the Techno helmet the stealth bar shows in the building; in stealth a missile and a bullet pass the player.
         [Fact]
         public void TechnoStealthHidesThePlayerFromMissiles()
         {
@@ -177,6 +177,7 @@ namespace Game.Tests
             Click("UITechnoHelmetProgressBar.ActivateStealthMode");
             Assert.True(player.stealthMode);
             Touch(player, InScene<meMissile>().First());
+            Touch(player, InScene<meBullet>().First());
             Assert.Equal(mePlayer.PlayerState.running, player.playerState);
         }
 

@@ -135,6 +135,8 @@ namespace Game.Tests
 
             Wait(6);
             Assert.Equal(mePlayer.PlayerState.running, Get<mePlayer>().playerState);
+            Assert.Equal(meGameManager.GameState.InGame, game.gameState);
+            Assert.True(UIRoot.root.isInGame);
             Die();
             Assert.True(revive.root.activeSelf);
             Assert.Equal("1500", revive._requiredCoin.text);
@@ -143,6 +145,11 @@ namespace Game.Tests
             Assert.Equal(2, game.totalReviveCount);
             Assert.Equal(1, game.totalVideoAdsWatched);
             Assert.Equal(1500, game._totalCoins);
+            Wait(4);
+            Assert.Equal(meGameManager.GameState.InGame, game.gameState);
+            Input.PressKey(KeyCode.Escape);
+            Engine.Step();
+            Assert.True(UIRoot.root.pause.root.activeSelf);
         }
 
         [Fact]
@@ -263,11 +270,16 @@ namespace Game.Tests
             using (FileStream file = File.Create(Path.Combine(DataPath, "playerInfo.dat")))
                 new BinaryFormatter().Serialize(file, new ArrayList { 1234 });
             Launch();
+            meSaveData._instance.Save();
             Wait(8);
             Assert.Contains(Debug.Lines, l => l.Contains("Unexpected type in save data"));
             Assert.True(UIRoot.root.menu.root.activeSelf);
             Assert.Equal(0, meGameManager.instance._totalCoins);
             Assert.Equal(State.Locked, meGameManager.instance.helmetController._helmets[1].state);
+            meGameManager.instance._totalCoins = 77;
+            Engine.Quit();
+            Launch();
+            Assert.Equal(77, meGameManager.instance._totalCoins);
         }
     }
 }

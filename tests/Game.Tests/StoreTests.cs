@@ -271,6 +271,11 @@ namespace Game.Tests
             Assert.True(store.watchAdsButton.interactable);
             Press("UIStore.OnWatchAdButtonClicked");
             Assert.Equal(1, game.totalVideoAdsWatched);
+            Assert.Equal(100, game._totalCoins);
+            Assert.Equal("100", UIRoot.root.hud.coinText.text);
+            Assert.True(store.coinParticle.activeSelf);
+            Wait(2.1f);
+            Assert.False(store.coinParticle.activeSelf);
             Assert.True(store.watchAdsButton.interactable);
             Assert.Contains("ADMOB : Ads Closed", Debug.Lines);
 
@@ -279,6 +284,7 @@ namespace Game.Tests
             Assert.True(UIPopups.root.infoPop.root.activeSelf);
             Assert.True(store.watchAdsButton.interactable);
             Assert.Equal(1, game.totalVideoAdsWatched);
+            Assert.Equal(100, game._totalCoins);
             Press("UIPopInfo.ONButtonPress");
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             Press("UIStore.OnBackButtonClicked");
@@ -286,9 +292,9 @@ namespace Game.Tests
             game.sessionCoinValue = 40;
             UIRoot.root.result.Show();
             Wait(3);
-            Assert.Equal(40, game._totalCoins);
+            Assert.Equal(140, game._totalCoins);
             Press("UIResultScreen.watchAdClick");
-            Assert.Equal(80, game._totalCoins);
+            Assert.Equal(180, game._totalCoins);
             Assert.Equal(2, game.totalVideoAdsWatched);
 
             Press("UIResultScreen.OnHomeButtonClicked");
