@@ -248,6 +248,7 @@ namespace UnityEngine
             ResumeCoroutines(null);
             RunInvokes();
             Broadcast("LateUpdate", null, true);
+            Renderer.SendVisibility();
             Broadcast("OnGUI", null, true);
             GUI.EndFrame();
             ResumeCoroutines(typeof(WaitForEndOfFrame));

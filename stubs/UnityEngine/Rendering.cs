@@ -46,7 +46,27 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
+        private bool seen;
+
         public bool enabled { get; set; } = true;
+
+        // Drawing the frame: each active renderer entering or leaving the main camera's orthographic view (its object's
+        // collider bounds, else its position) sends OnBecameVisible / OnBecameInvisible to its object.
+        internal static void SendVisibility()
+        {
+            Camera cam = Camera.main;
+            foreach (Component c in Engine.ActiveComponents())
+            {
+                if (!(c is Renderer r) || !c.gameObject.inScene)
+                    continue;
+                bool inView = cam != null && r.enabled && cam.Sees(r.GetComponent<Collider2D>() is Collider2D box ? box.bounds : new Bounds(r.transform.position, Vector3.zero));
+                if (inView != r.seen)
+                {
+                    r.seen = inView;
+                    Engine.SendMessage(r.gameObject, inView ? "OnBecameVisible" : "OnBecameInvisible", null);
+                }
+            }
+        }
 
         public int sortingOrder { get; set; }
 
@@ -174,6 +194,14 @@ namespace UnityEngine
         public static Camera current
         {
             get { return main; }
+        }
+
+        internal bool Sees(Bounds b)
+        {
+            float h = orthographicSize;
+            float w = Screen.height == 0 ? h : h * Screen.width / Screen.height;
+            Vector3 d = b.center - transform.position;
+            return Mathf.Abs(d.x) <= w + b.size.x / 2 && Mathf.Abs(d.y) <= h + b.size.y / 2;
         }
 
         // Orthographic: the screen's centre is the camera's position, its height 2 * orthographicSize.

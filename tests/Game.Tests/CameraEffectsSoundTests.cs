@@ -258,19 +258,19 @@ namespace Game.Tests
             Assert.False(coinSource.isPlaying);
         }
 
-        // J34: a floor's laser walls sound while either is seen, and stop once neither is.
+        // J34: a floor's laser walls sound while either is seen (the player in the building), and stop once neither is.
         [Fact]
         public void LaserWallsSoundWhileSeen()
         {
             LaunchToRun();
+            Touch(InScene<mePlayerEnterIngGroundTrigger>().First(), Get<mePlayer>());
             meLaserWallsParent lasers = LiveFloors()[2].GetComponent<meLaserWallsParent>();
+            LiveFloors()[2].contentsOfTheFloor.leftWallLaserFence.gameObject.SetActive(true);    // a floor with a laser wall
             AudioSource source = lasers.GetComponent<AudioSource>();
-            VisibleOrNot left = (VisibleOrNot)typeof(meLaserWallsParent).GetField("leftWallVisible", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(lasers);
-            Engine.SendMessage(left.gameObject, "OnBecameVisible", null);
             Wait(2);
             Assert.Equal("laserWallClip", source.clip.name);
             Assert.True(source.isPlaying && source.loop);
-            Engine.SendMessage(left.gameObject, "OnBecameInvisible", null);
+            lasers.transform.position += Vector3.up * 100;
             Wait(2);
             Assert.False(source.isPlaying);
         }

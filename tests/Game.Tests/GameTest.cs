@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -42,6 +44,11 @@ namespace Game.Tests
         protected static void Touch(Component target, Component other, string message = "OnTriggerEnter2D")
         {
             Engine.SendMessage(target.gameObject, message, other.GetComponent<Collider2D>());
+        }
+
+        protected static IEnumerable<T> InScene<T>() where T : Component
+        {
+            return Engine.SceneObjects().SelectMany(Engine.Components).OfType<T>();
         }
 
         protected static T Get<T>() where T : Component

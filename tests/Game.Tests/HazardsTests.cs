@@ -17,11 +17,11 @@ namespace Game.Tests
         {
             mePlayer player = StartRun();
             meFloor floor = EmptyFloor();
-            meEnemy_Static gunman = Place<meEnemy_Static>("EnemyStatic", floor, 2.5f);
+            meEnemy_Static gunman = Place<meEnemy_Static>("EnemyStatic", FarFloor(), 2.5f);
             List<meBullet> bullets = (List<meBullet>)Field(gunman, "bulletsList");
             Wait(3);
             Assert.Equal(3, bullets.Count);
-            Seen(gunman);
+            Put(gunman, floor, 2.5f);
             Wait(1);
             meBullet bullet = gunman.GetComponentsInChildren<meBullet>().Single();
             Assert.Equal(2, bullets.Count);
@@ -46,13 +46,13 @@ namespace Game.Tests
         {
             mePlayer player = StartRun();
             meFloor floor = EmptyFloor();
-            meEnemy_Dynamic enemy = Place<meEnemy_Dynamic>("EnemyDynamic", floor, 0);
+            meEnemy_Dynamic enemy = Place<meEnemy_Dynamic>("EnemyDynamic", FarFloor(), 0);
             Place<meSofa>("Sofa", floor, 3.5f);
             Wait(1);
             Assert.Equal(0, enemy.transform.localPosition.x, 3);
-            Seen(enemy);
+            Put(enemy, floor, 0);
             Wait(1);
-            Assert.Equal(1.5f, enemy.transform.localPosition.x, 1);
+            Assert.InRange(enemy.transform.localPosition.x, 1.4f, 1.5f);
             Wait(1);
             Assert.False(enemy.movingRight);
             Assert.InRange(enemy.transform.localPosition.x, 1, 2);
@@ -151,8 +151,7 @@ namespace Game.Tests
             Transform rewards = Get<mePropsHitCoinRewardManager>().transform;
             meHeadHitForProps head = Get<meHeadHitForProps>();
             meSofa sofa = Place<meSofa>("Sofa", floor, 2);
-            meSofa unseen = Place<meSofa>("Sofa", floor, -2);
-            Engine.SendMessage(unseen.visibleOrNot.gameObject, "OnBecameInvisible", null);
+            meSofa unseen = Place<meSofa>("Sofa", FarFloor(), -2);
             Collide(sofa, floor.contentsOfTheFloor.rightSideWall);
             Wait(0.6f);
             Assert.True(sofa.gameObject.activeSelf);
@@ -281,6 +280,7 @@ namespace Game.Tests
             Wait(6);
             Click("UIMenu.OnPlayButtonClicked");
             Wait(1.5f);
+            Touch(InScene<mePlayerEnterIngGroundTrigger>().First(), Get<mePlayer>());    // into the building, in the camera's view
             return Get<mePlayer>();
         }
 
@@ -288,10 +288,15 @@ namespace Game.Tests
         private static T Place<T>(string name, meFloor floor, float x) where T : Component
         {
             GameObject g = Get<meChunkContentPool>().GetRequiredGameObject(name);
-            g.transform.parent = floor.contentsOfTheFloor.floorInteractablesParent.transform;
-            g.transform.localPosition = new Vector2(x, 0.6f);
+            Put(g.transform, floor, x);
             g.SetActive(true);
             return g.GetComponent<T>();
+        }
+
+        private static void Put(Component c, meFloor floor, float x)
+        {
+            c.transform.parent = floor.contentsOfTheFloor.floorInteractablesParent.transform;
+            c.transform.localPosition = new Vector2(x, 0.6f);
         }
 
         // a floor of the live chunks with nothing on it
@@ -302,9 +307,10 @@ namespace Game.Tests
         }
 
 
-        private static void Seen(Component c)
+        // a floor of the top live chunk, far above the camera's view
+        private static meFloor FarFloor()
         {
-            Engine.SendMessage(c.GetComponentInChildren<VisibleOrNot>().gameObject, "OnBecameVisible", null);
+            return Live().Last().chunkChildFloors.Last();
         }
 
         private static string Animation(Component c)

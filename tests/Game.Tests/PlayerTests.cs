@@ -22,12 +22,6 @@ namespace Game.Tests
             return Get<mePlayer>();
         }
 
-
-        private static IEnumerable<T> InScene<T>() where T : Component
-        {
-            return Engine.SceneObjects().SelectMany(Engine.Components).OfType<T>();
-        }
-
         private static meFloor Floor(string label)
         {
             return InScene<meFloor>().First(f => f.floorNumText.text == label);
@@ -222,7 +216,7 @@ namespace Game.Tests
             Assert.False(sofa.gameObject.activeSelf);
             var rewards = Get<mePropsHitCoinRewardManager>();
             Assert.Equal(4, rewards.GetComponentsInChildren<meCoin>().Length);
-            meExplosive explosive = Place<meExplosive>("Explosive", Floor("3"), 0f);
+            meExplosive explosive = Place<meExplosive>("Explosive", Floor("3"), 3f);
             Wait(1.1f);
             Touch(explosive, Get<meHeadHitForProps>());
             Wait(0.5f);
