@@ -4,12 +4,14 @@ using System.Globalization;
 using System.Reflection;
 using System.Text;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 namespace Host
 {
     /// <summary>
-    /// The host's commands, one a line: wait SECONDS, key NAME, click Type.Method [ARG], touch Type Other,
-    /// gui LABEL, print Type.field[.field…], quit.
+    /// The host's commands, one a line: wait SECONDS, key NAME, click Type.Method [ARG], tap, type PATH TEXT,
+    /// focus BOOL, pause BOOL, internet on|off, touch Type Other [Message], gui LABEL, print Type.field[.field…], quit.
     /// </summary>
     public static class Commands
     {
@@ -36,7 +38,26 @@ namespace Host
                         return null;
                     case "touch":
                         string[] pair = rest.Split(' ');
-                        Touch(Find(pair[0]), Find(pair[1]));
+                        Touch(Find(pair[0]), Find(pair[1]), pair.Length > 2 ? pair[2] : "OnTriggerEnter2D");
+                        return null;
+                    case "focus":
+                    case "pause":
+                        Engine.Broadcast(words[0] == "focus" ? "OnApplicationFocus" : "OnApplicationPause", bool.Parse(rest));
+                        return null;
+                    case "internet":
+                        Application.internetReachability = rest == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
+                        return null;
+                    case "tap":
+                        UI_PlayerTapJumpControl screen = (UI_PlayerTapJumpControl)Scene.FindComponent(typeof(UI_PlayerTapJumpControl));
+                        if (screen != null && screen.gameObject.activeInHierarchy)
+                        {
+                            screen.OnPointerDown(new PointerEventData());
+                            screen.OnPointerUp(new PointerEventData());
+                        }
+                        return null;
+                    case "type":
+                        string[] field = rest.Split(' ', 2);
+                        ((InputField)Resolve(field[0])).Type(field.Length > 1 ? field[1] : "");
                         return null;
                     case "gui":
                         GUI.Click(rest);
@@ -80,10 +101,12 @@ namespace Host
             m.Invoke(target, args);
         }
 
-        /// <summary>Sends Type.OnTriggerEnter2D with the collider of the Other object, as the physics would.</summary>
-        public static void Touch(Component target, Component other)
+        /// <summary>Sends Type the contact message (OnTriggerEnter2D …, OnCollisionEnter2D …) with the collider of the Other
+        /// object, as the physics would.</summary>
+        public static void Touch(Component target, Component other, string message = "OnTriggerEnter2D")
         {
-            Engine.SendMessage(target.gameObject, "OnTriggerEnter2D", other.GetComponent<Collider2D>());
+            Collider2D collider = other.GetComponent<Collider2D>();
+            Engine.SendMessage(target.gameObject, message, message.StartsWith("OnCollision") ? new Collision2D(collider) : collider);
         }
 
         // A type's scene component, or with a dot the component a path (as print takes) leads to.

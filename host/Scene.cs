@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Text.Json;
 using UnityEngine;
+using UnityEngine.UI;
 using Object = UnityEngine.Object;
 
 namespace Host
@@ -78,6 +79,11 @@ namespace Host
             {
                 if (item.Within != null)
                     listed[item.Main].transform.parent = ((GameObject)Commands.Resolve(item.Within)).transform;
+            }
+            foreach (KeyValuePair<string, string> typing in sceneIndex == 0 ? SceneList.Typing : new Dictionary<string, string>())
+            {
+                Button button = (Button)Commands.Resolve(typing.Value);
+                ((InputField)Commands.Resolve(typing.Key)).Changed += text => button.interactable = true;
             }
             Engine.EndLoad();
         }

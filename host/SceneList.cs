@@ -201,6 +201,12 @@ namespace Host
             { "UIBGScale.rootObject", typeof(UIBGScale) },
         };
 
+        /// <summary>The game scene's input fields whose change event the editor wired to make a button interactable.</summary>
+        public static readonly Dictionary<string, string> Typing = new Dictionary<string, string>
+        {
+            { "meWeekendCompetition.enterNameInputField", "meWeekendCompetition.continueToGame_button" },
+        };
+
         /// <summary>GameObject fields that hold a prefab (outside the scene) rather than a child.</summary>
         public static readonly HashSet<string> Prefabs = new HashSet<string>
         {

@@ -50,7 +50,8 @@ namespace Game.Tests
         {
             Launch();
             Assert.Equal(1, Get<meSaveData>().noOfTries);
-            Get<meWeekendCompetition>().GetComponentInChildren<InputField>().text = "Asha";
+            Assert.Null(Commands.Execute("type meWeekendCompetition.enterNameInputField Asha"));
+            Assert.True(((Button)Commands.Resolve("meWeekendCompetition.continueToGame_button")).interactable);
             Click("meWeekendCompetition.ContinueToPlay");
             Wait(1.5f);
             Assert.False(((Transform)Commands.Resolve("meWeekendCompetition.takeNameAndStatusPanel")).gameObject.activeSelf);

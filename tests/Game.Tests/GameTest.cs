@@ -43,7 +43,7 @@ namespace Game.Tests
         /// <summary>The contact the physics would send to target, with other's collider.</summary>
         protected static void Touch(Component target, Component other, string message = "OnTriggerEnter2D")
         {
-            Engine.SendMessage(target.gameObject, message, other.GetComponent<Collider2D>());
+            Commands.Touch(target, other, message);
         }
 
         protected static IEnumerable<T> InScene<T>() where T : Component

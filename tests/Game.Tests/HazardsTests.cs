@@ -152,13 +152,13 @@ namespace Game.Tests
             meHeadHitForProps head = Get<meHeadHitForProps>();
             meSofa sofa = Place<meSofa>("Sofa", floor, 2);
             meSofa unseen = Place<meSofa>("Sofa", FarFloor(), -2);
-            Collide(sofa, floor.contentsOfTheFloor.rightSideWall);
+            Touch(sofa, floor.contentsOfTheFloor.rightSideWall, "OnCollisionEnter2D");
             Wait(0.6f);
             Assert.True(sofa.gameObject.activeSelf);
             foreach (meSofa prop in new[] { sofa, unseen })
             {
                 Touch(head, prop);
-                Collide(prop, floor.contentsOfTheFloor.rightSideWall);
+                Touch(prop, floor.contentsOfTheFloor.rightSideWall, "OnCollisionEnter2D");
             }
             Wait(0.6f);
             Assert.False(sofa.gameObject.activeSelf);
@@ -260,11 +260,6 @@ namespace Game.Tests
             Assert.False(UIRoot.root.revive.root.activeSelf);
             Assert.True(UIPopups.root.missionReportPop.root.activeSelf);
             Assert.Equal(0, meGameManager.instance.reviveTry);
-        }
-
-        private static void Collide(Component target, Component other)
-        {
-            Engine.SendMessage(target.gameObject, "OnCollisionEnter2D", new Collision2D(other.GetComponent<Collider2D>()));
         }
 
         private static void Jump()

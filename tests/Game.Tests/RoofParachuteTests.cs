@@ -188,7 +188,7 @@ namespace Game.Tests
             meCameraController camera = Get<meCameraController>();
             camera.SetMovementState(MovementState.parachuteLand);
             GameObject ground = (GameObject)Commands.Resolve("mePCG_ChunkController.parachuteAreaGround.camAndParachuteTrigger");
-            Engine.SendMessage(ground, "OnCollisionEnter2D", new Collision2D(Get<mePlayer>().GetComponent<Collider2D>()));
+            Touch(ground.transform, Get<mePlayer>(), "OnCollisionEnter2D");
             Wait(2.9f);
             Assert.NotEqual(30, camera.transform.position.x);
             Wait(0.2f);
