@@ -7,8 +7,6 @@ public class OneSignal : MonoBehaviour
 
     public enum OSInFocusDisplayOption
     {
-        None,
-        InAppAlert,
         Notification
     }
 

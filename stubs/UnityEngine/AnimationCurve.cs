@@ -5,11 +5,6 @@ namespace UnityEngine
     {
         private Keyframe[] keys;
 
-        public AnimationCurve()
-        {
-            keys = new Keyframe[0];
-        }
-
         public AnimationCurve(params Keyframe[] keys)
         {
             this.keys = keys == null ? new Keyframe[0] : (Keyframe[])keys.Clone();

@@ -15,11 +15,5 @@ namespace UnityEngine
         public Vector3 center { get { return centerValue; } set { centerValue = value; } }
 
         public Vector3 size { get { return sizeValue; } set { sizeValue = value; } }
-
-        internal Vector3 extents { get { return sizeValue * 0.5f; } }
-
-        internal Vector3 min { get { return centerValue - extents; } }
-
-        internal Vector3 max { get { return centerValue + extents; } }
     }
 }

@@ -6,15 +6,7 @@ namespace UnityEngine
 {
     public enum TextAnchor
     {
-        UpperLeft,
-        UpperCenter,
-        UpperRight,
-        MiddleLeft,
-        MiddleCenter,
-        MiddleRight,
-        LowerLeft,
-        LowerCenter,
-        LowerRight
+        UpperLeft
     }
 
     public class GUIStyleState

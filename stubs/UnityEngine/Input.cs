@@ -6,7 +6,6 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None = 0,
         Escape = 27,
         Space = 32
     }
@@ -14,21 +13,16 @@ namespace UnityEngine
     public enum TouchPhase
     {
         Began,
-        Moved,
-        Stationary,
-        Ended,
-        Canceled
+        Ended
     }
 
     public enum DeviceOrientation
     {
         Unknown,
         Portrait,
-        PortraitUpsideDown,
         LandscapeLeft,
         LandscapeRight,
-        FaceUp,
-        FaceDown
+        FaceUp
     }
 
     public struct Touch

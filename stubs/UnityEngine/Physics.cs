@@ -14,8 +14,7 @@ namespace UnityEngine
     public enum RigidbodyType2D
     {
         Dynamic,
-        Kinematic,
-        Static
+        Kinematic
     }
 
     public class Rigidbody2D : Component

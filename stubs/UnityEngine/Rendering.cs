@@ -82,8 +82,6 @@ namespace UnityEngine
 
     public enum AnimatorUpdateMode
     {
-        Normal,
-        AnimatePhysics,
         UnscaledTime
     }
 

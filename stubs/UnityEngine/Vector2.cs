@@ -94,19 +94,6 @@ namespace UnityEngine
             return new Vector2(a.x * d, a.y * d);
         }
 
-        // Approximate, as in Unity: equal when the difference is shorter than 1e-5.
-        public static bool operator ==(Vector2 a, Vector2 b)
-        {
-            float dx = a.x - b.x;
-            float dy = a.y - b.y;
-            return dx * dx + dy * dy < 9.99999944E-11f;
-        }
-
-        public static bool operator !=(Vector2 a, Vector2 b)
-        {
-            return !(a == b);
-        }
-
         public static implicit operator Vector2(Vector3 v)
         {
             return new Vector2(v.x, v.y);

@@ -28,8 +28,6 @@ namespace UnityEngine
         public static Vector3 up { get { return new Vector3(0f, 1f, 0f); } }
         public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
 
-        internal float sqrMagnitude { get { return x * x + y * y + z * z; } }
-
         internal float magnitude { get { return System.MathF.Sqrt(x * x + y * y + z * z); } }
 
         // A vector of length 1 in the same direction, or zero if this one is too short to have a direction.
@@ -108,17 +106,6 @@ namespace UnityEngine
         public static Vector3 operator /(Vector3 a, float d)
         {
             return new Vector3(a.x / d, a.y / d, a.z / d);
-        }
-
-        // Approximate, as in Unity: equal when the difference is shorter than 1e-5.
-        public static bool operator ==(Vector3 a, Vector3 b)
-        {
-            return (a - b).sqrMagnitude < 9.99999944E-11f;
-        }
-
-        public static bool operator !=(Vector3 a, Vector3 b)
-        {
-            return !(a == b);
         }
 
         // Exact, like Unity's Equals, so that equal vectors always share a hash code.

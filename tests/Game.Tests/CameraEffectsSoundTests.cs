@@ -221,8 +221,10 @@ namespace Game.Tests
         {
             LaunchToRun();
             mePlayer player = Get<mePlayer>();
-            meCoin coin = LiveFloors().SelectMany(f => f.GetComponentsInChildren<meCoin>()).First();
-            Touch(player, coin);
+            Transform pattern = Get<mePCG_ChunkData>().coinPatternGroup[0].coinPatternsGroup[4];
+            pattern.gameObject.SetActive(true);
+            meCoin[] coins = pattern.GetComponentsInChildren<meCoin>();
+            Touch(player, coins[0]);
             AudioSource coinSource = (AudioSource)Commands.Resolve("meAudioController.coinCollectionAdSource");
             Assert.Equal("CoinCollectionAudioClip", coinSource.clip.name);
             Assert.True(coinSource.isPlaying);
@@ -253,7 +255,7 @@ namespace Game.Tests
             Click("UISettings.OnSoundButtonClicked");
             Wait(0.5f);
             coinSource.Stop();
-            Touch(player, LiveFloors().SelectMany(f => f.GetComponentsInChildren<meCoin>()).First());
+            Touch(player, coins[1]);
             Assert.False(coinSource.isPlaying);
         }
 

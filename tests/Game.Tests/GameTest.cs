@@ -23,10 +23,11 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_DATA_PATH", DataPath);
         }
 
-        /// <summary>Starts the game and runs its first frame.</summary>
+        /// <summary>Starts the game and runs its first frame, whose Start draws the content from a fixed seed.</summary>
         protected static void Launch()
         {
             Scene.Launch();
+            UnityEngine.Random.InitState(22);
             Engine.Step();
         }
 

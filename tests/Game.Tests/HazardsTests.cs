@@ -172,9 +172,10 @@ namespace Game.Tests
             meExplosive other = Place<meExplosive>("Explosive", floor, 1.5f);
             meFlowerPot pot = Place<meFlowerPot>("FlowerPot", floor, 1);
             meEnemy_Dynamic enemy = Place<meEnemy_Dynamic>("EnemyDynamic", floor, -1.5f);
-            meFloorBreakable[] blocks = Live().SelectMany(c => c.chunkChildFloors).SelectMany(f => f.GetComponentsInChildren<meFloorBreakable>()).ToArray();
-            meFloorBreakable oneHit = blocks.First(b => b.floorBreakableTypeIs == meFloorBreakable.FloorBrekableTypeIs.oneHitBreakable);
-            meFloorBreakable twoHit = blocks.First(b => b.floorBreakableTypeIs == meFloorBreakable.FloorBrekableTypeIs.twoHitBreakable);
+            meFloorBreakable[] blocks = floor.GetComponentsInChildren<meFloorBreakable>();
+            meFloorBreakable oneHit = blocks[0], twoHit = blocks[1];
+            oneHit.floorBreakableTypeIs = meFloorBreakable.FloorBrekableTypeIs.oneHitBreakable;
+            twoHit.floorBreakableTypeIs = meFloorBreakable.FloorBrekableTypeIs.twoHitBreakable;
             Wait(1.1f);
             Touch(bomb, head);
             Wait(0.15f);

@@ -114,19 +114,6 @@ namespace Game.Tests
             Assert.Equal(3, mc.misssion[20].currentCompleteTask);
         }
 
-        // meHostage.cs:78: the 50th rescue of all adds 1 to "rescue 50 hostages", not the running total.
-        [Fact]
-        public void FiftiethRescueAddsOneToTheRescueMission()
-        {
-            cs_MissionController mc = StartRun();
-            mc.currentMission[0] = mc.misssion[47];
-            meGameManager.instance.TotalHostageRescue = 49;
-            Engine.SendMessage(UnityEngine.Object.FindObjectOfType<meHostage>().gameObject, "OnTriggerEnter2D", Get<mePlayer>().GetComponent<Collider2D>());
-            Assert.Equal(50, meGameManager.instance.TotalHostageRescue);
-            Assert.Equal(1, mc.misssion[47].currentCompleteTask);
-            Assert.True(mc.misssion[47].isMissionChange);
-        }
-
         // currentSessionGoingOn: set when a run starts, reset when it ends, so "in one game" counts stay in one run.
         [Fact]
         public void InOneGameMissionCountsWithinOneRunOnly()

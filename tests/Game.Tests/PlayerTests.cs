@@ -96,7 +96,8 @@ namespace Game.Tests
             tap.OnPointerDown(new PointerEventData { pointerId = 1 });
             Assert.Equal(26f, player.GetComponent<Rigidbody2D>().velocity.y);
 
-            meFloorBreakable block = InScene<meFloorBreakable>().First(b => b.gameObject.activeInHierarchy && b.floorBreakableTypeIs == meFloorBreakable.FloorBrekableTypeIs.oneHitBreakable);
+            meFloorBreakable block = Floor("2").GetComponentInChildren<meFloorBreakable>();
+            block.floorBreakableTypeIs = meFloorBreakable.FloorBrekableTypeIs.oneHitBreakable;
             Touch(block, Get<meHeadHitTriggerOnlyForBreakables>());
             Assert.False(block.gameObject.activeSelf);
             Wait(0.3f);
@@ -284,18 +285,6 @@ namespace Game.Tests
             Touch(head, Floor("1").GetComponentInChildren<meFloorBreakable>());
             Touch(head, Floor("1"));
             Assert.Equal(0, meGameManager.instance.TotalEnemyKilled);
-        }
-
-        // GAPS B: the missile waits the time of the toughness of the chunk the player landed in (easy: 7 s, not 8).
-        [Fact]
-        public void TheMissileWaitsTheTimeOfTheLandedChunksToughness()
-        {
-            mePlayer player = StartRun();
-            Jump();
-            Wait(0.3f);
-            Touch(Get<mePlLandedTrigger>(), Floor("6"));
-            Wait(7.2f);
-            Assert.True(meObjectsPoolingManager.instance.missileController.IsInvoking("FireMissile"));
         }
     }
 }

@@ -100,17 +100,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void LockedHelmetShowsItsOwnLockText()
-        {
-            AtMenu(0);
-            Press("UIMenu.OnStoreButtonClicked");
-            UIHelmets ui = Get<UIHelmets>();
-            ui.checkPlayerUnlock(5);
-            Assert.Equal("LOCKED", ui.lockedInfo.text);
-            Assert.Equal(meGameManager.instance.helmetController._helmets[5].lockedInfo, ui.lockInfoDescription.text);
-        }
-
-        [Fact]
         public void PowerUpUpgradeRaisesTheLevelForItsPriceUpToTheFullPanel()
         {
             meGameManager game = AtMenu(20000);

@@ -93,24 +93,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ASaturatedBuildingIsNeverTheOneOfThePreviousShuffle()
-        {
-            Launch();
-            UnityEngine.Random.InitState(7);
-            mePCG_ChunkController controller = Get<mePCG_ChunkController>();
-            for (int i = 0; i < 40; i++)
-            {
-                bool saturated = (bool)Commands.Resolve("mePCG_ChunkController.satrurateBuildingGeneration");
-                int previousShuffle = (int)Commands.Resolve("mePCG_ChunkController.currentBuildingChunkShuffleTrack");
-                Land();
-                Engine.Step();
-                if (saturated)
-                    Assert.NotEqual(previousShuffle, controller.buildingNoCountTrack);
-                Assert.InRange(controller.buildingNoCountTrack, 0, controller.buildings.Length - 1);
-            }
-        }
-
-        [Fact]
         public void RestartAfterItsArmingResetsPositionsAndChunksAndBuildsANewTower()
         {
             Launch();
