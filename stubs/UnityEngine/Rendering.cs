@@ -102,8 +102,6 @@ namespace UnityEngine
 
     public enum AnimatorUpdateMode
     {
-        Normal,
-        AnimatePhysics,
         UnscaledTime
     }
 
