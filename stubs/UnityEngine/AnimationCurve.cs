@@ -3,18 +3,12 @@ namespace UnityEngine
 {
     public class AnimationCurve
     {
-        private Keyframe[] keys;
-
-        public AnimationCurve(params Keyframe[] keys)
-        {
-            this.keys = keys == null ? new Keyframe[0] : (Keyframe[])keys.Clone();
-            System.Array.Sort(this.keys, (a, b) => a.time.CompareTo(b.time));
-        }
+        private Keyframe[] keys = new Keyframe[0];    // in time order, as the inspector holds them
 
         // Straight line between the two keys around time; the first or last key's value outside them; 0 with no keys.
         public float Evaluate(float time)
         {
-            if (keys == null || keys.Length == 0)
+            if (keys.Length == 0)
                 return 0f;
             if (time <= keys[0].time)
                 return keys[0].value;
