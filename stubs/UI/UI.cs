@@ -24,16 +24,6 @@ namespace UnityEngine.UI
             get { return value; }
             set { this.value = value ?? ""; }
         }
-
-        /// <summary>The stand-in's own: what the editor wired to the field's change event.</summary>
-        public event System.Action<string> Changed;
-
-        /// <summary>The stand-in's own: typing into the field, which sends its change event.</summary>
-        public void Type(string text)
-        {
-            this.text = text;
-            Changed?.Invoke(this.text);
-        }
     }
 
     public class Image : MaskableGraphic
