@@ -80,8 +80,10 @@ namespace Host
                 if (item.Within != null)
                     listed[item.Main].transform.parent = ((GameObject)Commands.Resolve(item.Within)).transform;
             }
-            foreach (KeyValuePair<string, string> typing in sceneIndex == 0 ? SceneList.Typing : new Dictionary<string, string>())
+            foreach (KeyValuePair<string, string> typing in SceneList.Typing)
             {
+                if (!listed.ContainsKey(Commands.FindType(typing.Key.Split('.')[0])))
+                    continue;    // a scene without that object, as a link to it stays empty
                 Button button = (Button)Commands.Resolve(typing.Value);
                 ((InputField)Commands.Resolve(typing.Key)).Changed += text => button.interactable = true;
             }
