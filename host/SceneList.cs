@@ -99,8 +99,8 @@ namespace Host
             new Item { Main = typeof(meHeadHitTriggerOnlyForBreakables), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
             new Item { Main = typeof(meHeadHitForProps), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
             new Item { Main = typeof(mePlLandedTrigger), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
-            new Item { Main = typeof(mePlayerBulletProofProtectArea), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
-            new Item { Main = typeof(mePlayerMagnetArea), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer) },
+            new Item { Main = typeof(mePlayerBulletProofProtectArea), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer), Active = false },    // switched on by the vest
+            new Item { Main = typeof(mePlayerMagnetArea), Extra = new[] { typeof(BoxCollider2D) }, Parent = typeof(mePlayer), Active = false },    // switched on by the magnet
             new Item { Main = typeof(mePlayerFloorClear), Parent = typeof(mePlayer) },
             new Item { Main = typeof(meTextFeedback), Parent = typeof(mePlayer) },
             new Item { Main = typeof(UITechnoHelmetProgressBar), Parent = typeof(mePlayer), Active = false },    // shown for the Techno helmet

@@ -282,7 +282,11 @@ public class UIRoot : MonoBehaviour
     {
         if (!meGameManager.instance.isAnyButtonClicked)
         {
-            if (result.root.activeInHierarchy)
+            if (UIPopups.root.infoPop.root.activeSelf)
+            {
+                UIPopups.root.infoPop.ONButtonPress();
+            }
+            else if (result.root.activeInHierarchy)
             {
                 result.OnHomeButtonClicked();
             }
@@ -321,10 +325,6 @@ public class UIRoot : MonoBehaviour
             else if (pause.root.activeSelf && UIPopups.root.notEnoughCoinManager.root.activeSelf)
             {
                 UIPopups.root.notEnoughCoinManager.cancelButtonClick();
-            }
-            else if (UIPopups.root.infoPop.root.activeSelf)
-            {
-                UIPopups.root.infoPop.ONButtonPress();
             }
             else if (root.revive.root.activeSelf && UIPopups.root.notEnoughCoinManager.root.activeSelf)
             {

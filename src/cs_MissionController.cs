@@ -619,7 +619,7 @@ public class cs_MissionController : MonoBehaviour
         // Uses realtime so that the delay still passes while the game is paused with timeScale at
         // 0.
         yield return new WaitForSecondsRealtime(0.2f);
-        UIPopups.root.inLevelShopManager.uiName = "pause";
+        UIPopups.root.inLevelShopManager.uiName = UIPopups.root.missionReportPop.root.activeSelf ? "missionController" : "pause";
         UIPopups.root.notEnoughCoinManager.Show();
         yield break;
     }

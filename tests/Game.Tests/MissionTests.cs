@@ -52,6 +52,22 @@ namespace Game.Tests
             Assert.True(UIPopups.root.notEnoughCoinManager.root.activeSelf);
             Assert.Equal(300 - mc.currentMission[1].skipCoinValue, meGameManager.instance._totalCoins);
             Assert.False(mc.currentMission[2].isMissionChange);
+
+            // a skip on the report after the run: its cancel returns to the report, which goes on to the result screen
+            Click("cs_NotEnoughCoin.cancelButtonClick");
+            Wait(1);
+            Click("UIPause.OnPlayButtonClicked");
+            Wait(1);
+            TouchLaser();
+            Assert.True(WaitFor(() => UIPopups.root.missionReportPop.root.activeSelf, 10));
+            meGameManager.instance._totalCoins = 0;
+            Click("cs_MissionController.skipMission 2");
+            Wait(0.5f);
+            Assert.True(UIPopups.root.notEnoughCoinManager.root.activeSelf);
+            Click("cs_NotEnoughCoin.cancelButtonClick");
+            Wait(1);
+            Assert.False(UIRoot.root.pause.root.activeSelf);
+            Assert.True(WaitFor(() => UIRoot.root.result.root.activeSelf, 40));
         }
 
         // J14: two skipped missions and the laser one give the first rank's 3 stars; the run ends when the revive screen's time is up.

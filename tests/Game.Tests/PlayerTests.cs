@@ -237,23 +237,28 @@ namespace Game.Tests
             powerUps[2].levelOfUpgrade = 2;
             powerUps[1].levelOfUpgrade = 3;
             UIHUD hud = UIRoot.root.hud;
+            GameObject magnetArea = Get<mePlayerMagnetArea>().gameObject, shieldArea = Get<mePlayerBulletProofProtectArea>().gameObject;
+            Assert.False(magnetArea.activeSelf);
+            Assert.False(shieldArea.activeSelf);
             Touch(player, Place<meCoinMagnet>("CoinMagnet", Floor("1"), 0f));
             Touch(player, Place<meBulletProof>("BulletProofVest", Floor("1"), 1f));
             Touch(player, Place<meExtraLifePack>("ExtraLife", Floor("1"), 2f));
             Assert.Equal(3, player.Lives);
             Assert.True(player.magnetActive);
-            Assert.True(Get<mePlayerMagnetArea>().gameObject.activeSelf);
+            Assert.True(magnetArea.activeSelf);
             Assert.True(player.bulletProofActive);
+            Assert.True(shieldArea.activeSelf);
             Wait(7.5f);
             Assert.Equal(0.5f, hud.magnetLoading.fillAmount, 2);
             Assert.Equal(0.25f, hud.shildLoading.fillAmount, 2);
             Wait(3f);
             Assert.False(player.bulletProofActive);
+            Assert.False(shieldArea.activeSelf);
             Assert.False(hud.shieldPower.activeSelf);
             Assert.True(player.magnetActive);
             Wait(5f);
             Assert.False(player.magnetActive);
-            Assert.False(Get<mePlayerMagnetArea>().gameObject.activeSelf);
+            Assert.False(magnetArea.activeSelf);
             Assert.False(hud.magnetPower.activeSelf);
         }
 

@@ -39,6 +39,10 @@ namespace Game.Tests
                     Assert.Equal(floorData.floorBaseBreakablesComboNum, floor.floorBaseBreakablesComboNum);
                     meFloorBreakable[] blocks = c.breakablesParent.GetComponentsInChildren<meFloorBreakable>();
                     Assert.Equal(12, blocks.Length);
+                    // the Standard helmet, every player's first, breaks a block of every floor
+                    meFloorBreakable oneHit = blocks.First(b => b.floorBreakableTypeIs == meFloorBreakable.FloorBrekableTypeIs.oneHitBreakable);
+                    Touch(oneHit, Get<meHeadHitTriggerOnlyForBreakables>());
+                    Assert.False(oneHit.gameObject.activeSelf);
                     if (floorData.floorBaseBreakablesComboNum <= 2)
                         Assert.All(blocks, b => Assert.Equal(floorData.floorBaseBreakablesComboNum, (int)b.floorBreakableTypeIs));
                     Assert.Equal(ExpectedNames(floorData.floorInteractables), c.floorInteractablesParent.transform.Cast<Transform>().Select(t => t.name).OrderBy(n => n));
