@@ -10,8 +10,9 @@ using UnityEngine.UI;
 namespace Host
 {
     /// <summary>
-    /// The host's commands, one a line: wait SECONDS, key NAME, click Type.Method [ARG], tap, type PATH TEXT,
-    /// focus BOOL, pause BOOL, internet on|off, touch Type Other [Message], gui LABEL, print Type.field[.field…], quit.
+    /// The host's commands, one a line: wait SECONDS, key NAME, click Type.Method [ARG], tap, press X Y, release X Y,
+    /// swipe X1 Y1 X2 Y2, tilt X, orientation NAME, type PATH TEXT, focus BOOL, pause BOOL, internet on|off,
+    /// touch Type Other [Message], gui LABEL, print Type.field[.field…], quit.
     /// </summary>
     public static class Commands
     {
@@ -55,6 +56,30 @@ namespace Host
                             screen.OnPointerUp(new PointerEventData());
                         }
                         return null;
+                    case "press":
+                    case "release":
+                        float[] at = Numbers(rest);
+                        if (words[0] == "press")
+                            Input.PressMouse(0, new Vector3(at[0], at[1]));
+                        else
+                            Input.ReleaseMouse(0, new Vector3(at[0], at[1]));
+                        Engine.Step();
+                        return null;
+                    case "swipe":
+                        float[] ends = Numbers(rest);
+                        Input.AddTouch(new Touch { phase = TouchPhase.Began, position = new Vector2(ends[0], ends[1]) });
+                        Engine.Step();
+                        Input.AddTouch(new Touch { phase = TouchPhase.Ended, position = new Vector2(ends[2], ends[3]) });
+                        Engine.Step();
+                        return null;
+                    case "tilt":
+                        Input.acceleration = new Vector3(Numbers(rest)[0], 0, 0);
+                        return null;
+                    case "orientation":
+                        Input.deviceOrientation = (DeviceOrientation)Enum.Parse(typeof(DeviceOrientation), rest);
+                        if (rest.StartsWith("Landscape") ? Screen.width < Screen.height : rest == "Portrait" && Screen.width > Screen.height)
+                            Screen.SetResolution(Screen.height, Screen.width);    // the screen turns with the device
+                        return null;
                     case "type":
                         string[] field = rest.Split(' ', 2);
                         ((InputField)Resolve(field[0])).Type(field.Length > 1 ? field[1] : "");
@@ -78,7 +103,8 @@ namespace Host
 
         /// <summary>Presses a scene button: Type.Method [ARG], or PATH.Method [ARG] with a path as print takes, to one of
         /// several components of a type. Only a method (and argument) that SceneList.Buttons wires to a button of that
-        /// component is called; anything else is refused and nothing changes.</summary>
+        /// component is called, then the button sound that the editor wires on every button; anything else is refused and
+        /// nothing changes.</summary>
         public static void Click(string call)
         {
             string[] words = call.Split(' ', 2);
@@ -99,6 +125,12 @@ namespace Host
                 args = new object[] { pt.IsEnum ? Enum.Parse(pt, words[1]) : Convert.ChangeType(words[1], pt, CultureInfo.InvariantCulture) };
             }
             m.Invoke(target, args);
+            UIRoot.root.uiAudioController.PlayButtonPressSound();    // wired on every button, after its own call
+        }
+
+        private static float[] Numbers(string words)
+        {
+            return Array.ConvertAll(words.Split(' ', StringSplitOptions.RemoveEmptyEntries), w => float.Parse(w, CultureInfo.InvariantCulture));
         }
 
         /// <summary>Sends Type the contact message (OnTriggerEnter2D …, OnCollisionEnter2D …) with the collider of the Other

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using Host;
 using UnityEngine;
 using Xunit;
 
@@ -84,6 +85,8 @@ namespace Game.Tests
             ClickAndWait("UIMenu.OnOptionsButtonClicked");
             Assert.Equal("ON", settings.musicTxt.text);
             Assert.True(music.isPlaying);
+            Assert.True(uiSound.isPlaying);
+            Assert.Same(Commands.Resolve("UI_AudioController.buttonPressClip"), uiSound.clip);
 
             ClickAndWait("UISettings.OnMusicButtonClicked");
             Assert.False(meGameManager.instance.musicEnable);
@@ -99,16 +102,15 @@ namespace Game.Tests
             Assert.False(meGameManager.instance.soundEnable);
             Assert.Equal("OFF", settings.soundTxt.text);
             Assert.Same(UIRoot.root.soundOff, settings.soundButton.image.sprite);
-            Get<UI_AudioController>().PlayButtonPressSound();
+            uiSound.Stop();
+            ClickAndWait("UISettings.OnFacebookButtonClicked");
             Assert.False(uiSound.isPlaying);
             ClickAndWait("UISettings.OnSoundButtonClicked");
             Assert.Equal("ON", settings.soundTxt.text);
             Assert.Same(UIRoot.root.soundOn, settings.soundButton.image.sprite);
-            Get<UI_AudioController>().PlayButtonPressSound();
+            ClickAndWait("UISettings.OnRateButtonClicked");
             Assert.True(uiSound.isPlaying);
 
-            ClickAndWait("UISettings.OnRateButtonClicked");
-            ClickAndWait("UISettings.OnFacebookButtonClicked");
             Click("UISettings.OnMoreButtonClicked");
             Assert.Contains("OpenURL: " + settings.playStoreURL, Debug.Lines);
             Assert.Contains("OpenURL: https://www.facebook.com/ExampleStudioPage/", Debug.Lines);
@@ -134,6 +136,16 @@ namespace Game.Tests
         {
             LaunchToMenu();
             UIGameQuit quit = UIPopups.root.gameQuit;
+            // the info popup over the store's coin shop closes first and leaves the store as it was
+            ClickAndWait("UIMenu.OnStoreButtonClicked");
+            ClickAndWait("UIStore.OnShopTabClicked");
+            meGameManager.instance.InternetCheckCallBack(meGameManager.InternetCheck.INERNET_NOT_AVALIABLE);
+            Escape();
+            Assert.False(UIPopups.root.infoPop.root.activeSelf);
+            Assert.True(UIRoot.root.store.root.activeSelf);
+            Escape();
+            Assert.True(UIRoot.root.menu.root.activeSelf);
+
             meGameManager.instance.InternetCheckCallBack(meGameManager.InternetCheck.INERNET_NOT_AVALIABLE);
             Assert.True(UIPopups.root.infoPop.root.activeSelf);
             Escape();
