@@ -155,8 +155,8 @@ public class meFloorBreakable : MonoBehaviour {
         }
         if (!vfxPlayed) {
             PlayHelmetSpecificVFX(_t, meObjectsPoolingManager.instance.player.playerCurrentHelmet);
-            // This sound is chosen by the type at the time of the hit, so a block that breaks as
-            // "cracked" plays no sound.
+            // This sound is chosen by the type at the time of the hit; a block that breaks as
+            // "cracked" plays the two-hit sound.
             PlayBreakableSpecificSFX(floorBreakableTypeIs);
 
             // preventing vfx from playing multiple times upon multiple collision with different breakable blocks:
@@ -228,6 +228,7 @@ public class meFloorBreakable : MonoBehaviour {
                 break;
 
             case FloorBrekableTypeIs.twoHitBreakable:
+            case FloorBrekableTypeIs.cracked:
                 meAudioController.instance.PlayTwoHitSound();
                 break;
 

@@ -231,7 +231,7 @@ public class meFloorsManager : MonoBehaviour
     }
     private int ChooseAnInActiveGameObjectIndex(Transform[] _arrayOfTransform, string _warningText) {
         // Returns a random index whose object is inactive, or 99 for none. The first pick is kept
-        // if its object is inactive; otherwise one more pick is tried. The array must be
+        // if its object is inactive; otherwise up to Length more picks are tried. The array must be
         // non-empty, and with 100 or more entries index 99 cannot be told apart from none.
         int randIndex = Random.Range(0, _arrayOfTransform.Length);
         if (_arrayOfTransform[randIndex].gameObject.activeInHierarchy) {
@@ -241,7 +241,7 @@ public class meFloorsManager : MonoBehaviour
                     return randIndex;
                 }
                 else {
-                    return 99;                    
+                    continue;
                 }
             }
         }

@@ -176,9 +176,9 @@ public class mePCG_ChunkController : MonoBehaviour
     /// </summary>
     public void GenerateNextBuildingAndDeactivatePrevious()
     {
-        // Stores the previous shuffle index as the value to avoid in
+        // Stores the previous building index as the value to avoid in
         // ChooseRandomSaturatedBuilding.
-        unwantedBuildingCountTrackAfterSaturation = currentBuildingChunkShuffleTrack;
+        unwantedBuildingCountTrackAfterSaturation = buildingNoCountTrack;
 
         groundFloor.gameObject.SetActive(false);
         roofFloor.transform.position = new Vector2(-1000, roofFloor.transform.position.y);
@@ -289,7 +289,7 @@ public class mePCG_ChunkController : MonoBehaviour
 
             // When the current difficulty's quota runs out, moves to the next entry in the mix and
             // takes its quota; the last entry keeps any chunks its quotas left over.
-            if (currentChunkNumFromChunksArray == 0 && chunkNumTrack < buildings[_buildingNo].noOfChunks && baseIndex < currentShufflePercentagesNoOfChunks.Length - 1)
+            if (currentChunkNumFromChunksArray <= 0 && chunkNumTrack < buildings[_buildingNo].noOfChunks && baseIndex < currentShufflePercentagesNoOfChunks.Length - 1)
             {
                 baseIndex++;
                 currentChunkNumFromChunksArray = currentShufflePercentagesNoOfChunks[baseIndex];
@@ -334,8 +334,8 @@ public class mePCG_ChunkController : MonoBehaviour
     {
         baseIndex = 0;
         chunkNumTrack = 0;
-        // A zero percentage here gives a quota of 0, which GenerateNextChunk only moves past after
-        // going below zero, so that difficulty is never left.
+        // A zero percentage here gives a quota of 0, which GenerateNextChunk moves past after one
+        // chunk.
         currentChunkNumFromChunksArray = currentShufflePercentagesNoOfChunks[baseIndex];
     }
 
@@ -426,5 +426,6 @@ public class mePCG_ChunkController : MonoBehaviour
         counterForRoofFloor = 0;
         buildingNoCountTrack = 0;
         buildingNumForEnteringTimeText = 0;
+        satrurateBuildingGeneration = false;
     }
 }

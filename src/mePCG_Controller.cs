@@ -92,7 +92,7 @@ public class mePCG_Controller : MonoBehaviour
 
     public void GenerateNextBuildingAndDeactivatePrevious()
     {
-        unwantedBuildingCountTrackAfterSaturation = currentBuildingChunkSuffleTrack;
+        unwantedBuildingCountTrackAfterSaturation = buildingNoCountTrack;
 
         // Hides every chunk still held from the building just finished before moving on.
         foreach (meChunk chunK in lastThreeChunks)
@@ -180,6 +180,7 @@ public class mePCG_Controller : MonoBehaviour
     private void SetIndexes()
     {
         baseIndex = 0;
+        chunkNumTrack = 0;
         currentChunkNumFromChunksArray = currentSufflePercentagesNoOfChunks[baseIndex];
     }
 
@@ -211,13 +212,14 @@ public class mePCG_Controller : MonoBehaviour
             }
 
             // Raising the boredom value makes this chunk less likely to be picked by the
-            // lowest-value scan.
+            // lowest-value scan, which next looks for a chunk used less than this one.
             chunkToSet.chunkBoredomValue++;
+            lowestBoredomValueTrack = chunkToSet.chunkBoredomValue;
             chunkToSet.transform.position = new Vector2(nextBuildingXpos, nextChunkYpos);
             chunkToSet.gameObject.SetActive(true);
 
             chunkNumTrack++;
-            // The list can grow to five before trimming, since the check runs before the add.
+            // The list holds four, since the check runs before the add; the labels read its last three.
             if (lastThreeChunks.Count > 3)
             {
                 lastThreeChunks.RemoveAt(0);
@@ -227,19 +229,19 @@ public class mePCG_Controller : MonoBehaviour
             upperChunk.text = chunkNumTrack + " : " + chunkToSet.gameObject.name;
             if (lastThreeChunks.Count > 1)
             {
-                middleChunk.text = (chunkNumTrack - 1) + " : " + lastThreeChunks[1].gameObject.name;
+                middleChunk.text = (chunkNumTrack - 1) + " : " + lastThreeChunks[lastThreeChunks.Count - 2].gameObject.name;
             }
             if (lastThreeChunks.Count > 2)
             {
-                lowerChunk.text = (chunkNumTrack - 2) + " : " + lastThreeChunks[0].gameObject.name;
+                lowerChunk.text = (chunkNumTrack - 2) + " : " + lastThreeChunks[lastThreeChunks.Count - 3].gameObject.name;
             }
 
             currentChunkNumFromChunksArray--;
             nextChunkYpos += 18.85f;
 
-            // Moves baseIndex first and then loads the quota of the new difficulty entry, unlike
-            // mePCG_ChunkController.
-            if (currentChunkNumFromChunksArray == 0 && chunkNumTrack < buildings[_buildingNo].noOfChunks)
+            // Moves baseIndex first and then loads the quota of the new difficulty entry; the last
+            // entry keeps any chunks its quotas left over.
+            if (currentChunkNumFromChunksArray <= 0 && chunkNumTrack < buildings[_buildingNo].noOfChunks && baseIndex < currentSufflePercentagesNoOfChunks.Length - 1)
             {
                 baseIndex++;
                 currentChunkNumFromChunksArray = currentSufflePercentagesNoOfChunks[baseIndex];
@@ -253,16 +255,16 @@ public class mePCG_Controller : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns the first chunk whose boredom value is below the running lowest and lowers that
-    /// value; otherwise keeps drawing random indexes until one is inactive, which never ends if
-    /// every chunk in the array is active.
+    /// Returns the first inactive chunk whose boredom value is below that of the last pick;
+    /// otherwise keeps drawing random indexes until one is inactive, which never ends if every
+    /// chunk in the array is active.
     /// </summary>
     private meChunk LowestBoredomValueChunk(meChunk[] _chunks)
     {
         for (int i = 0; i < _chunks.Length; i++)
         {
             int boredomValueThisChunk = _chunks[i].chunkBoredomValue;
-            if (boredomValueThisChunk < lowestBoredomValueTrack)
+            if (boredomValueThisChunk < lowestBoredomValueTrack && !_chunks[i].gameObject.activeInHierarchy)
             {
                 lowestBoredomValueTrack = boredomValueThisChunk;
                 return _chunks[i];

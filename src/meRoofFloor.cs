@@ -38,9 +38,8 @@ public class meRoofFloor : MonoBehaviour
     {
         if (!breakableChildHasBeenGot)
         {
-            // Collected once from active children only; later calls reuse this array, so tiles
-            // inactive at that moment are never included.
-            breakableChilds = breakablesParent.GetComponentsInChildren<meFloorBreakable>(false);
+            // Collected once, inactive children included; later calls reuse this array.
+            breakableChilds = breakablesParent.GetComponentsInChildren<meFloorBreakable>(true);
 
             breakableChildHasBeenGot = true;
         }

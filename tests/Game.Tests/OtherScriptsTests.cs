@@ -146,5 +146,28 @@ namespace Game.Tests
             Assert.Equal(100, hundred.childCount);
             Assert.Equal(3.77f * 99, hundred.GetChild(99).position.y, 2);
         }
+
+        // The older generator steps through each building's mix from its first entry, the last entry taking the chunk
+        // that the quotas leave over, and a new building begins with the chunk that the last one left unused.
+        [Fact]
+        public void OldGeneratorFollowsEachBuildingsMixAndPicksTheChunkUsedLeast()
+        {
+            Scene.Launch(1);
+            Random.InitState(3);
+            foreach (Building b in (Building[])Commands.Resolve("mePCG_Controller.buildings"))
+                b.noOfChunkSuffle[0] = new ChunkSuffling { chunksTypePercentage = new[] { 50, 50 }, chunksType = new[] { 0, 0 } };
+            mePCG_Controller pcg = Get<mePCG_Controller>();
+            meChunk[] chunks = pcg.GetComponentsInChildren<meChunk>(true);
+            Engine.Run(1.1f);
+            Assert.Equal(3, chunks.Count(c => c.gameObject.activeSelf));
+            Assert.Equal(1, pcg.baseIndex);
+            meChunk unused = chunks.Single(c => c.chunkBoredomValue == 0);
+
+            pcg.GenerateNextBuildingAndDeactivatePrevious();
+            Engine.Run(1.1f);
+            Assert.Equal(1, pcg.baseIndex);
+            Assert.Equal(new Vector3(20f, 5.8f, 0f), unused.transform.position);
+            Assert.Equal(new[] { 1, 1, 2, 2 }, chunks.Select(c => c.chunkBoredomValue).OrderBy(v => v));
+        }
     }
 }

@@ -137,6 +137,30 @@ namespace Game.Tests
             Assert.Equal(new[] { 0, 1, 1, 2, 2, 2 }, difficulties);
         }
 
+        // reaching the last of the buildings turns to random picks among the last three; a restart builds them in order again
+        [Fact]
+        public void RestartAfterTheLastBuildingBuildsTheBuildingsInOrderAgain()
+        {
+            Launch();
+            Get<mePlayer>().gameObject.SetActive(true);    // as Play does, which also arms the restart
+            meGameManager.instance.RestartGame();
+            Wait(1.5f);
+            mePCG_ChunkController controller = Get<mePCG_ChunkController>();
+            for (int k = 0; k < 3; k++)
+            {
+                Land();
+                Wait(1.5f);
+            }
+            Assert.Equal(3, controller.buildingNumForEnteringTimeText);
+
+            meGameManager.instance.RestartGame();
+            Wait(1.5f);
+            Land();
+            Wait(1.5f);
+            Assert.Equal(1, controller.buildingNoCountTrack);
+            Assert.Equal(1, controller.buildingNumForEnteringTimeText);
+        }
+
         private static void At(float x, float y, Transform t)
         {
             Assert.Equal(x, t.position.x, 3);
