@@ -124,6 +124,7 @@ public class meAudioController : MonoBehaviour {
 		// Resetting to 0 keeps the next helmet check from matching a value left over from the
 		// previous run.
 		helmetIndex = 0;
+		helmetIndexCompare = 0;
 	}
 	public void PlayBG_InGameMusic()
 	{

@@ -100,6 +100,8 @@ public class meExplosive : meProps
     {
         if (visibleOrNot.isVisibleByCamera && nowItCanExplode)
         {
+            // Disarmed at once, so a second call before the disable can't explode it again.
+            nowItCanExplode = false;
             explosiveSprite.SetActive(false);
             explosiveRadius.gameObject.SetActive(true);
 

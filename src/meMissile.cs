@@ -25,15 +25,15 @@ private void Update()
 {
 if(moveRight)
 {
-// The vertical step is not scaled by deltaTime, so the wave height depends on frame rate.
-this.transform.Translate(new Vector2(Time.deltaTime* (missileMoveSpeed), Mathf.Sin(Time.time * sinWaveSpeed) * amplitude), Space.World);
+// The vertical step is scaled by deltaTime too, so the wave is the same at any frame rate.
+this.transform.Translate(new Vector2(Time.deltaTime* (missileMoveSpeed), Mathf.Sin(Time.time * sinWaveSpeed) * amplitude * Time.deltaTime), Space.World);
 }
 if(!moveRight)
 {
-this.transform.Translate(new Vector2(-Time.deltaTime* (missileMoveSpeed), Mathf.Sin(Time.time * sinWaveSpeed) * amplitude), Space.World);
+this.transform.Translate(new Vector2(-Time.deltaTime* (missileMoveSpeed), Mathf.Sin(Time.time * sinWaveSpeed) * amplitude * Time.deltaTime), Space.World);
 }
 
-this.transform.Rotate(0f, 0f, Mathf.Sin(Time.time * sinWaveSpeed) * rotationSpeed);
+this.transform.Rotate(0f, 0f, Mathf.Sin(Time.time * sinWaveSpeed) * rotationSpeed * Time.deltaTime);
 }
 
 private void OnTriggerEnter2D (Collider2D other)

@@ -1627,13 +1627,15 @@ public class mePlayer : meHumanoid
 
     IEnumerator PlayFootStepSound()
     {
-        // Footsteps loop only if the player is running when the coroutine starts. Otherwise it
-        // ends at once, which is why every path back to running starts it again.
+        // Footsteps loop only while the player runs: the loop ends at the first step after a
+        // death or any other state, which is why every path back to running starts it again.
         if (playerState == PlayerState.running)
         {
             while (true)
             {
                 yield return new WaitForSeconds(0.37f);
+                if (playerState != PlayerState.running)
+                    yield break;
                 plAudioController.PlayFootStepClip();
             }
         }

@@ -44,39 +44,39 @@ public class meScrollUsingMovement : MonoBehaviour
             case ScrollType.horizontalLeft:
                 // Example: scrollSpeed 1 at 60 fps moves about 0.0017 units per frame, or 0.1
                 // units per second.
-                transform.Translate(-transform.right * Time.deltaTime * scrollSpeed / 10f);
+                transform.Translate(-Vector3.right * Time.deltaTime * scrollSpeed / 10f);
                 break;
 
             case ScrollType.horizontalRight:
-                transform.Translate(transform.right * Time.deltaTime * scrollSpeed / 10f);
+                transform.Translate(Vector3.right * Time.deltaTime * scrollSpeed / 10f);
                 break;
 
             case ScrollType.verticalUp:
-                transform.Translate(transform.up * Time.deltaTime * scrollSpeed / 10f);
+                transform.Translate(Vector3.up * Time.deltaTime * scrollSpeed / 10f);
                 break;
 
             case ScrollType.verticalDown:
-                transform.Translate(-transform.up * Time.deltaTime * scrollSpeed / 10f);
+                transform.Translate(-Vector3.up * Time.deltaTime * scrollSpeed / 10f);
                 break;
 
             case ScrollType.horizontalLeftVerticalUp:
-                transform.Translate(-transform.right * Time.deltaTime * scrollSpeed / 10f);
-                transform.Translate(transform.up * Time.deltaTime * scrollSpeed / 10f);
+                transform.Translate(-Vector3.right * Time.deltaTime * scrollSpeed / 10f);
+                transform.Translate(Vector3.up * Time.deltaTime * scrollSpeed / 10f);
                 break;
 
             case ScrollType.horizontalLeftVerticalDown:
-                transform.Translate(-transform.right * Time.deltaTime * scrollSpeed / 10f);
-                transform.Translate(-transform.up * Time.deltaTime * scrollSpeed / 10f);
+                transform.Translate(-Vector3.right * Time.deltaTime * scrollSpeed / 10f);
+                transform.Translate(-Vector3.up * Time.deltaTime * scrollSpeed / 10f);
                 break;
 
             case ScrollType.horizontalRightVerticalUp:
-                transform.Translate(transform.right * Time.deltaTime * scrollSpeed / 10f);
-                transform.Translate(transform.up * Time.deltaTime * scrollSpeed / 10f);
+                transform.Translate(Vector3.right * Time.deltaTime * scrollSpeed / 10f);
+                transform.Translate(Vector3.up * Time.deltaTime * scrollSpeed / 10f);
                 break;
 
             case ScrollType.horizontalRightVerticalDown:
-                transform.Translate(transform.right * Time.deltaTime * scrollSpeed / 10f);
-                transform.Translate(-transform.up * Time.deltaTime * scrollSpeed / 10f);
+                transform.Translate(Vector3.right * Time.deltaTime * scrollSpeed / 10f);
+                transform.Translate(-Vector3.up * Time.deltaTime * scrollSpeed / 10f);
                 break;
 
             default:

@@ -29,7 +29,7 @@ public class meSwipeControl : MonoBehaviour
 	/// Only the first touch is read. A swipe is used only when its normalized direction is mostly
 	/// horizontal, with |y| under 0.5.
 	/// </summary>
-	void FixedUpdate ()
+	void Update ()
 	{
 		if (Input.touchCount > 0)
 		{

@@ -139,10 +139,34 @@ namespace Game.Tests
             Assert.False(missile.gameObject.activeSelf);
         }
 
+        // J27: the missile's wave is as high at 60 frames a second as at 30.
+        [Fact]
+        public void TheMissilesWaveIsTheSameAtAnyFrameRate()
+        {
+            StartRun();
+            meMissileController controller = meObjectsPoolingManager.instance.missileController;
+            Transform missile = ((meMissile)Field(controller, "missile")).transform;
+            controller.ActivateMissile();
+            Wait(3.1f);
+            Assert.True(missile.gameObject.activeSelf);
+            float Swing(float step)
+            {
+                float low = float.MaxValue, high = float.MinValue;
+                for (int i = 0; i < System.Math.Round(2.1f / step); i++)
+                {
+                    Engine.Step(step);
+                    low = System.Math.Min(low, missile.position.y);
+                    high = System.Math.Max(high, missile.position.y);
+                }
+                return high - low;
+            }
+            Assert.Equal(Swing(1f / 30f), Swing(1f / 60f), 1);
+        }
+
         // J28: a prop the head sends flying explodes 0.5 s after it hits a wall into 4 reward coins while seen, and only
         // vanishes unseen; at rest it stays. An armed explosive the head hits blows up into 5 coins, its blast breaking
-        // the one-hit blocks (not the others), props and enemies in its radius and setting off another explosive; ten
-        // explosives in a run complete their mission.
+        // the one-hit blocks (not the others), props and enemies in its radius and setting off another explosive, once
+        // each; ten explosives in a run complete their mission.
         [Fact]
         public void HardHitPropsAndExplosivesBlowUpIntoCoinsAndTheBlastBreaksWhatIsInItsRadius()
         {
@@ -181,6 +205,7 @@ namespace Game.Tests
             meExplosiveRadius blast = bomb.GetComponentInChildren<meExplosiveRadius>();
             foreach (Component c in new Component[] { oneHit, twoHit, pot, enemy, other })
                 Touch(blast, c);
+            Touch(other.GetComponentInChildren<meExplosiveRadius>(), bomb);    // the chain reaches back: no second blast
             Assert.False(oneHit.gameObject.activeSelf);
             Assert.True(twoHit.gameObject.activeSelf);
             Assert.False(pot.gameObject.activeSelf);
@@ -228,6 +253,7 @@ namespace Game.Tests
             Assert.Equal(mePlayer.PlayerState.died, player.playerState);
             Assert.Equal(1, meGameManager.instance.missionController.currentMission[1].currentCompleteTask);
             Wait(0.9f);
+            Assert.Equal("deathClipElectric", player.GetComponent<AudioSource>().clip.name);    // no footsteps after death
             Assert.False(UIRoot.root.revive.root.activeSelf);
             Wait(0.2f);
             Assert.True(UIRoot.root.revive.root.activeSelf);

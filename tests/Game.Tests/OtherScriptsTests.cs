@@ -22,6 +22,11 @@ namespace Game.Tests
             Assert.Equal(7f, Commands.Resolve("PingPongDemo.value"));
             Assert.Equal(0.1f, Get<meScrollUsingMovement>().transform.position.x, 3);
             Assert.Equal(-0.1f, Get<meScrollUsingMovement>().transform.position.y, 3);
+            Transform scroll = Get<meScrollUsingMovement>().transform;    // turned a quarter, it moves along its own axes
+            scroll.rotation = Quaternion.Euler(0, 0, 90);
+            Engine.Run(1f);
+            Assert.Equal(0.2f, scroll.position.x, 3);
+            Assert.Equal(0f, scroll.position.y, 3);
             Assert.Contains("(0.0, 0.0, 0.0)", GUI.Shown);
             Rect view = Get<ControllingCameraAspectScript>().GetComponent<Camera>().rect;
             Assert.Equal(1f / 6f, view.x, 4);

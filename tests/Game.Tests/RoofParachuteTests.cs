@@ -152,6 +152,13 @@ namespace Game.Tests
             Input.AddTouch(new Touch { phase = TouchPhase.Ended, position = new Vector2(100, 300) });
             Engine.Step();
             Assert.True(player.GetComponent<Rigidbody2D>().velocity.x > 0);
+            // at 120 frames a second, more than the physics steps, a swipe to the right pushes left
+            float vx = player.GetComponent<Rigidbody2D>().velocity.x;
+            Input.AddTouch(new Touch { phase = TouchPhase.Began, position = new Vector2(100, 300) });
+            Engine.Step(1f / 120f);
+            Input.AddTouch(new Touch { phase = TouchPhase.Ended, position = new Vector2(400, 300) });
+            Engine.Step(1f / 120f);
+            Assert.True(player.GetComponent<Rigidbody2D>().velocity.x < vx);
 
             // a tilt to the left steers left; a slight one doesn't steer
             Click("ToggleControl.OnClick Gyro");
