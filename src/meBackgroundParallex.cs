@@ -60,6 +60,7 @@ public class meBackgroundParallex : MonoBehaviour
         }
 
         SetHorizontalParallex();
+        GetInitialPositions();
     }
 
     private void Update()
@@ -74,8 +75,6 @@ public class meBackgroundParallex : MonoBehaviour
                 backgrounds[i].position = Vector3.Lerp(backgrounds[i].position, backgroundTargetpos, smoothing * Time.deltaTime);
             }
 
-            // camPreviousPos starts as the zero vector until GetInitialPositions runs, so the
-            // first frame can see a large jump.
             camPreviousPos = mainCamera.position;
         }
 

@@ -180,9 +180,9 @@ public class meEnemy_Dynamic : meHumanoid
         if (other != null)
         {
             Transform otherTrans = other.GetComponent<Transform>();
-            // A hit from the player's head trigger kills this enemy and counts toward the
-            // ten-kills-in-one-session check.
-            if (otherTrans.GetComponent<mePlHeadHitTrigger>())
+            // A hit from the player's head trigger kills this enemy, if still alive, and counts
+            // toward the ten-kills-in-one-session check.
+            if (otherTrans.GetComponent<mePlHeadHitTrigger>() && !isDynamicEnemyDied)
             {
                 DieEnemy();
                 meObjectsPoolingManager.instance.player.CheckForDestroy10EnemiesInOneSession();

@@ -39,13 +39,16 @@ public class meExplosive : meProps
 		{
 			Transform tempTransform = other.GetComponent<Transform>();
 
-			// A head hit always schedules a blast and counts toward the mission, even if the blast
-			// is later refused for being off-screen or not yet armed.
+			// A head hit always schedules a blast, and counts toward the mission only while the
+			// explosive can blow up: on screen, armed and not yet exploded.
 			if (tempTransform.GetComponent<meHeadHitForProps>() )
 			{
 				Invoke("Explode", 0.1f);
 
-				CheckForDestroy10ExplosivesInOneSession();
+				if (visibleOrNot.isVisibleByCamera && nowItCanExplode)
+				{
+					CheckForDestroy10ExplosivesInOneSession();
+				}
 			}
 
             if (tempTransform.GetComponent<meFloorBreakable>() || 

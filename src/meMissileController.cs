@@ -103,10 +103,10 @@ public class meMissileController : MonoBehaviour
 	void CheckForNearMissWithMissile()
 	{
 		// Only counts while mission slot 3 is not changing; this needs misssion to hold at least
-		// four entries.
+		// four entries. A missile hidden since it fired is no near miss.
 		if (meGameManager.instance.missionController.misssion[3].isMissionChange == false)
 		{
-			if (meObjectsPoolingManager.instance.player.playerState == mePlayer.PlayerState.jumping)
+			if (missile.gameObject.activeSelf && meObjectsPoolingManager.instance.player.playerState == mePlayer.PlayerState.jumping)
 			{
 				Vector2 MissilePos = missile.transform.position;
 				Vector2 playerPos = meObjectsPoolingManager.instance.player.transform.position;

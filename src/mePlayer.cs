@@ -271,14 +271,17 @@ public class mePlayer : meHumanoid
 
             // Missiles ignore bulletproof and are blocked only by relaxation or stealth.
             // DieByDynamicEnemyOrMissile itself ignores the hit while already dead or flying with
-            // the jetpack, but the VFX, analytics, mission check and missile deactivation below
-            // still run in that case.
+            // the jetpack; the VFX and missile deactivation below still run in that case, the
+            // death event and the mission check only after a death.
             if (otherTr.GetComponent<meMissile>() != null && !meGameManager.instance.relaxationAfterRevive && !stealthMode)
             {
                 DieByDynamicEnemyOrMissile(otherTr.GetComponent<meMissile>().transform);
                 meVFX_Controller.PlayEffects("CS_VFX_CharacterMissile", transform.position);
-                FireEvent_DieByMissile();
-                CheckForHitByMissile3TimesInOneSession();
+                if (playerState == PlayerState.died)
+                {
+                    FireEvent_DieByMissile();
+                    CheckForHitByMissile3TimesInOneSession();
+                }
                 otherTr.gameObject.SetActive(false);
             }
 
@@ -642,10 +645,10 @@ public class mePlayer : meHumanoid
 
 
 
-            // The knockback points away from the hazard with a fixed upward part. Scaling by
-            // Time.deltaTime makes an impulse of about 16.7 units at 60 fps.
+            // The knockback points away from the hazard with a fixed upward part. Scaling by the
+            // fixed time step makes an impulse of 20 units at 0.02 s, whatever the frame rate.
             Vector2 _dir = (transform.position - _enemyOrMissilePos.position).normalized;
-            rb.AddForce(new Vector2(_dir.x * 1000, 1000) * Time.deltaTime, ForceMode2D.Impulse);
+            rb.AddForce(new Vector2(_dir.x * 1000, 1000) * Time.fixedDeltaTime, ForceMode2D.Impulse);
             plAnimationController.BlinkAndDisappearPlayer();
             RevivePlayerOrReviveScreenNotByBrokenWallDie();
             DeactivateMissileAfterPlayerDeath();
@@ -1080,11 +1083,11 @@ public class mePlayer : meHumanoid
         rewardHlemet = _mysteryBox.helmetAsReward;
 
         // Rerolls until the reward differs from the current helmet. If the box could only yield
-        // the current helmet, this would recurse without end. The mission check below also runs
-        // once per recursion level.
+        // the current helmet, this would recurse without end. The reroll's own call counts the
+        // mission once.
         if (playerCurrentHelmet == rewardHlemet)
         {
-            GiveRewardOfMystryBox(_mysteryBox);
+            return GiveRewardOfMystryBox(_mysteryBox);
         }
 
         CheckForUseMysteryBoxMission();
@@ -1142,6 +1145,7 @@ public class mePlayer : meHumanoid
             StartCoroutine("PlayFootStepSound");
             playerLandedTrigger.gameObject.SetActive(false);
             jetPackMovingFloorCount = 0;
+            jetPackFloorCountTarget = 0;
 
             rb.bodyType = RigidbodyType2D.Dynamic;
             plAnimationController.RunAnimation();
@@ -1199,8 +1203,8 @@ public class mePlayer : meHumanoid
         if(!meGameManager.instance.missionController.misssion[6].isMissionChange && meGameManager.instance.currentSessionGoingOn)
         {
             
-            // The 2-jetpack and 5-jetpack checks both increment this shared counter, so one pickup
-            // can add 2 when both missions are open.
+            // The 2-jetpack and 5-jetpack checks share this counter; the 5-jetpack check counts
+            // the pickup only when this one doesn't.
             meGameManager.instance.jetPacksPickedUpCountInOneSession = meGameManager.instance.jetPacksPickedUpCountInOneSession + 1;
             if (meGameManager.instance.jetPacksPickedUpCountInOneSession >= 2)
             {
@@ -1215,7 +1219,8 @@ public class mePlayer : meHumanoid
         if (!meGameManager.instance.missionController.misssion[41].isMissionChange && meGameManager.instance.currentSessionGoingOn)
         {
 
-            meGameManager.instance.jetPacksPickedUpCountInOneSession = meGameManager.instance.jetPacksPickedUpCountInOneSession + 1;
+            if (meGameManager.instance.missionController.misssion[6].isMissionChange)
+                meGameManager.instance.jetPacksPickedUpCountInOneSession = meGameManager.instance.jetPacksPickedUpCountInOneSession + 1;
             if (meGameManager.instance.jetPacksPickedUpCountInOneSession >= 5)
             {
                 meGameManager.instance.missionHandler.checkMissionTask(missionType.Pickup5JetPacksInOneGame, 5);

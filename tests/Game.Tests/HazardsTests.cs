@@ -166,7 +166,7 @@ namespace Game.Tests
         // J28: a prop the head sends flying explodes 0.5 s after it hits a wall into 4 reward coins while seen, and only
         // vanishes unseen; at rest it stays. An armed explosive the head hits blows up into 5 coins, its blast breaking
         // the one-hit blocks (not the others), props and enemies in its radius and setting off another explosive, once
-        // each; ten explosives in a run complete their mission.
+        // each; ten armed explosives in a run complete their mission.
         [Fact]
         public void HardHitPropsAndExplosivesBlowUpIntoCoinsAndTheBlastBreaksWhatIsInItsRadius()
         {
@@ -215,8 +215,10 @@ namespace Game.Tests
             Assert.False(other.gameObject.activeSelf);
             Assert.Equal(14, rewards.GetComponentsInChildren<meCoin>().Length);
 
-            for (int i = 1; i < 10; i++)
-                Touch(Place<meExplosive>("Explosive", floor, 0), head);
+            meExplosive[] bombs = Enumerable.Range(1, 9).Select(i => Place<meExplosive>("Explosive", floor, 0)).ToArray();
+            Wait(1.1f);
+            foreach (meExplosive b in bombs)
+                Touch(b, head);
             Assert.Equal(10, missions.misssion[13].currentCompleteTask);
         }
 
