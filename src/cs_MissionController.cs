@@ -46,6 +46,8 @@ public class cs_MissionController : MonoBehaviour
 
     private int totalStarsEarned;
 
+    private int starsPlayed;
+
     private float timeOfTravel = 2f;
 
     private float currentTime;
@@ -229,7 +231,8 @@ public class cs_MissionController : MonoBehaviour
 
     /// <summary>
     /// Plays the stars for completeMission[0] one at a time. It breaks out as soon as a rank-up is
-    /// reached, and otherwise moves on to swapping the mission card, which then calls back into
+    /// reached, keeping the stars already played so that the run after the rank-up goes on from the
+    /// next one, and otherwise moves on to swapping the mission card, which then calls back into
     /// this routine for the next completed mission.
     /// </summary>
     private IEnumerator starVFX(int starIndex)
@@ -242,7 +245,8 @@ public class cs_MissionController : MonoBehaviour
         yield return new WaitForSeconds(1f);
         if (this.completeMission != null && this.completeMission.Count > 0)
         {
-            int i = 0;
+            int i = this.starsPlayed;
+            this.starsPlayed = 0;
             // Adds one star per unit of starValue, with a 1.3 s gap between stars.
             while (i < this.completeMission[0].starValue)
             {
@@ -258,6 +262,7 @@ public class cs_MissionController : MonoBehaviour
                 // is skipped.
                 if (PlayStars(starIndex))
                 {
+                    this.starsPlayed = i;
                     this.canGoForMissionComplete = false;
                     break;
                 }

@@ -108,11 +108,11 @@ public class meSaveData : MonoBehaviour
     /// <summary>
     /// Applies a loaded save to the live game objects. Helmet state is restored only where the
     /// saved ID at an index equals the current ID at that index, so a reordered helmet list keeps
-    /// its defaults. More saved entries than current helmets would index past the end.
+    /// its defaults. Saved entries past the end of the current list are skipped.
     /// </summary>
     private void LoadHelmetData(PlayerData pData)
     {
-        for (int i = 0; i < pData.playerHelmet.Count; i++)
+        for (int i = 0; i < pData.playerHelmet.Count && i < meGameManager.instance.helmetController._helmets.Count; i++)
         {
             if (pData.playerHelmet[i].helmetID == meGameManager.instance.helmetController._helmets[i].hID)
             {

@@ -97,6 +97,27 @@ namespace Game.Tests
             Assert.Equal(1000 - mc.misssion[0].skipCoinValue - mc.misssion[2].skipCoinValue + mc.rank[0].rewardValue, meGameManager.instance._totalCoins);
         }
 
+        // J14, a rank reached midway through a mission's stars (cs_MissionController.cs:247-262): its other star goes to the next rank once.
+        [Fact]
+        public void RankReachedMidwayThroughAMissionsStarsCountsTheRestOnce()
+        {
+            cs_MissionController mc = StartRun();
+            mc.currentMission[1] = mc.misssion[3];
+            Pause();
+            meGameManager.instance._totalCoins = 1000;
+            Click("cs_MissionController.skipMission 0");
+            Click("cs_MissionController.skipMission 2");
+            Click("cs_MissionController.skipMission 1");
+            Click("UIPause.OnPlayButtonClicked");
+            Wait(1);
+            TouchLaser();
+
+            Assert.True(WaitFor(() => UIRoot.root.result.root.activeSelf, 60));
+            Assert.Equal(1, mc.lastRankIndex);
+            Assert.Equal(1, meGameManager.instance.starupValue);
+            Assert.Empty(mc.completeMission);
+        }
+
         // J14 at the end of the list (cs_MissionController.cs:389-394): a late game holds the last three missions.
         [Fact]
         public void ReportHoldsWhenTheLastMissionOfTheListIsDone()

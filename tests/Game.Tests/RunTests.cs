@@ -281,5 +281,18 @@ namespace Game.Tests
             Launch();
             Assert.Equal(77, meGameManager.instance._totalCoins);
         }
+
+        // J19, a save that holds one helmet more than the list (meSaveData.cs:115-117): the rest of it still loads.
+        [Fact]
+        public void ASaveWithAHelmetMoreThanTheListStillLoads()
+        {
+            meGameManager game = AtMenu();
+            game._totalCoins = 321;
+            game.helmetController._helmets.Add(new cs_StoreHelmetController.Helmet { hID = 99 });
+            Engine.Quit();
+
+            Launch();
+            Assert.Equal(321, meGameManager.instance._totalCoins);
+        }
     }
 }
