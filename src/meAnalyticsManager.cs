@@ -347,7 +347,7 @@ public class meAnalyticsManager : MonoBehaviour
 
 		public static Screens Mission_Completed_3_Star
 		{
-			get { return new Screens("Mission_Completed__Star"); }
+			get { return new Screens("Mission_Completed_3_Star"); }
 		}
 
 		public static Screens Game_Quit_From_Pause_Menu
@@ -600,7 +600,6 @@ public class meAnalyticsManager : MonoBehaviour
 			num++;
 		}
 		SetParameterisedEvent(eventName, array);
-		FirebaseAnalytics.LogEvent(eventName.Value, array);
 	}
 
 	/// <summary>
@@ -737,7 +736,7 @@ public class meAnalyticsManager : MonoBehaviour
 	{
 		global::Firebase.Analytics.Parameter[] param = new global::Firebase.Analytics.Parameter[1]
 		{
-			new global::Firebase.Analytics.Parameter(EventParameter.Building_Number.Value, buildingNo)
+			new global::Firebase.Analytics.Parameter(EventParameter.Building_Number.Value, ReturnLong(buildingNo))
 		};
 		SetParameterisedEvent(EventName.Not_enough_Coins_Purchase_for_revive, param);
 	}

@@ -195,8 +195,6 @@ public class meGameManager : MonoBehaviour
 
     //------ Coin Functions -----------
     public void UpdateCoins(int _coins, CoinCollectState coinCollectionType) {
-        // Saves the total as it was before this call's coins are added.
-        PlayerPrefs.SetInt("currentScore", _totalCoins);
         UIRoot.root.hud.hudCoinIconAnim.SetTrigger("In");
         if (coinCollectionType == CoinCollectState.InUI) {
             _totalCoins += _coins;
@@ -211,6 +209,8 @@ public class meGameManager : MonoBehaviour
             _totalCoins = _totalCoins + sessionCoinValue;
             UIRoot.root.hud.coinText.text = _totalCoins.ToString();
         }
+        // Saves the total with this call's coins added.
+        PlayerPrefs.SetInt("currentScore", _totalCoins);
 
         // Indexes up to 37 are read here, so misssion must hold at least 38 entries;
         // checkSpendCoinMission needs 51.

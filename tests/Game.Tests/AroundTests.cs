@@ -36,6 +36,22 @@ namespace Game.Tests
                 "Pause_Button()" }, FirebaseAnalytics.Logged);
         }
 
+        // J36, a three-star mission's completion screen (meAnalyticsManager.cs:348-351) is sent under its name.
+        [Fact]
+        public void ThreeStarMissionCompletionIsSentByName()
+        {
+            LaunchStorySeen();
+            Wait(6);
+            Click("UIMenu.OnPlayButtonClicked");
+            Wait(1);
+            cs_MissionController mc = Get<cs_MissionController>();
+            mc.currentMission[1] = mc.misssion[37];
+            meGameManager.instance.missionHandler.checkMissionTask(missionType.Collect5000Coins, 5000);
+            Click("UIHUD.OnPauseButtonClicked");
+            Wait(2);
+            Assert.Contains("Mission_Completed_3_Star()", FirebaseAnalytics.Logged);
+        }
+
         [Fact]
         public void PushStartsWithAppIdAndOpenedHandler()
         {
