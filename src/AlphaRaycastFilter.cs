@@ -33,7 +33,8 @@ public class AlphaRaycastFilter : MonoBehaviour, ICanvasRaycastFilter
         normalizedPosition.y /= rectTransform.rect.height;
 
         var texture = image.sprite.texture;
-        var color = texture.GetPixel((int)(normalizedPosition.x * texture.width), (int)(normalizedPosition.y * texture.height));
+        var rect = image.sprite.textureRect;
+        var color = texture.GetPixel((int)(rect.x + normalizedPosition.x * rect.width), (int)(rect.y + normalizedPosition.y * rect.height));
 
         return color.a > 0;
     }

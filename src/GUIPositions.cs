@@ -15,7 +15,7 @@ public class GUIPositions : MonoBehaviour {
         if (GUI.Button(new Rect(10, Screen.height - 50, 50, 50), "-->"))
         {
             rightIndex++;
-            xPOs = Screen.width/5;
+            xPOs = rightIndex * Screen.width/5;
         }
         GUI.Box(new Rect(10 + xPOs, 10, Screen.width/5, Screen.height/5), "" + transform.position);
     }

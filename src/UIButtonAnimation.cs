@@ -21,7 +21,7 @@ public class UIButtonAnimation : MonoBehaviour, IPointerDownHandler, IPointerUpH
 	public AnimationCurve popCurve;
 	public float curveSpeed = 5f;
 
-	private Coroutine scaleUpRoutine, scaleDownRoutine;
+	private Coroutine scaleUpRoutine, scaleDownRoutine, popRoutine;
 
 	public UnityEvent onClickEvents;
 
@@ -42,14 +42,12 @@ public class UIButtonAnimation : MonoBehaviour, IPointerDownHandler, IPointerUpH
 
 	public void PopOut()
 	{
-		Coroutine popRoutine = null;
-
-		// popRoutine is a fresh local here, so this branch is taken whenever the object is active.
+		// A pop still running is stopped before the next one starts; an inactive object starts none.
 		if(popRoutine == null && gameObject.activeSelf)
 		{
 			popRoutine = StartCoroutine(OnPop());
 		}
-		else
+		else if(gameObject.activeSelf)
 		{
 			if(popRoutine != null)
 				StopCoroutine(popRoutine);

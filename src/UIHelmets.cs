@@ -237,10 +237,10 @@ public class UIHelmets : MonoBehaviour
   public void updateUI()
   {
     // Sets currentHelmet from whichever helmet is marked Equipped; if more than one is, the last
-    // one wins.
+    // one wins. The title, price and buttons show the helmet on screen.
     for (int i = 0; i < meGameManager.instance.helmetController._helmets.Count; i++)
     {
-      checkActiveButton(i);
+      checkActiveButton(index);
       if (meGameManager.instance.helmetController._helmets[i].state == cs_StoreHelmetController.Helmet.State.Equipped)
       {
         meGameManager.instance.helmetController.currentHelmet = meGameManager.instance.helmetController._helmets[i].type;

@@ -59,8 +59,8 @@ public class UIPowerUp : MonoBehaviour
         meGameManager.instance.powerUpController.powerUp[powerUpIndex].loadingBar[meGameManager.instance.powerUpController.powerUp[powerUpIndex].levelOfUpgrade - 1].SetActive(true);
         meGameManager.instance.updateHUDCoin();
         meGameManager.instance.checkSpendCoinMission(coinValue);
+        meAnalyticsManager.instance.SetPowerup_UpgradeEvent(meGameManager.instance.powerUpController.powerUp[powerUpIndex].levelOfUpgrade + " " + meGameManager.instance.powerUpController.powerUp[powerUpIndex].powerUpName, meGameManager.instance.powerUpController.powerUp[powerUpIndex].coinValue[meGameManager.instance.powerUpController.powerUp[powerUpIndex].levelOfUpgrade - 1].ToString());
       }
-      meAnalyticsManager.instance.SetPowerup_UpgradeEvent(meGameManager.instance.powerUpController.powerUp[powerUpIndex].levelOfUpgrade + " " + meGameManager.instance.powerUpController.powerUp[powerUpIndex].powerUpName, meGameManager.instance.powerUpController.powerUp[powerUpIndex].coinValue[meGameManager.instance.powerUpController.powerUp[powerUpIndex].levelOfUpgrade - 1].ToString());
     }
     else
     {

@@ -341,6 +341,7 @@ public class UIResultScreen : UIBaseProperty {
 
 	public override void ShowRoot() {
 		UIRoot.root.isInGame = false;
+		recentSessionValue = meGameManager.instance.sessionCoinValue;
 		base.ShowRoot();
 
 		if(!adWatchedInSession && RewardedVideo.instance.isAdLoaded() )

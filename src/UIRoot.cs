@@ -206,6 +206,7 @@ public class UIRoot : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Escape))
         {
             isBackButtonWorking = true;
+            CancelInvoke("ResetBackButton");
             Invoke("ResetBackButton", 1f);
 
             BackButtonPressed();
@@ -472,6 +473,7 @@ public class UIRoot : MonoBehaviour
 				return;
 			}
 			navigations.rootObjs.Remove(obj);
+			navigations.Add(obj);
 		}
 		else
 		{
@@ -498,14 +500,14 @@ public class UIRoot : MonoBehaviour
 		navigations.rootObjs.Add(to);
 	}
 	/// <summary>
-	/// Call to reset the scene history to the main menu and this root
+	/// Call to reset the scene history to the main menu and the given screen
 	/// </summary>
 	/// <param name="gameObj">Game object.</param>
 	public void ReplaceNavigationToWorldMap(GameObject gameObj)
 	{
 		navigations.rootObjs.Clear();
 		navigations.rootObjs.Add(root.menu.gameObject);
-		navigations.rootObjs.Add(this.gameObject);
+		navigations.rootObjs.Add(gameObj);
 	}
 
 	/// <summary>

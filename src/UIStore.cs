@@ -337,6 +337,8 @@ public class UIStore : UIBaseProperty
             if (this.currentIndex != 2)
                 return;
             this.coinShopWindow.GetComponent<Animator>().SetTrigger("Out");
+            this.coinShopTap.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
+            this.coinShopTap.GetComponent<Image>().sprite = this.normalSprite;
         }
     }
 

@@ -9,6 +9,8 @@ namespace UnityEngine
         public Bounds bounds { get; set; } = new Bounds(Vector3.zero, Vector3.one);
 
         public Texture2D texture { get; set; } = new Texture2D();
+
+        public Rect textureRect { get; set; } = new Rect(0, 0, 1, 1);
     }
 
     public class AudioClip : Object

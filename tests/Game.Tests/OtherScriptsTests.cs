@@ -23,6 +23,12 @@ namespace Game.Tests
             Assert.Equal(0.1f, Get<meScrollUsingMovement>().transform.position.x, 3);
             Assert.Equal(-0.1f, Get<meScrollUsingMovement>().transform.position.y, 3);
             Assert.Contains("(0.0, 0.0, 0.0)", GUI.Shown);
+            for (int i = 0; i < 2; i++)
+            {
+                GUI.Click("-->");    // each press moves the box one fifth of the screen further
+                Engine.Step();
+            }
+            Assert.Equal(2 * 1080 / 5, (int)Commands.Resolve("GUIPositions.xPOs"));
             Rect view = Get<ControllingCameraAspectScript>().GetComponent<Camera>().rect;
             Assert.Equal(1f / 6f, view.x, 4);
             Assert.Equal(2f / 3f, view.width, 4);

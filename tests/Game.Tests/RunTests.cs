@@ -187,6 +187,8 @@ namespace Game.Tests
             Assert.Equal(12, game.highScoreRecord);
             Assert.Equal(130, game._totalCoins);
 
+            Press("UIResultScreen.OnStoreButtonClicked");    // a visit to the store keeps the ad's reward
+            Press("UIStore.OnBackButtonClicked");
             Press("UIResultScreen.watchAdClick");
             Wait(2);
             Assert.Equal("60", result._totalCoinText.text);

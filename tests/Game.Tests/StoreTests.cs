@@ -67,7 +67,10 @@ namespace Game.Tests
             meGameManager game = AtMenu(0);
             var helmets = game.helmetController._helmets;
             UIHelmets ui = Get<UIHelmets>();
-            Press("UIMenu.OnStoreButtonClicked");
+            Click("UIMenu.OnStoreButtonClicked");
+            Wait(0.25f);    // the store has just opened on the first helmet
+            Assert.Equal("STANDARD", ui.playerTitle.text);
+            Wait(1);
             Assert.Equal("STANDARD", ui.playerTitle.text);
             Assert.Equal(cs_StoreHelmetController.Helmet.State.Equipped, helmets[0].state);
 
