@@ -240,13 +240,13 @@ public class UIHelmets : MonoBehaviour
     // one wins. The title, price and buttons show the helmet on screen.
     for (int i = 0; i < meGameManager.instance.helmetController._helmets.Count; i++)
     {
-      checkActiveButton(index);
       if (meGameManager.instance.helmetController._helmets[i].state == cs_StoreHelmetController.Helmet.State.Equipped)
       {
         meGameManager.instance.helmetController.currentHelmet = meGameManager.instance.helmetController._helmets[i].type;
       }
       updateCharacterCoinValue();
     }
+    checkActiveButton(index);
   }
   /// <summary>
   /// Shows the name, price and action button for one helmet. For a Locked state none of the

@@ -240,9 +240,6 @@ public class meFloorsManager : MonoBehaviour
                 if (!_arrayOfTransform[randIndex].gameObject.activeInHierarchy) {
                     return randIndex;
                 }
-                else {
-                    continue;
-                }
             }
         }
         else {
