@@ -8,9 +8,6 @@ public class UIShop : MonoBehaviour
     public products productID;
     [HideInInspector]
     public string ipurchaseQuantity;
-    public UIShop()
-    {
-    }
 
     public void OnPuchaseClick()
     {

@@ -40,10 +40,6 @@ public class UIStore : UIBaseProperty
 
     public static event UIStore.coinUpdate coinValueChange;
 
-    public UIStore()
-    {
-    }
-
     public void adsFailed()
     {
         this.watchAdsButton.interactable = false;

@@ -14,10 +14,6 @@ public class UITechnoHelmetProgressBar : MonoBehaviour
     [SerializeField]
     private float currentFillAmount = 1f;
 
-    public UITechnoHelmetProgressBar()
-    {
-    }
-
     private void OnEnable()
     {
         this.CancelInvoke("CheckWhenToToggleFill_byUpdate");

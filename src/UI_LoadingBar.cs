@@ -10,10 +10,6 @@ public class UI_LoadingBar : MonoBehaviour
     public float fillUpTime = 5f;
     private float time;
 
-    public UI_LoadingBar()
-    {
-    }
-
     private void Start()
     {
         this.loadingText.text = this.tipsText[Random.Range(0, this.tipsText.Count)].ToString();

@@ -9,10 +9,6 @@ public class UI_PlayerTapJumpControl : MonoBehaviour, IPointerDownHandler, IPoin
     private int pointerId;
     private bool canFire;
 
-    public UI_PlayerTapJumpControl()
-    {
-    }
-
     public void OnPointerDown(PointerEventData pData)
     {
         if (this.touched)

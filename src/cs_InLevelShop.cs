@@ -6,10 +6,6 @@ public class cs_InLevelShop : UIMonoProperty
 {
     public string uiName;
 
-    public cs_InLevelShop()
-    {
-    }
-
     public override void Show()
     {
         base.Show();
