@@ -174,7 +174,7 @@ public class UIShop : MonoBehaviour
 
     private System.Collections.IEnumerator showPurchaseSucessfulPopUp()
     {
-        yield return (object) new WaitForSecondsRealtime(0.03f);
+        yield return new WaitForSecondsRealtime(0.03f);
         UIPopups.root.uiPurchaseSucessfull.ShowRoot();
     }
 }

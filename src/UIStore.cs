@@ -54,7 +54,7 @@ public class UIStore : UIBaseProperty
 
     private void adsOpened()
     {
-        UnityEngine.Debug.Log((object) "ADMOB : Ads Open");
+        UnityEngine.Debug.Log("ADMOB : Ads Open");
     }
 
     public void watchAdsAvliable()
@@ -68,7 +68,7 @@ public class UIStore : UIBaseProperty
         this.watchAdsButton.interactable = true;
         this.watchAdIconAnim.SetTrigger("Out");
         RewardedVideo.instance.RequestRewardedVideo();
-        UnityEngine.Debug.Log((object) "ADMOB : Ads Closed");
+        UnityEngine.Debug.Log("ADMOB : Ads Closed");
     }
 
     public void updateCoin()
@@ -119,14 +119,14 @@ public class UIStore : UIBaseProperty
 
     private IEnumerator startStore()
     {
-        yield return (object) new WaitForSeconds(0.1f);
+        yield return new WaitForSeconds(0.1f);
         this.helmetTap.GetComponent<RectTransform>().localScale = new Vector3(1.2f, 1.2f, 1.2f);
         UIRoot.root.uiHelmet.checkPlayerUnlock(0);
         this.helmetTap.GetComponent<Image>().sprite = this.buttonTapSprite;
         this.animatorRoot.GetComponent<Animator>().SetTrigger("Helmet");
         UIRoot.root.uiHelmet.updateUI();
         UIRoot.root.uiHelmet.checkActiveButton(0);
-        yield return (object) new WaitForSeconds(0.2f);
+        yield return new WaitForSeconds(0.2f);
         UIRoot.root.uiHelmet.GetComponent<Animator>().SetTrigger("In");
         UIRoot.root.hud.coinPanelHUD.SetActive(true);
         UIRoot.root.hud.showInUIHUD();
@@ -255,7 +255,7 @@ public class UIStore : UIBaseProperty
         this.watchAdsButton.interactable = false;
         this.watchAdIconAnim.SetTrigger("Out");
         this.coinParticle.transform.position = this.startPos.transform.position;
-        UnityEngine.Debug.Log((object) "ADMOB : Ads Clicked");
+        UnityEngine.Debug.Log("ADMOB : Ads Clicked");
         meGameManager.instance.ButtonClicked();
     }
 
@@ -274,9 +274,9 @@ public class UIStore : UIBaseProperty
     private IEnumerator hideStore()
     {
         this.resetUIOnExit();
-        yield return (object) new WaitForSeconds(0.2f);
+        yield return new WaitForSeconds(0.2f);
         this.animatorRoot.GetComponent<Animator>().SetTrigger("Out");
-        yield return (object) new WaitForSeconds(0.3f);
+        yield return new WaitForSeconds(0.3f);
         if (this.uiName == "Menu")
         {
             UIRoot.root.backGround.enabled = false;
@@ -300,7 +300,7 @@ public class UIStore : UIBaseProperty
     private IEnumerator hideStoreFromResult()
     {
         this.resetUIOnExit();
-        yield return (object) new WaitForSeconds(0.3f);
+        yield return new WaitForSeconds(0.3f);
         this.Hide();
         UIRoot.root.backGround.enabled = false;
         UIRoot.root.backGround.sprite = UIRoot.root.mainMenuImg;
@@ -309,9 +309,9 @@ public class UIStore : UIBaseProperty
 
     private IEnumerator hideInGameStore()
     {
-        yield return (object) new WaitForSeconds(0.2f);
+        yield return new WaitForSeconds(0.2f);
         this.resetUIOnExit();
-        yield return (object) new WaitForSeconds(0.3f);
+        yield return new WaitForSeconds(0.3f);
         this.Hide();
     }
 
@@ -345,7 +345,7 @@ public class UIStore : UIBaseProperty
             this.currentTime += Time.deltaTime;
             this.normalizedValue = this.currentTime / this.timeOfTravel;
             this.coinParticle.transform.position = Vector3.Lerp(this.startPos.transform.position, this.endPostion.transform.position, this.normalizedValue);
-            yield return (object) null;
+            yield return null;
         }
         this.coinParticle.SetActive(false);
     }

@@ -25,7 +25,7 @@ public class cs_InLevelShop : UIMonoProperty
 
     private IEnumerator hideMenu()
     {
-        yield return (object) new WaitForSecondsRealtime(0.4f);
+        yield return new WaitForSecondsRealtime(0.4f);
         base.Hide();
     }
 
@@ -62,10 +62,10 @@ public class cs_InLevelShop : UIMonoProperty
 
     private IEnumerator onCancelPanel()
     {
-        yield return (object) new WaitForSecondsRealtime(0.1f);
+        yield return new WaitForSecondsRealtime(0.1f);
         UIRoot.root.revive.shopClose = true;
         this.Hide();
-        yield return (object) new WaitForSecondsRealtime(0.4f);
+        yield return new WaitForSecondsRealtime(0.4f);
         UIPopups.root.backPanel.SetActive(false);
         if (this.uiName == "revive")
             UIRoot.root.revive.Show();
