@@ -267,7 +267,7 @@ public class UIResultScreen : UIBaseProperty {
 			_totalCoinText.text = startFrom.ToString ();
 		}
 		if (isUpdateFloorCounter == true && FloorCounter () == false) {
-			startFromF = (int)meGameManager.instance.currrentFloor;
+			startFromF = meGameManager.instance.currrentFloor;
 			isUpdateFloorCounter = false;
 			minF = 0;
 			_totalFloorsText.text = startFromF.ToString ();

@@ -397,7 +397,7 @@ public class UIRoot : MonoBehaviour
     void Start()
     {
         // Keeps the screen awake for the whole session.
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         uiAudioSource = GetComponent<AudioSource>();
 
         // Starts with an empty history each time the scene begins.

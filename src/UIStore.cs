@@ -340,7 +340,7 @@ public class UIStore : UIBaseProperty
 
     private IEnumerator LerpObject()
     {
-        while ((double) this.currentTime <= (double) this.timeOfTravel)
+        while (this.currentTime <= this.timeOfTravel)
         {
             this.currentTime += Time.deltaTime;
             this.normalizedValue = this.currentTime / this.timeOfTravel;

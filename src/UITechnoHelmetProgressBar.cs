@@ -33,15 +33,15 @@ public class UITechnoHelmetProgressBar : MonoBehaviour
 
     private void ControllFillAmount_byUpdate()
     {
-        if (this.decreaseFillValue && (double) this.currentFillAmount > 0.0)
+        if (this.decreaseFillValue && this.currentFillAmount > 0.0)
             this.currentFillAmount -= Time.deltaTime * this.fillSpeed / 20f;
-        else if (!this.decreaseFillValue && (double) this.currentFillAmount < 1.0)
+        else if (!this.decreaseFillValue && this.currentFillAmount < 1.0)
             this.currentFillAmount += Time.deltaTime * this.fillSpeed / 20f;
     }
 
     public void ActivateStealthMode()
     {
-        if ((double) this.currentFillAmount <= 0.100000001490116 || this.player.stealthMode || this.player.playerState != mePlayer.PlayerState.running)
+        if (this.currentFillAmount <= 0.1f || this.player.stealthMode || this.player.playerState != mePlayer.PlayerState.running)
             return;
         this.decreaseFillValue = true;
         this.player.StartStealthMode_mePlayer();
@@ -51,7 +51,7 @@ public class UITechnoHelmetProgressBar : MonoBehaviour
     {
         if (this.player.playerState == mePlayer.PlayerState.died)
             return;
-        if ((double) this.currentFillAmount < 0.02)
+        if (this.currentFillAmount < 0.02)
         {
             this.player.PauseStealthMode();
             this.currentFillAmount = 0.0f;
