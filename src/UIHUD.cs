@@ -208,23 +208,23 @@ public class UIHUD : MonoBehaviour
 
     public bool updateShildLoading()
     {
-        bool val = meGameManager.instance.mePlayerController.bulletProofActive;
-        shieldPower.SetActive(val);
-        return val;
+        bool shieldActive = meGameManager.instance.mePlayerController.bulletProofActive;
+        shieldPower.SetActive(shieldActive);
+        return shieldActive;
     }
 
     public bool updateMagnetLoading()
     {
-        bool val = meGameManager.instance.mePlayerController.magnetActive;
-        magnetPower.SetActive(val);
-        return val;
+        bool magnetActive = meGameManager.instance.mePlayerController.magnetActive;
+        magnetPower.SetActive(magnetActive);
+        return magnetActive;
     }
 
     public bool update2XLoading()
     {
-        bool val = meGameManager.instance.mePlayerController.coinDoublerActive;
-        powerXPower.SetActive(val);
-        return val;
+        bool coinDoublerActive = meGameManager.instance.mePlayerController.coinDoublerActive;
+        powerXPower.SetActive(coinDoublerActive);
+        return coinDoublerActive;
     }
 
     void Update()
