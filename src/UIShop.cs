@@ -8,9 +8,6 @@ public class UIShop : MonoBehaviour
     public products productID;
     [HideInInspector]
     public string ipurchaseQuantity;
-    public UIShop()
-    {
-    }
 
     public void OnPuchaseClick()
     {
@@ -177,7 +174,7 @@ public class UIShop : MonoBehaviour
 
     private System.Collections.IEnumerator showPurchaseSucessfulPopUp()
     {
-        yield return (object) new WaitForSecondsRealtime(0.03f);
+        yield return new WaitForSecondsRealtime(0.03f);
         UIPopups.root.uiPurchaseSucessfull.ShowRoot();
     }
 }
