@@ -109,13 +109,13 @@ public class cs_MissionController : MonoBehaviour
         {
             PlayerPrefs.SetInt(csMissionName.missionName + "_" + csMissionName.id, 0);
         }
-        int @int = PlayerPrefs.GetInt(csMissionName.missionName + "_" + csMissionName.id);
-        @int += taskQuantity;
-        csMissionName.currentCompleteTask = @int;
-        PlayerPrefs.SetInt(csMissionName.missionName + "_" + csMissionName.id, @int);
+        int progress = PlayerPrefs.GetInt(csMissionName.missionName + "_" + csMissionName.id);
+        progress += taskQuantity;
+        csMissionName.currentCompleteTask = progress;
+        PlayerPrefs.SetInt(csMissionName.missionName + "_" + csMissionName.id, progress);
         // Here taskQuantity means the increment from the caller, and csMissionName.taskQuantity
         // means the target.
-        if (@int >= csMissionName.taskQuantity)
+        if (progress >= csMissionName.taskQuantity)
         {
             this.completeMission.Add(this.currentMission[indexValue]);
             meGameManager.instance.totalStarEarned += this.currentMission[indexValue].starValue;
@@ -221,12 +221,12 @@ public class cs_MissionController : MonoBehaviour
 
     private int getCompletedMissionStars()
     {
-        int num = 0;
+        int stars = 0;
         for (int i = 0; i < this.completeMission.Count; i++)
         {
-            num += this.completeMission[i].starValue;
+            stars += this.completeMission[i].starValue;
         }
-        return num;
+        return stars;
     }
 
     /// <summary>
