@@ -647,8 +647,8 @@ public class cs_MissionController : MonoBehaviour
     private bool Counter()
     {
         bool result = true;
-        this.min = Mathf.SmoothDamp(this.min, (float)meGameManager.instance.rankUpCoinValue, ref this.refVelocity, this.speed * Time.deltaTime);
-        if ((float)meGameManager.instance.rankUpCoinValue - this.min > 1f)
+        this.min = Mathf.SmoothDamp(this.min, meGameManager.instance.rankUpCoinValue, ref this.refVelocity, this.speed * Time.deltaTime);
+        if (meGameManager.instance.rankUpCoinValue - this.min > 1f)
         {
             this.startFrom = (int)this.min;
             result = true;
