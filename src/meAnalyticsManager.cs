@@ -577,9 +577,9 @@ public class meAnalyticsManager : MonoBehaviour
 	{
 		// Sized to the dictionary, so an empty dictionary yields a zero-length array and the event
 		// carries no parameters.
-		global::Firebase.Analytics.Parameter[] array = new global::Firebase.Analytics.Parameter[data.Count];
-		int num = 0;
-		// Parameter order follows the dictionary's enumeration order, and num indexes the array in
+		global::Firebase.Analytics.Parameter[] parameters = new global::Firebase.Analytics.Parameter[data.Count];
+		int index = 0;
+		// Parameter order follows the dictionary's enumeration order, and index fills the array in
 		// step with it.
 		foreach (KeyValuePair<string, string> datum in data)
 		{
@@ -591,15 +591,15 @@ public class meAnalyticsManager : MonoBehaviour
 			flag = int.TryParse(datum.Value, out _output);
 			if (flag && _output != -10)
 			{
-				array[num] = new global::Firebase.Analytics.Parameter(datum.Key, _output);
+				parameters[index] = new global::Firebase.Analytics.Parameter(datum.Key, _output);
 			}
 			else
 			{
-				array[num] = new global::Firebase.Analytics.Parameter(datum.Key, datum.Value);
+				parameters[index] = new global::Firebase.Analytics.Parameter(datum.Key, datum.Value);
 			}
-			num++;
+			index++;
 		}
-		SetParameterisedEvent(eventName, array);
+		SetParameterisedEvent(eventName, parameters);
 	}
 
 	/// <summary>
