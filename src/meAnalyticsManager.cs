@@ -566,8 +566,7 @@ public class meAnalyticsManager : MonoBehaviour
 		long _output = -100L;
 		if (long.TryParse(_string, out _output))
 		{
-			long result = long.Parse(_string);
-			return result;
+			return long.Parse(_string);
 		}
 		Debug.Log("Given " + _string + " Can't be converted to long");
 		return -1000L;
@@ -587,9 +586,7 @@ public class meAnalyticsManager : MonoBehaviour
 			// as a string. For example, "42" becomes int 42 and "abc" stays "abc". Because -10 is
 			// used as the marker, an input of "-10" parses but is sent as the string "-10".
 			int _output = -10;
-			bool flag = false;
-			flag = int.TryParse(datum.Value, out _output);
-			if (flag && _output != -10)
+			if (int.TryParse(datum.Value, out _output) && _output != -10)
 			{
 				parameters[index] = new global::Firebase.Analytics.Parameter(datum.Key, _output);
 			}
