@@ -22,23 +22,23 @@ public class meResetter : MonoBehaviour
     {
         if (other != null)
         {
-            Transform tempTransform = other.GetComponent<Transform>();
+            Transform otherTransform = other.GetComponent<Transform>();
 
             // Chunks and the listed enemies, hostages, coins and props all get the same treatment:
             // they are moved to their parent's origin and deactivated. Any other collider is left
             // untouched.
-            if (tempTransform.GetComponent<meChunk>() != null)
+            if (otherTransform.GetComponent<meChunk>() != null)
             {
-                tempTransform.transform.localPosition = Vector2.zero;
-                tempTransform.gameObject.SetActive(false);
+                otherTransform.transform.localPosition = Vector2.zero;
+                otherTransform.gameObject.SetActive(false);
             }
-            else if (tempTransform.GetComponent<meEnemy_Dynamic>() != null || tempTransform.GetComponent<meEnemy_Static>() != null
-            || tempTransform.GetComponent<meHostage>() != null || tempTransform.GetComponent<meCoin>() != null || tempTransform.GetComponent<meProps>() != null 
-            || tempTransform.GetComponent<meCoinsParent>() != null || tempTransform.GetComponent<mePropsGroupParent>() != null|| tempTransform.GetComponent<meCoinsPattern>() != null)
+            else if (otherTransform.GetComponent<meEnemy_Dynamic>() != null || otherTransform.GetComponent<meEnemy_Static>() != null
+            || otherTransform.GetComponent<meHostage>() != null || otherTransform.GetComponent<meCoin>() != null || otherTransform.GetComponent<meProps>() != null 
+            || otherTransform.GetComponent<meCoinsParent>() != null || otherTransform.GetComponent<mePropsGroupParent>() != null|| otherTransform.GetComponent<meCoinsPattern>() != null)
 
             {
-                tempTransform.transform.localPosition = Vector2.zero;
-                tempTransform.gameObject.SetActive(false);
+                otherTransform.transform.localPosition = Vector2.zero;
+                otherTransform.gameObject.SetActive(false);
             }
         }
     }
