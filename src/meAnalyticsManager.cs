@@ -566,8 +566,7 @@ public class meAnalyticsManager : MonoBehaviour
 		long _output = -100L;
 		if (long.TryParse(_string, out _output))
 		{
-			long result = long.Parse(_string);
-			return result;
+			return long.Parse(_string);
 		}
 		Debug.Log("Given " + _string + " Can't be converted to long");
 		return -1000L;
@@ -577,9 +576,9 @@ public class meAnalyticsManager : MonoBehaviour
 	{
 		// Sized to the dictionary, so an empty dictionary yields a zero-length array and the event
 		// carries no parameters.
-		global::Firebase.Analytics.Parameter[] array = new global::Firebase.Analytics.Parameter[data.Count];
-		int num = 0;
-		// Parameter order follows the dictionary's enumeration order, and num indexes the array in
+		global::Firebase.Analytics.Parameter[] parameters = new global::Firebase.Analytics.Parameter[data.Count];
+		int index = 0;
+		// Parameter order follows the dictionary's enumeration order, and index fills the array in
 		// step with it.
 		foreach (KeyValuePair<string, string> datum in data)
 		{
@@ -587,19 +586,17 @@ public class meAnalyticsManager : MonoBehaviour
 			// as a string. For example, "42" becomes int 42 and "abc" stays "abc". Because -10 is
 			// used as the marker, an input of "-10" parses but is sent as the string "-10".
 			int _output = -10;
-			bool flag = false;
-			flag = int.TryParse(datum.Value, out _output);
-			if (flag && _output != -10)
+			if (int.TryParse(datum.Value, out _output) && _output != -10)
 			{
-				array[num] = new global::Firebase.Analytics.Parameter(datum.Key, _output);
+				parameters[index] = new global::Firebase.Analytics.Parameter(datum.Key, _output);
 			}
 			else
 			{
-				array[num] = new global::Firebase.Analytics.Parameter(datum.Key, datum.Value);
+				parameters[index] = new global::Firebase.Analytics.Parameter(datum.Key, datum.Value);
 			}
-			num++;
+			index++;
 		}
-		SetParameterisedEvent(eventName, array);
+		SetParameterisedEvent(eventName, parameters);
 	}
 
 	/// <summary>
