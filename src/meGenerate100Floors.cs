@@ -27,7 +27,7 @@ public class meGenerate100Floors : MonoBehaviour {
 
     private void Generate100Floors() {
         for (int i = 0; i < 100; i++) {
-            GameObject temp = Instantiate(floorGeneral.gameObject, new Vector2(0, nextFloorYpos), Quaternion.identity) as GameObject;
+            GameObject temp = Instantiate(floorGeneral.gameObject, new Vector2(0, nextFloorYpos), Quaternion.identity);
             temp.transform.parent = _100FloorsParent;
 
             nextFloorYpos += 3.77f; // yStep of each floor

@@ -133,10 +133,10 @@ public class mePCG_ChunkController : MonoBehaviour
     /// </summary>
     private void InstantiateRoofGroundEtc()
     {
-        roofFloor = Instantiate(gameobjectsToInstatiate.roofPrefab) as meRoofFloor;
-        groundFloor = Instantiate(gameobjectsToInstatiate.groundPrefab) as meGroundFloor;
-        parachuteAreaGround = Instantiate(gameobjectsToInstatiate.parachuteAreaGround) as meParachuteAreaGround;
-        parachuteAreaController = Instantiate(gameobjectsToInstatiate.parachuteAreaController) as meParachuteAreaController;
+        roofFloor = Instantiate(gameobjectsToInstatiate.roofPrefab);
+        groundFloor = Instantiate(gameobjectsToInstatiate.groundPrefab);
+        parachuteAreaGround = Instantiate(gameobjectsToInstatiate.parachuteAreaGround);
+        parachuteAreaController = Instantiate(gameobjectsToInstatiate.parachuteAreaController);
 
         GameObject parent = new GameObject("GroundRoofParachuteArea");
         parent.transform.parent = PCG_ChunkData.fourChunksParent;

@@ -150,7 +150,7 @@ public class mePCG_ChunkData : MonoBehaviour {
             coinPatternsGroup.coinPatternsGroup = new Transform[total_coinPatterns];
             for (int j = 0; j < total_coinPatterns; j++)
             {
-                GameObject q = Instantiate(coinPatternPrefabs[i].gameObject) as GameObject;
+                GameObject q = Instantiate(coinPatternPrefabs[i].gameObject);
                 q.GetComponent<meCoinsPattern>().CoinGroupNum = i + 1;
                 q.name = coinPatternPrefabs[i].name;
                 q.transform.parent = p.transform;
