@@ -52,15 +52,15 @@ public class meChunk : MonoBehaviour
     void InstantiateFiveChildFloors()
     {
         chunkChildFloors = new meFloor[5];
-        float randomYpos = 0f;
+        float floorYpos = 0f;
         for (int i = 0; i < chunkChildFloors.Length; i++)
         {
             meFloor floor = Instantiate(floorPrefab);
             floor.transform.parent = this.transform;
-            floor.transform.localPosition = new Vector3(0f, randomYpos, 0f);
+            floor.transform.localPosition = new Vector3(0f, floorYpos, 0f);
             chunkChildFloors[i] = floor;
             floor.gameObject.name = "Floor " + (i + 1);
-            randomYpos += 3.77f;
+            floorYpos += 3.77f;
         }
     }
 
