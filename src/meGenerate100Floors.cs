@@ -27,8 +27,8 @@ public class meGenerate100Floors : MonoBehaviour {
 
     private void Generate100Floors() {
         for (int i = 0; i < 100; i++) {
-            GameObject temp = Instantiate(floorGeneral.gameObject, new Vector2(0, nextFloorYpos), Quaternion.identity);
-            temp.transform.parent = _100FloorsParent;
+            GameObject floor = Instantiate(floorGeneral.gameObject, new Vector2(0, nextFloorYpos), Quaternion.identity);
+            floor.transform.parent = _100FloorsParent;
 
             nextFloorYpos += 3.77f; // yStep of each floor
         }
@@ -38,9 +38,9 @@ public class meGenerate100Floors : MonoBehaviour {
         for (int i = 0; i < 100; i++) {
             floors100[i].transform.position = new Vector2(0, nextFloorYpos);
 
-            Text text = floors100[i].GetComponentInChildren<Text>();
+            Text floorLabel = floors100[i].GetComponentInChildren<Text>();
             // Labels are 0-based, so the bottom floor reads "0".
-            text.text = i.ToString();
+            floorLabel.text = i.ToString();
 
             nextFloorYpos += 3.77f; // yStep of each floor
         }
