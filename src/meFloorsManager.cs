@@ -59,13 +59,13 @@ public class meFloorsManager : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        StartSixFloorsOnStart();
+        StartFiveFloorsOnStart();
     }
 
     /// <summary>
     /// Five floors at start-up, all from the easy list while the counter starts at 0.
     /// </summary>
-    private void StartSixFloorsOnStart() {
+    private void StartFiveFloorsOnStart() {
         for (int i = 0; i < 5; i++) {
             GenerateNextFloor();
         }
@@ -119,8 +119,8 @@ public class meFloorsManager : MonoBehaviour
         if (!stopGenerationOfHostagesAndProps) {
             // Integer range 0 to 15. Values 0 to 11 pick one kind each (1/16 each), 12 to 14 pick
             // a props group (3/16), and 15 spawns nothing.
-            int yourRand = Random.Range(0, 16);
-            if (yourRand == 0) {
+            int randomSpawn = Random.Range(0, 16);
+            if (randomSpawn == 0) {
                 int randIndex = ChooseAnInActiveGameObjectIndex(staticEnemy, "StaticEnemy");
                 if (randIndex != 99) {
                     // Static enemies keep the x they already have; the other kinds get a random x
@@ -130,7 +130,7 @@ public class meFloorsManager : MonoBehaviour
                     staticEnemy[randIndex].gameObject.SetActive(true);
                 }
             }
-            else if (yourRand == 1) {
+            else if (randomSpawn == 1) {
                 int randIndex = ChooseAnInActiveGameObjectIndex(dynamicEnemy, "DynamicEnemy");
                 if (randIndex != 99) {
                     dynamicEnemy[randIndex].position = new Vector2(Random.Range(-3f, 3f), nextFloorYPos - 4.28f);
@@ -138,7 +138,7 @@ public class meFloorsManager : MonoBehaviour
                     dynamicEnemy[randIndex].gameObject.SetActive(true);
                 }
             }
-            else if (yourRand == 2) {
+            else if (randomSpawn == 2) {
                 int randIndex = ChooseAnInActiveGameObjectIndex(hostages, "Hostage");
                 if (randIndex != 99) {
                     hostages[randIndex].position = new Vector2(Random.Range(-3f, 3f), nextFloorYPos - 4.28f);
@@ -146,7 +146,7 @@ public class meFloorsManager : MonoBehaviour
                     hostages[randIndex].gameObject.SetActive(true);
                 }
             }
-            else if (yourRand == 3) {
+            else if (randomSpawn == 3) {
                 int randIndex = ChooseAnInActiveGameObjectIndex(wardrobes, "wardrobes");
                 if (randIndex != 99) {
                     // Each kind has its own drop below the next floor's y.
@@ -155,7 +155,7 @@ public class meFloorsManager : MonoBehaviour
                     wardrobes[randIndex].gameObject.SetActive(true);
                 }
             }
-            else if (yourRand == 4) {
+            else if (randomSpawn == 4) {
                 int randIndex = ChooseAnInActiveGameObjectIndex(tables, "tables");
                 if (randIndex != 99) {
                     tables[randIndex].position = new Vector2(Random.Range(-3f, 3f), nextFloorYPos - 4.63f);
@@ -163,7 +163,7 @@ public class meFloorsManager : MonoBehaviour
                     tables[randIndex].gameObject.SetActive(true);
                 }
             }
-            else if (yourRand == 5) {
+            else if (randomSpawn == 5) {
                 int randIndex = ChooseAnInActiveGameObjectIndex(televisions, "televisions");
                 if (randIndex != 99) {
                     televisions[randIndex].position = new Vector2(Random.Range(-3f, 3f), nextFloorYPos - 4.65f);
@@ -171,7 +171,7 @@ public class meFloorsManager : MonoBehaviour
                     televisions[randIndex].gameObject.SetActive(true);
                 }
             }
-            else if (yourRand == 6) {
+            else if (randomSpawn == 6) {
                 int randIndex = ChooseAnInActiveGameObjectIndex(sofa, "sofa");
                 if (randIndex != 99) {
                     sofa[randIndex].position = new Vector2(Random.Range(-3f, 3f), nextFloorYPos - 4.48f);
@@ -179,7 +179,7 @@ public class meFloorsManager : MonoBehaviour
                     sofa[randIndex].gameObject.SetActive(true);
                 }
             }
-            else if (yourRand == 7) {
+            else if (randomSpawn == 7) {
                 int randIndex = ChooseAnInActiveGameObjectIndex(chairs, "chairs");
                 if (randIndex != 99) {
                     chairs[randIndex].position = new Vector2(Random.Range(-3f, 3f), nextFloorYPos - 4.43f);
@@ -187,7 +187,7 @@ public class meFloorsManager : MonoBehaviour
                     chairs[randIndex].gameObject.SetActive(true);
                 }
             }
-            else if (yourRand == 8) {
+            else if (randomSpawn == 8) {
                 int randIndex = ChooseAnInActiveGameObjectIndex(cylinders, "cylinders");
                 if (randIndex != 99) {
                     cylinders[randIndex].position = new Vector2(Random.Range(-3f, 3f), nextFloorYPos - 4.63f);
@@ -195,7 +195,7 @@ public class meFloorsManager : MonoBehaviour
                     cylinders[randIndex].gameObject.SetActive(true);
                 }
             }
-            else if (yourRand == 9) {
+            else if (randomSpawn == 9) {
                 int randIndex = ChooseAnInActiveGameObjectIndex(bathTubs, "bathTubs");
                 if (randIndex != 99) {
                     bathTubs[randIndex].position = new Vector2(Random.Range(-3f, 3f), nextFloorYPos - 4.23f);
@@ -203,7 +203,7 @@ public class meFloorsManager : MonoBehaviour
                     bathTubs[randIndex].gameObject.SetActive(true);
                 }
             }
-            else if (yourRand == 10) {
+            else if (randomSpawn == 10) {
                 int randIndex = ChooseAnInActiveGameObjectIndex(fridges, "fridges");
                 if (randIndex != 99) {
                     fridges[randIndex].position = new Vector2(Random.Range(-3f, 3f), nextFloorYPos - 4.38f);
@@ -211,7 +211,7 @@ public class meFloorsManager : MonoBehaviour
                     fridges[randIndex].gameObject.SetActive(true);
                 }
             }
-            else if (yourRand == 11) {
+            else if (randomSpawn == 11) {
                 int randIndex = ChooseAnInActiveGameObjectIndex(beds, "beds");
                 if (randIndex != 99) {
                     beds[randIndex].position = new Vector2(Random.Range(-3f, 3f), nextFloorYPos - 4.32f);
@@ -219,7 +219,7 @@ public class meFloorsManager : MonoBehaviour
                     beds[randIndex].gameObject.SetActive(true);
                 }
             }
-            else if (yourRand >= 12 && yourRand < 15) {
+            else if (randomSpawn >= 12 && randomSpawn < 15) {
                 int randIndex = ChooseAnInActiveGameObjectIndex(propsGroups, "PropsGroup");
                 if (randIndex != 99) {
                     propsGroups[randIndex].position = new Vector2(Random.Range(-3f, 3f), nextFloorYPos - 4.93f);
