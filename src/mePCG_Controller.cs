@@ -95,9 +95,9 @@ public class mePCG_Controller : MonoBehaviour
         unwantedBuildingCountTrackAfterSaturation = buildingNoCountTrack;
 
         // Hides every chunk still held from the building just finished before moving on.
-        foreach (meChunk chunK in lastThreeChunks)
+        foreach (meChunk chunk in lastThreeChunks)
         {
-            chunK.gameObject.SetActive(false);
+            chunk.gameObject.SetActive(false);
         }
 
         groundFloor.gameObject.SetActive(false);
