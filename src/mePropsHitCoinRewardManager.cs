@@ -62,11 +62,11 @@ public class mePropsHitCoinRewardManager : MonoBehaviour
         pooledCoins = new List<GameObject>(noOfCoinsToPool);
         for (int i = 0; i < noOfCoinsToPool; i++)
         {
-            GameObject coinn = Instantiate(coin);
-            coinn.name = "Coin";
-            coinn.transform.parent = transform;
-            coinn.SetActive(false);
-            pooledCoins.Add(coinn);
+            GameObject pooledCoin = Instantiate(coin);
+            pooledCoin.name = "Coin";
+            pooledCoin.transform.parent = transform;
+            pooledCoin.SetActive(false);
+            pooledCoins.Add(pooledCoin);
         }
     }
 }
