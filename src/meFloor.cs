@@ -126,8 +126,7 @@ public class meFloor : MonoBehaviour {
         // The floor one above the stored record carries the record marker. Its interactables are
         // hidden so that floor stays clear. Example: with a record of 20, floor 21 shows "20".
         if (meGameManager.instance.floorCount == meGameManager.instance.highScoreRecord + 1) {
-            int num = meGameManager.instance.highScoreRecord;
-            contentsOfTheFloor.floorRecordScore.SetScoreText(num);
+            contentsOfTheFloor.floorRecordScore.SetScoreText(meGameManager.instance.highScoreRecord);
             contentsOfTheFloor.floorRecordScore.gameObject.SetActive(true);
             contentsOfTheFloor.floorInteractablesParent.gameObject.SetActive(false);
         }

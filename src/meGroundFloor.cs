@@ -48,8 +48,7 @@ public class meGroundFloor : MonoBehaviour
     public void SetBuildingNumText()
     {
         // Shown one-based with two digits, so a stored value of 0 reads "01" and 11 reads "12".
-        string tempString = (meObjectsPoolingManager.instance.pcgChunkController.buildingNumForEnteringTimeText + 1).ToString("00");
-        buildingNumText.text = tempString;
+        buildingNumText.text = (meObjectsPoolingManager.instance.pcgChunkController.buildingNumForEnteringTimeText + 1).ToString("00");
     }
     #endregion
 }
