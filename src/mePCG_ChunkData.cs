@@ -111,11 +111,11 @@ public class mePCG_ChunkData : MonoBehaviour {
         fourChunks = new meChunk[ 4 ];
 		for (int i = 0; i < fourChunks.Length; i++)
 		{
-			meChunk h = Instantiate (chunkPrefab);
-			h.transform.parent = fourChunksParent;
-			h.transform.localPosition = new Vector3 (-1000, 0, 0);
-			h.name = "Chunk " + (i + 1);
-			fourChunks [i] = h;
+			meChunk chunk = Instantiate (chunkPrefab);
+			chunk.transform.parent = fourChunksParent;
+			chunk.transform.localPosition = new Vector3 (-1000, 0, 0);
+			chunk.name = "Chunk " + (i + 1);
+			fourChunks [i] = chunk;
 		}
 
     }
@@ -143,22 +143,22 @@ public class mePCG_ChunkData : MonoBehaviour {
         coinPatternTrackInt = new int[coinPatternPrefabs.Length];
         for (int i = 0; i < coinPatternPrefabs.Length; i++)
         {
-            GameObject p = new GameObject("Pattern " + (i + 1));
+            GameObject patternParent = new GameObject("Pattern " + (i + 1));
             CoinPatternsGroup coinPatternsGroup = new CoinPatternsGroup();
-            coinPatternsGroup.coinPatternParents = p.transform;
+            coinPatternsGroup.coinPatternParents = patternParent.transform;
             int total_coinPatterns = 5;
             coinPatternsGroup.coinPatternsGroup = new Transform[total_coinPatterns];
             for (int j = 0; j < total_coinPatterns; j++)
             {
-                GameObject q = Instantiate(coinPatternPrefabs[i].gameObject);
-                q.GetComponent<meCoinsPattern>().CoinGroupNum = i + 1;
-                q.name = coinPatternPrefabs[i].name;
-                q.transform.parent = p.transform;
-                coinPatternsGroup.coinPatternsGroup[j] = q.transform;
-                q.SetActive(false);
+                GameObject patternCopy = Instantiate(coinPatternPrefabs[i].gameObject);
+                patternCopy.GetComponent<meCoinsPattern>().CoinGroupNum = i + 1;
+                patternCopy.name = coinPatternPrefabs[i].name;
+                patternCopy.transform.parent = patternParent.transform;
+                coinPatternsGroup.coinPatternsGroup[j] = patternCopy.transform;
+                patternCopy.SetActive(false);
             }
             coinPatternGroup.Add(coinPatternsGroup);
-            p.transform.parent = carrier.transform;
+            patternParent.transform.parent = carrier.transform;
         }
     }
 
@@ -212,10 +212,10 @@ public class mePCG_ChunkData : MonoBehaviour {
         }
 
         // After getting a Perfect Chunk Data, We Then Get Into Its Childs and Loads It With the Data...!
-        meChunk chunk_1 = SetDataToChunk(chunk);
-        chunk_1.chunkId = this.chunkDetailString; // debug stuff
-        chunk_1.GetComponent<meChunkToughnessType>().toughnessTypeOfChunks = _toughnessType;
-        return chunk_1;
+        meChunk filledChunk = SetDataToChunk(chunk);
+        filledChunk.chunkId = this.chunkDetailString; // debug stuff
+        filledChunk.GetComponent<meChunkToughnessType>().toughnessTypeOfChunks = _toughnessType;
+        return filledChunk;
     }
 
     // -- debug stuff
@@ -394,18 +394,18 @@ public class mePCG_ChunkData : MonoBehaviour {
 
                     // coinGroupNum is 1-based, and 0 means no pattern. Values above
                     // coinPatternPrefabs.Length go out of range.
-                    int num = _chunk.floors[i].floorInteractables.coinGroups[j].coinGroupNum;
-                    if (num > 0)
+                    int coinGroupNum = _chunk.floors[i].floorInteractables.coinGroups[j].coinGroupNum;
+                    if (coinGroupNum > 0)
                     {
                         // Takes the next pooled copy from this pattern's ring of five. If more
                         // than five copies of one pattern are live at once, an active copy is
                         // reused and moved.
-                        coinPatternGroup[num-1].coinPatternsGroup[coinPatternTrackInt[num - 1]].transform.parent = fourChunks[fourChunksTrack].chunkChildFloors[i].contentsOfTheFloor.floorInteractablesParent.transform;
-                        Vector2 pos = new Vector2(_chunk.floors[i].floorInteractables.coinGroups[j].xPos, chunkContentsLocalYpos.coinGroupLocYpos[num - 1]);
-                        coinPatternGroup[num - 1].coinPatternsGroup[coinPatternTrackInt[num - 1]].transform.localPosition = pos;
-                        coinPatternGroup[num - 1].coinPatternsGroup[coinPatternTrackInt[num - 1]].transform.gameObject.SetActive(true);
+                        coinPatternGroup[coinGroupNum-1].coinPatternsGroup[coinPatternTrackInt[coinGroupNum - 1]].transform.parent = fourChunks[fourChunksTrack].chunkChildFloors[i].contentsOfTheFloor.floorInteractablesParent.transform;
+                        Vector2 pos = new Vector2(_chunk.floors[i].floorInteractables.coinGroups[j].xPos, chunkContentsLocalYpos.coinGroupLocYpos[coinGroupNum - 1]);
+                        coinPatternGroup[coinGroupNum - 1].coinPatternsGroup[coinPatternTrackInt[coinGroupNum - 1]].transform.localPosition = pos;
+                        coinPatternGroup[coinGroupNum - 1].coinPatternsGroup[coinPatternTrackInt[coinGroupNum - 1]].transform.gameObject.SetActive(true);
                         // Track Each Packets to track the child index of the sent chunk..!
-                        ControllTrackingIntIndexNum(ref coinPatternTrackInt[num - 1], coinPatternGroup[num - 1].coinPatternsGroup.Length);
+                        ControllTrackingIntIndexNum(ref coinPatternTrackInt[coinGroupNum - 1], coinPatternGroup[coinGroupNum - 1].coinPatternsGroup.Length);
                         
                     }
 
@@ -440,12 +440,12 @@ public class mePCG_ChunkData : MonoBehaviour {
     {
         // Whatever the pool returns is renamed to the requested name, so the name matches again
         // when the object is returned to the pool.
-        GameObject g = chunkContentPool.GetRequiredGameObject(_gameObjectName);
-        g.transform.parent = _parent;
+        GameObject item = chunkContentPool.GetRequiredGameObject(_gameObjectName);
+        item.transform.parent = _parent;
         Vector2 pos = new Vector2(xPos, yPos);
-        g.transform.localPosition = pos;
-        g.SetActive(true);
-        g.name = _gameObjectName;
+        item.transform.localPosition = pos;
+        item.SetActive(true);
+        item.name = _gameObjectName;
     }
 
     /// <summary>
@@ -473,10 +473,10 @@ public class mePCG_ChunkData : MonoBehaviour {
 
                 if (t.GetComponent<meCoinsPattern>() != null)
                 {
-                    int num = t.GetComponent<meCoinsPattern>().CoinGroupNum;
+                    int coinGroupNum = t.GetComponent<meCoinsPattern>().CoinGroupNum;
                     // The pattern goes back to its group parent by its stored 1-based number. It
                     // is not added back to any list, because the ring index reuses it in place.
-                    t.transform.parent = coinPatternGroup[num - 1].coinPatternParents;
+                    t.transform.parent = coinPatternGroup[coinGroupNum - 1].coinPatternParents;
                     DeactivateAndResetTransform(t);
                 }
             }
@@ -596,7 +596,7 @@ public class mePCG_ChunkData : MonoBehaviour {
     /// <returns></returns>
     private Chunk[] RandChunkArrayAmongStandExotAndPowerUps(ChunkCategories _chunkCategories)
     {
-        Chunk[] _temp;
+        Chunk[] categoryChunks;
 
         // Thats Because We have an Added floor for the Wall design which would be most difficult to ascend...!
         int _lastFloorNo = (
@@ -605,38 +605,38 @@ public class mePCG_ChunkData : MonoBehaviour {
         // Essentially, a random value is created and if its satisfactory, it chooses this chunkcategories...!
         if (meGameManager.instance.floorCount == _lastFloorNo)
         {
-            _temp = _chunkCategories.standardChunks.chunks;
+            categoryChunks = _chunkCategories.standardChunks.chunks;
             categorieString = " Std : ";
         }
         else
         {
             // Range(0,100) with int arguments returns 0 to 99. Below 75 gives standard (75%), 75
             // to 84 gives exotic (10%), and 85 to 99 gives power-up (15%).
-            int RandGen = Random.Range(0, 100);
+            int randomPercent = Random.Range(0, 100);
 
-            int tc = 75;
-            int ec = 10;
+            int standardChance = 75;
+            int exoticChance = 10;
             
             
 
-            if (RandGen < tc)
+            if (randomPercent < standardChance)
             {
-                _temp = _chunkCategories.standardChunks.chunks; // Give %
+                categoryChunks = _chunkCategories.standardChunks.chunks; // Give %
                 categorieString = " Std : ";
             }
-            else if (RandGen >= tc &&  RandGen < (tc + ec))
+            else if (randomPercent >= standardChance &&  randomPercent < (standardChance + exoticChance))
             {
-                _temp = _chunkCategories.exoticChunks.chunks; // Give %
+                categoryChunks = _chunkCategories.exoticChunks.chunks; // Give %
                 categorieString = " Ext : ";
             }
             else
             {
-                _temp = _chunkCategories.powerUpChunks.chunks; // Give %
+                categoryChunks = _chunkCategories.powerUpChunks.chunks; // Give %
                 categorieString = " PowUp : ";
             }
         }
 
-        return _temp;
+        return categoryChunks;
     }
 
     /// <summary>
