@@ -37,11 +37,11 @@ public class meExplosive : meProps
 	{
 		if (other != null)
 		{
-			Transform tempTransform = other.GetComponent<Transform>();
+			Transform otherTransform = other.GetComponent<Transform>();
 
 			// A head hit always schedules a blast, and counts toward the mission only while the
 			// explosive can blow up: on screen, armed and not yet exploded.
-			if (tempTransform.GetComponent<meHeadHitForProps>() )
+			if (otherTransform.GetComponent<meHeadHitForProps>() )
 			{
 				Invoke("Explode", 0.1f);
 
@@ -51,9 +51,9 @@ public class meExplosive : meProps
 				}
 			}
 
-            if (tempTransform.GetComponent<meFloorBreakable>() || 
-				tempTransform.GetComponent<meFloorSideWall>() || 
-				tempTransform.GetComponent<meWallLaserFence>())
+            if (otherTransform.GetComponent<meFloorBreakable>() || 
+				otherTransform.GetComponent<meFloorSideWall>() || 
+				otherTransform.GetComponent<meWallLaserFence>())
 			{
 				// The explosive only detonates against floors, walls or laser fences when it
 				// arrives with a speed above 1.
@@ -69,22 +69,22 @@ public class meExplosive : meProps
     {
         if (other != null)
         {
-            Transform tempTransform = other.gameObject.GetComponent<Transform>();
+            Transform otherTransform = other.gameObject.GetComponent<Transform>();
 
-            if (tempTransform.GetComponent<meFlowerPot>() ||
-                tempTransform.GetComponent<meSofa>() ||
-                tempTransform.GetComponent<meExplosive>() ||
-                tempTransform.GetComponent<meLuggageTrolly>() )
+            if (otherTransform.GetComponent<meFlowerPot>() ||
+                otherTransform.GetComponent<meSofa>() ||
+                otherTransform.GetComponent<meExplosive>() ||
+                otherTransform.GetComponent<meLuggageTrolly>() )
             {
                 // Here it is the other object's speed that matters. That object must carry a
                 // Rigidbody2D.
-                if (tempTransform.GetComponent<Rigidbody2D>().velocity.magnitude > 1)
+                if (otherTransform.GetComponent<Rigidbody2D>().velocity.magnitude > 1)
                 {
                     Invoke("Explode", 0.1f);
                 }
             }
 
-            if (tempTransform.GetComponent<meFloorBreakable>() )
+            if (otherTransform.GetComponent<meFloorBreakable>() )
             {
                 if (GetComponent<Rigidbody2D>().velocity.magnitude > 1)
                 {

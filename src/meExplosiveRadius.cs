@@ -13,20 +13,20 @@ public class meExplosiveRadius : MonoBehaviour {
     {
         if (other != null)
         {
-            Transform tempTransform = other.GetComponent<Transform>();
+            Transform otherTransform = other.GetComponent<Transform>();
 
             // Skips this explosive's own parent so it does not retrigger itself. Any other
             // explosive chains through its own Explode gates.
-            if (tempTransform.GetComponent<meExplosive>() && tempTransform.gameObject != transform.parent.gameObject)
+            if (otherTransform.GetComponent<meExplosive>() && otherTransform.gameObject != transform.parent.gameObject)
             {
-                tempTransform.GetComponent<meExplosive>().Explode();
+                otherTransform.GetComponent<meExplosive>().Explode();
             }
 
             // Only one-hit breakable floors are destroyed. The wall-break effect plays once per
             // activation, 2.96 units above and 1.46 units below the centre.
-            if (tempTransform.GetComponent<meFloorBreakable>() != null && tempTransform.GetComponent<meFloorBreakable>().floorBreakableTypeIs == meFloorBreakable.FloorBrekableTypeIs.oneHitBreakable)
+            if (otherTransform.GetComponent<meFloorBreakable>() != null && otherTransform.GetComponent<meFloorBreakable>().floorBreakableTypeIs == meFloorBreakable.FloorBrekableTypeIs.oneHitBreakable)
             {
-                tempTransform.gameObject.SetActive(false);
+                otherTransform.gameObject.SetActive(false);
 
                 if (!vfxPlayed)
                 {   
@@ -42,36 +42,36 @@ public class meExplosiveRadius : MonoBehaviour {
 
             // Flower pots, trolleys and sofas are removed outright, without their prop explosion
             // path, so they give no coin reward or prop sound.
-            if (tempTransform.GetComponent<meFlowerPot>() != null)
+            if (otherTransform.GetComponent<meFlowerPot>() != null)
             {
-                tempTransform.gameObject.SetActive(false);
-                meVFX_Controller.PlayEffects(tempTransform.GetComponent<meProps>().vfxNameToPlay, tempTransform.position);
+                otherTransform.gameObject.SetActive(false);
+                meVFX_Controller.PlayEffects(otherTransform.GetComponent<meProps>().vfxNameToPlay, otherTransform.position);
             }
 
-            if (tempTransform.GetComponent<meLuggageTrolly>() != null
+            if (otherTransform.GetComponent<meLuggageTrolly>() != null
                 )
             {
-                tempTransform.gameObject.SetActive(false);
-                meVFX_Controller.PlayEffects(tempTransform.GetComponent<meProps>().vfxNameToPlay, tempTransform.position);
+                otherTransform.gameObject.SetActive(false);
+                meVFX_Controller.PlayEffects(otherTransform.GetComponent<meProps>().vfxNameToPlay, otherTransform.position);
             }
 
-            if (tempTransform.GetComponent<meSofa>() != null
+            if (otherTransform.GetComponent<meSofa>() != null
                 )
             {
-                tempTransform.gameObject.SetActive(false);
-                meVFX_Controller.PlayEffects(tempTransform.GetComponent<meProps>().vfxNameToPlay, tempTransform.position);
+                otherTransform.gameObject.SetActive(false);
+                meVFX_Controller.PlayEffects(otherTransform.GetComponent<meProps>().vfxNameToPlay, otherTransform.position);
             }
             // Enemies in the radius are removed with their own death effect.
-            if (tempTransform.GetComponent<meEnemy_Dynamic>() != null)
+            if (otherTransform.GetComponent<meEnemy_Dynamic>() != null)
             {
-                tempTransform.gameObject.SetActive(false);
-                meVFX_Controller.PlayEffects(tempTransform.GetComponent<meEnemy_Dynamic>().enemyDieVFXName, tempTransform.position);
+                otherTransform.gameObject.SetActive(false);
+                meVFX_Controller.PlayEffects(otherTransform.GetComponent<meEnemy_Dynamic>().enemyDieVFXName, otherTransform.position);
             }
 
-            if (tempTransform.GetComponent<meEnemy_Static>() != null)
+            if (otherTransform.GetComponent<meEnemy_Static>() != null)
             {
-                tempTransform.gameObject.SetActive(false);
-                meVFX_Controller.PlayEffects(tempTransform.GetComponent<meEnemy_Static>().enemyDieVFXName, tempTransform.position);
+                otherTransform.gameObject.SetActive(false);
+                meVFX_Controller.PlayEffects(otherTransform.GetComponent<meEnemy_Static>().enemyDieVFXName, otherTransform.position);
             }
         }
     }
