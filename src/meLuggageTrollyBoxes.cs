@@ -91,10 +91,10 @@ public class meLuggageTrollyBoxes : MonoBehaviour
     {
         if (other != null)
         {
-            Transform tempTransform = other.gameObject.GetComponent<Transform>();
+            Transform otherTransform = other.gameObject.GetComponent<Transform>();
 
-			if (tempTransform.GetComponent<meFloorBreakable>() || tempTransform.GetComponent<meFloorSideWall>() ||
-				tempTransform.GetComponent<meBase>())
+			if (otherTransform.GetComponent<meFloorBreakable>() || otherTransform.GetComponent<meFloorSideWall>() ||
+				otherTransform.GetComponent<meBase>())
 			{
 				if (alphaCanbedecreased)
 				{
@@ -112,9 +112,9 @@ public class meLuggageTrollyBoxes : MonoBehaviour
     {
         if (other != null)
         {
-            Transform tempTransform = other.GetComponent<Transform>();
+            Transform otherTransform = other.GetComponent<Transform>();
 
-            if (tempTransform.GetComponent<meWallLaserFence>() || tempTransform.GetComponent<meBase>())
+            if (otherTransform.GetComponent<meWallLaserFence>() || otherTransform.GetComponent<meBase>())
             {
                 if (alphaCanbedecreased)
                 {

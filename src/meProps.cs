@@ -77,9 +77,9 @@ public class meProps : MonoBehaviour
 
         if (other != null)
         {
-            Transform tempTransform = other.gameObject.GetComponent<Transform>();
+            Transform otherTransform = other.gameObject.GetComponent<Transform>();
 
-            if (tempTransform.GetComponent<meFloorSideWall>() || tempTransform.GetComponent<meFloorBreakable>()||tempTransform.GetComponent<meProps>())
+            if (otherTransform.GetComponent<meFloorSideWall>() || otherTransform.GetComponent<meFloorBreakable>()||otherTransform.GetComponent<meProps>())
                 {
                 // A hard hit schedules the explosion after showExplosionAfterTime/10 seconds,
                 // which is 0.5 s with the default of 5.
@@ -103,9 +103,9 @@ public class meProps : MonoBehaviour
 
         if (other != null)
         {
-            Transform tempTransform = other.gameObject.GetComponent<Transform>();
+            Transform otherTransform = other.gameObject.GetComponent<Transform>();
 
-            if (tempTransform.GetComponent<mePlayerOnRoofTrigger>())
+            if (otherTransform.GetComponent<mePlayerOnRoofTrigger>())
             {
                 ShowExplosion();
             }
@@ -166,9 +166,9 @@ public class meProps : MonoBehaviour
     {
         if (_other != null)
         {
-            Transform tempTransform = _other.transform;
+            Transform otherTransform = _other.transform;
 
-            if (tempTransform.GetComponent<meFloorBreakable>() || tempTransform.GetComponent<meFloorSideWall>() )
+            if (otherTransform.GetComponent<meFloorBreakable>() || otherTransform.GetComponent<meFloorSideWall>() )
             {
                 Vector2 Vel = gameObject.GetComponent<Rigidbody2D>().velocity;
             }
