@@ -59,10 +59,10 @@ public class meHostage : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D other)
     {
-        Transform _transform = other.GetComponent<Transform>();
+        Transform otherTransform = other.GetComponent<Transform>();
 
         // The rescued flag keeps repeat contacts from counting one hostage twice.
-        if (_transform.GetComponent<mePlayer>() != null && !hostageRescued)
+        if (otherTransform.GetComponent<mePlayer>() != null && !hostageRescued)
         {
             HostageFreeAnim();
             hostageRescued = true;
@@ -78,7 +78,7 @@ public class meHostage : MonoBehaviour
                 meGameManager.instance.missionHandler.checkMissionTask(missionType.Rescue50Hostages, 1);
             }
 
-            _transform.GetComponent<mePlayer>().PauseStealthMode();
+            otherTransform.GetComponent<mePlayer>().PauseStealthMode();
 
             StartCoroutine("GiveParachuteAndDeactivateRightSideWall");
         }
