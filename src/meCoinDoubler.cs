@@ -7,7 +7,7 @@ public class meCoinDoubler : MonoBehaviour
     private void OnEnable()
     {
         // Reads power-up slot 0 at the 1-based upgrade level; the entry must be a float string.
-        duration = float.Parse( meGameManager.instance.powerUpController.powerUp[0].upgradeValue[meGameManager.instance.powerUpController.powerUp[0].levelOfUpgrade - 1]);
+        duration = float.Parse( meGameManager.instance.powerUpController.powerUp[(int)UIPowerUp.PowerUpType.COINDOUBLER].upgradeValue[meGameManager.instance.powerUpController.powerUp[(int)UIPowerUp.PowerUpType.COINDOUBLER].levelOfUpgrade - 1]);
         
     }
 }

@@ -7,6 +7,6 @@ public class meJetPack : MonoBehaviour
     private void OnEnable()
     {
         // Reads power-up slot 3 at the 1-based upgrade level; the entry must parse as an int.
-        noOfFloorToTravel = int.Parse( meGameManager.instance.powerUpController.powerUp[3].upgradeValue[meGameManager.instance.powerUpController.powerUp[3].levelOfUpgrade - 1]);
+        noOfFloorToTravel = int.Parse( meGameManager.instance.powerUpController.powerUp[(int)UIPowerUp.PowerUpType.ROCKETBOOST].upgradeValue[meGameManager.instance.powerUpController.powerUp[(int)UIPowerUp.PowerUpType.ROCKETBOOST].levelOfUpgrade - 1]);
     }
 }
