@@ -42,7 +42,7 @@ public class cs_ParachuteCoinManager : MonoBehaviour
 	
 		for(int i = 0;i<coinPatternList.Count;i++)
 		{	
-			GameObject coinPattern = Instantiate(coinPatternList[i]) as GameObject;
+			GameObject coinPattern = Instantiate(coinPatternList[i]);
 			coinPattern.name = coinPatternList[i].name;
 			// x = -1000 parks each pooled copy off screen until it is picked.
 			coinPattern.transform.localPosition = new Vector2(-1000,0);

@@ -40,7 +40,7 @@ public class meVFX_Controller : MonoBehaviour
 
             for (int i = 0; i < obj.amountToPool; i++)
             {
-                GameObject clone = Instantiate(obj.vfxPrefab) as GameObject;
+                GameObject clone = Instantiate(obj.vfxPrefab);
                 clone.name = obj.vfxPrefab.name;
                 PoolObject(clone);
             }
