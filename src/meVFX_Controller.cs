@@ -32,11 +32,11 @@ public class meVFX_Controller : MonoBehaviour
         containerObject = new GameObject("VFXPool");
         pooledObjects = new List<GameObject>[vfxObjectPrefabs.Length];
 
-        int it = 0;
+        int poolIndex = 0;
 
         foreach (VFXObject obj in vfxObjectPrefabs)
         {
-            pooledObjects[it] = new List<GameObject>();
+            pooledObjects[poolIndex] = new List<GameObject>();
 
             for (int i = 0; i < obj.amountToPool; i++)
             {
@@ -44,7 +44,7 @@ public class meVFX_Controller : MonoBehaviour
                 clone.name = obj.vfxPrefab.name;
                 PoolObject(clone);
             }
-            it++;
+            poolIndex++;
         }
     }
 
@@ -58,13 +58,13 @@ public class meVFX_Controller : MonoBehaviour
     {
         // With onlyPooled false, an empty pool creates a new instance instead of returning null.
         // Null comes back only for an unknown name.
-        GameObject o = vfxController.GetObjectForType(effectName, false);
+        GameObject effect = vfxController.GetObjectForType(effectName, false);
 
-        if (o != null)
+        if (effect != null)
         {
-            o.transform.position = pos;
+            effect.transform.position = pos;
         }
-        return o;
+        return effect;
     }
 
     GameObject GetObjectForType(string objectName, bool onlyPooled)
