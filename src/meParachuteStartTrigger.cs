@@ -21,15 +21,15 @@ void Update () {
 
 private void OnTriggerEnter2D (Collider2D collider2D)
 {
-    mePlayer bot = collider2D.gameObject.GetComponent<mePlayer>();
+    mePlayer player = collider2D.gameObject.GetComponent<mePlayer>();
 
-    if (bot != null && bot.meParachuteBag != null)
+    if (player != null && player.meParachuteBag != null)
     {
-        bot.FallingFromBuildingForParachute();
+        player.FallingFromBuildingForParachute();
         // The state is set right after FallingFromBuildingForParachute, so the final state is
         // fallingFromBuildingWithParachute whatever that call sets.
-        bot.playerState = mePlayer.PlayerState.fallingFromBuildingWithParachute;
-        CapsuleCollider2D playerCollider = bot.gameObject.GetComponent<CapsuleCollider2D>();
+        player.playerState = mePlayer.PlayerState.fallingFromBuildingWithParachute;
+        CapsuleCollider2D playerCollider = player.gameObject.GetComponent<CapsuleCollider2D>();
         // Trigger mode lets the player pass through colliders during the fall; meGameplayTrigger3
         // turns it off again.
         playerCollider.isTrigger = true;
