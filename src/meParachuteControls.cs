@@ -32,11 +32,11 @@ public class meParachuteControls : MonoBehaviour
 	/// </summary>
 	void FixedUpdate ()
 	{
-		Vector2 tmp = transform.position;
-		tmp.x = Mathf.Clamp(tmp.x, meObjectsPoolingManager.instance.mainCamera.transform.position.x - minValue,
+		Vector2 clampedPosition = transform.position;
+		clampedPosition.x = Mathf.Clamp(clampedPosition.x, meObjectsPoolingManager.instance.mainCamera.transform.position.x - minValue,
 			meObjectsPoolingManager.instance.mainCamera.transform.position.x + maxValue);
 		
-		transform.position = tmp;
+		transform.position = clampedPosition;
 	}
 
 	void LateUpdate()
