@@ -44,12 +44,12 @@ public class meCameraShake : MonoBehaviour {
 	/// <summary>
 	/// Same shake as above with a chosen starting intensity; a value of 0 or below returns at once.
 	/// </summary>
-	public static IEnumerator Shake(Transform t, float i) {
+	public static IEnumerator Shake(Transform t, float intensity) {
 
 		originPosition = t.position;
 		originRotation = t.rotation;
 	
-		shakeIntensity = i;
+		shakeIntensity = intensity;
 
 		while (shakeIntensity > 0)
 		{
