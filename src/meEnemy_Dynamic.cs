@@ -24,7 +24,7 @@ public class meEnemy_Dynamic : meHumanoid
 
     public bool isDynamicEnemyDied, playerFoundInRange, dynamicEnemyStartedRunning;
     bool dynamicEnemyHitted, stopMovment;
-    float tempMoveSpeed;
+    float savedIdleMoveSpeed;
 
     RaycastHit2D frontFacingHit, backFacingHit;
     #endregion
@@ -74,7 +74,7 @@ public class meEnemy_Dynamic : meHumanoid
             {
                 // Clearing dynamicEnemyHitted stops this branch so the effect and deactivation are
                 // not queued again next frame.
-                idleMoveSpeed = tempMoveSpeed;
+                idleMoveSpeed = savedIdleMoveSpeed;
                 stopMovment = true;
                 PlayVFXAndDeactivateEnemy();
                 dynamicEnemyHitted = false;
@@ -126,7 +126,7 @@ public class meEnemy_Dynamic : meHumanoid
         playerFoundInRange = false;
         dynamicEnemyHitted = false;
 
-        tempMoveSpeed = idleMoveSpeed;
+        savedIdleMoveSpeed = idleMoveSpeed;
         moveSpeed = idleMoveSpeed;
 
         dynamicEnemyStartedRunning = false;
