@@ -153,18 +153,18 @@ public class meEnemy_Static : meHumanoid
         if(visibleOrNot.isVisibleByCamera)
         {
             // An empty list here throws, so bullets must be handed back before the pool runs dry.
-            meBullet testBullet = bulletsList[0];
-            testBullet.transform.position = new Vector2(bulletFireGunTipPos.position.x, bulletFireGunTipPos.position.y + 0.2f);
-            testBullet.gameObject.SetActive(true);
+            meBullet firedBullet = bulletsList[0];
+            firedBullet.transform.position = new Vector2(bulletFireGunTipPos.position.x, bulletFireGunTipPos.position.y + 0.2f);
+            firedBullet.gameObject.SetActive(true);
             bulletsList.RemoveAt(0);
 
             if (fireRight)
             {
-                testBullet.moveToRight = true;
+                firedBullet.moveToRight = true;
             }
             else if (!fireRight)
             {
-                testBullet.moveToRight = false;
+                firedBullet.moveToRight = false;
 
             }
 
