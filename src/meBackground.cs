@@ -30,9 +30,9 @@ public class meBackground : MonoBehaviour
 
     private void ChangeBuildingsRandomSprite()
     {
-        foreach (SpriteRenderer sprite in backgroundBuildingSpriteRenderers)
+        foreach (SpriteRenderer buildingRenderer in backgroundBuildingSpriteRenderers)
         {
-            sprite.sprite = backgroundBuildingSprites[Random.Range(0, backgroundBuildingSprites.Length)];
+            buildingRenderer.sprite = backgroundBuildingSprites[Random.Range(0, backgroundBuildingSprites.Length)];
         }
     }
 
