@@ -34,10 +34,6 @@ public class ParachuteCoinsPatternRow : MonoBehaviour
 
     public void OnTriggerExit2D(Collider2D collider2D_)
     {
-        float maxX = 1000;
-        float minX = -1000;
-        GameObject lastGO = null;
-        GameObject currentGO = null;
     }
 
 

@@ -30,8 +30,6 @@ private void OnTriggerEnter2D(Collider2D collider2D_) {
     mePlayer player = collider2D_.gameObject.GetComponent<mePlayer>();
     // Without a controller, the trigger does nothing.
     if (player != null && _cameraController != null) {
-        MovementState currentState = _cameraController.GetMovementState();
-        meCameraController.ZoomState zoomState = _cameraController.GetZoomState();
         if (_movement != _cameraController.GetMovementState()) {
             _cameraController.SetMovementState(_movement);
         }

@@ -43,8 +43,6 @@ player.JumpPlayer();
 // Restores normal speed after the SlowTime call in BreakWall.
 Time.timeScale = 1f;
 
-float boostAmount = meObjectsPoolingManager.instance.pcgChunkController.nextBuildingXpos+30f;
-
 meObjectsPoolingManager.instance.background.SetParallexLayersInitialPos();
 MoveGround();
 meObjectsPoolingManager.instance.background.backgroundParallex.SetVerticalParallex();
