@@ -31,7 +31,7 @@ public class mePlayerEnterIngGroundTrigger : MonoBehaviour
         if (fadeNow)
         {
             // Alpha drops 2 per second, so a fade from 1 takes about half a second.
-            floorsAlpha -= Time.deltaTime * 2f; ;
+            floorsAlpha -= Time.deltaTime * 2f;
 
             // Snaps to zero below 0.05 so the fade ends on full transparency instead of a tiny
             // leftover alpha.
