@@ -107,6 +107,6 @@ public class meCoin : MonoBehaviour
     private void InvertMovement()
     {
         thisCoinAsPropsReward = false;
-        moveTowardsPlayer = true; ;
+        moveTowardsPlayer = true;
     }
 }

@@ -14,7 +14,7 @@ public class meParachutePattern : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        // The list is created but never filled in the code shown.
+        // The list is created but never filled.
         gos = new List<GameObject>();
 	
 	}

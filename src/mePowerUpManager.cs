@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Only holds a static instance slot. Nothing shown here assigns it.
+/// Only holds a static instance slot. Nothing assigns it.
 /// </summary>
 public class mePowerUpManager : MonoBehaviour
 {
